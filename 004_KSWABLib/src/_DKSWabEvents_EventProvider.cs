@@ -39,7 +39,7 @@ namespace KSWABLib
         {
             // Cleanup runs here directly, and the finalizer is then suppressed so it does not run
             // a second time.
-            this.Finalize();
+            this.Cleanup();
             GC.SuppressFinalize(this);
         }
     }
