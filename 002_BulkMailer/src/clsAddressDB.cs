@@ -1,5 +1,5 @@
 using ADOX;
-using VALSANO.Common;
+using KS.Common;
 using BulkMailer.Properties;
 using System;
 using System.IO;
@@ -519,7 +519,7 @@ namespace BulkMailer
                 if ((DBAddress != null))
                 {
                     DBAddress.Close();
-                    Marshal.ReleaseComObject(DBAddress);
+                    NativeMethods.ReleaseComObject(DBAddress);
                     DBAddress = null;
                 }
 
@@ -666,7 +666,7 @@ namespace BulkMailer
                 if ((DBMailings != null))
                 {
                     DBMailings.Close();
-                    Marshal.ReleaseComObject(DBMailings);
+                    NativeMethods.ReleaseComObject(DBMailings);
                     DBMailings = null;
                 }
                 Program.CursorDefault();
@@ -753,7 +753,7 @@ namespace BulkMailer
                 if ((DBExclude != null))
                 {
                     DBExclude.Close();
-                    Marshal.ReleaseComObject(DBExclude);
+                    NativeMethods.ReleaseComObject(DBExclude);
                     DBExclude = null;
                 }
                 Program.CursorDefault();
