@@ -1,10 +1,10 @@
 using System;
 using System.Collections;
 using System.Data;
-using System.Windows.Forms;
+using KS.Common;
 using System.Text;
 using System.IO;
-namespace BulkMailer
+namespace VALSANO.Email
 {
     /// <summary>
     /// Builds one MIME message from headers, a body and parts. GetMessage or ExportToFile writes
@@ -57,12 +57,13 @@ namespace BulkMailer
         /// </summary>
         public bool UseCache = false;
 		public string Charset;
+		private string DefaultCharset;
 
         private string strBoundary;
         private string TempDir;
         private FileCacheCollection FileCache;
 
-        public MimeMessage()
+        public MimeMessage(string codepage)
         {
             Headers = new MimeheaderCollection();
             Parts = new MimepartCollection();
@@ -72,17 +73,17 @@ namespace BulkMailer
             // random sequence, and so share boundaries and IDs.
             rnd = new Random((int)DateTime.Now.Ticks);
             UseCache = false;
-			Charset = modGlobal.Project.optCodepage;
+			Charset = DefaultCharset = codepage;
             MimeTypeFile = "";
 
             // If the temp folder lookup throws, TempDir stays null. Only the cache write in
             // EncodeFile depends on it.
             try
             {
-                TempDir = Strings.BackSlash(modSysDir.GetSysDir(modSysDir.dirType.dirTemp), true);
+                TempDir = Strings.BackSlash(Path.GetTempPath(), true);
                 if (TempDir == "")
                 {
-                    TempDir = modGlobal.ApplicationRoot;
+                    TempDir = AppDomain.CurrentDomain.BaseDirectory;
                 }
             }
             catch (Exception ) { }
@@ -121,7 +122,7 @@ namespace BulkMailer
             LastError = 0;
             LastErrorDescription = "";
 
-            Charset = modGlobal.Project.optCodepage;
+            Charset = DefaultCharset;
         }
         public void InitBoundary()
         {
@@ -308,7 +309,7 @@ namespace BulkMailer
                 string Filename = Strings.GetFilename(FName);
                 string Ext = Strings.GetExtension(FName, false).ToUpper();
 
-                clsINIFile INIFile;
+                KS.Common.INIFile INIFile;
 
                 // Get mimetype and encoding
                 MimeMessage.tContentType MyMimeType;
@@ -317,12 +318,12 @@ namespace BulkMailer
                 // An entry in the optional INI file overrides the built-in table. Its form is
                 // "type" or "type;encoding", where encoding is base64, quoted or none. Anything
                 // else falls back to Base64.
-                if (MimeTypeFile.Length > 0 && modHelperFunctions.FileExists(MimeTypeFile))
+                if (MimeTypeFile.Length > 0 && HelperFunctions.FileExists(MimeTypeFile))
                 {
                     int p;
                     string encoding;
 
-                    INIFile = new clsINIFile();
+                    INIFile = new KS.Common.INIFile();
                     INIFile.Filename = MimeTypeFile;
                     encoding = INIFile.INIRead("MimeTypes", Ext.ToLower(), "");
 
@@ -387,7 +388,7 @@ namespace BulkMailer
 
                 // A missing file still adds a part, but with no AttachFileName and no text.
                 // GetMessage then writes only its headers.
-                if (modHelperFunctions.FileExists(FName))
+                if (HelperFunctions.FileExists(FName))
                 {
                     switch (MyMimeType.Encoding)
                     {
@@ -421,6 +422,36 @@ namespace BulkMailer
                 if (MimeErrorEvent != null)
                 {
                     MimeErrorEvent("File-Attachment Error: " + ex.Message);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Adds an inline part from a data: URI ("data:image/png;base64,..."), always as base64.
+        /// </summary>
+        public void AttachData(string DataUri, string Boundary, string ContentID)
+        {
+            try
+            {
+                int comma = DataUri.IndexOf(',');
+                string meta = DataUri.Substring(5, comma - 5);
+                string data = DataUri.Substring(comma + 1);
+                bool isBase64 = meta.EndsWith(";base64", StringComparison.OrdinalIgnoreCase);
+                byte[] bytes = isBase64 ? Convert.FromBase64String(data) : Encoding.UTF8.GetBytes(Uri.UnescapeDataString(data));
+
+                MimePart MyMimePart = new MimePart();
+                MyMimePart.Boundary = Boundary;
+                MyMimePart.ContentType = meta.Split(';')[0] == "" ? "text/plain" : meta.Split(';')[0];
+                MyMimePart.ContentID = Strings.StrLeft(ContentID, 1) == "<" ? ContentID : "<" + ContentID + ">";
+                MyMimePart.Encoding = "base64";
+                MyMimePart.Text = MimeEncode.Base64Encode(bytes, 76);
+                Parts.Add(MyMimePart);
+            }
+            catch (Exception ex)
+            {
+                if (MimeErrorEvent != null)
+                {
+                    MimeErrorEvent("Data-Attachment Error: " + ex.Message);
                 }
             }
         }
@@ -493,13 +524,13 @@ namespace BulkMailer
             {
                 CacheFName = FileCache.Find(FName);
 
-                if (CacheFName != "" && modHelperFunctions.FileExists(CacheFName))
+                if (CacheFName != "" && HelperFunctions.FileExists(CacheFName))
                 {
-                    return modTextfile.LoadTextFile(CacheFName);
+                    return TextFile.LoadTextFile(CacheFName);
                 }
             }
 
-            if (!modHelperFunctions.FileExists(FName))
+            if (!HelperFunctions.FileExists(FName))
             {
                 return "";
             }
@@ -511,10 +542,10 @@ namespace BulkMailer
                     // None and Quoted read the file as text. Base64 reads raw bytes, so binary
                     // content survives only with Base64.
                     case MimeEncodings.None:
-                        CharArray = modTextfile.LoadTextFile(FName).ToCharArray();                        
+                        CharArray = TextFile.LoadTextFile(FName).ToCharArray();                        
                         break;
                     case MimeEncodings.Quoted:
-                        CharArray = modTextfile.LoadTextFile(FName).ToCharArray();
+                        CharArray = TextFile.LoadTextFile(FName).ToCharArray();
                         break;
                     case MimeEncodings.Base64:
                         FileInfo file = new FileInfo(FName);
@@ -545,10 +576,10 @@ namespace BulkMailer
                     case MimeEncodings.Quoted:
                         // Quoted-printable lines are wrapped at 76 characters, the MIME line
                         // limit, using the project codepage.
-                        RetStr = KSMimeEncode.QPEncode(new string(CharArray), 76, false, "", "", Encoding.GetEncoding(modGlobal.Project.optCodepage));
+                        RetStr = MimeEncode.QPEncode(new string(CharArray), 76, false, "", "", Encoding.GetEncoding(Charset));
                         break;
                     case MimeEncodings.Base64:
-                        RetStr = KSMimeEncode.Base64Encode(ByteArray, 76);
+                        RetStr = MimeEncode.Base64Encode(ByteArray, 76);
                         break;
                 }
             }
@@ -563,10 +594,10 @@ namespace BulkMailer
 
             if (UseCache == true)
             {
-                CacheFName = modSysDir.GetNewTempFile(TempDir, "~BM");
+                CacheFName = TempDir + "~BM" + Path.GetRandomFileName();
                 // ASCII is enough for the cache because Base64 and QP output contain only ASCII.
                 // The 7-bit path may hold other characters, which this write can lose.
-                modTextfile.SaveTextFile(CacheFName, RetStr, false, Encoding.ASCII);
+                TextFile.SaveTextFile(CacheFName, RetStr, false, Encoding.ASCII);
                 FileCache.Add(FName, CacheFName);
             }
 
@@ -575,11 +606,15 @@ namespace BulkMailer
         }
 
 
+        public string EncodeQP(string S, int MaxWidth, bool bHeaderString)
+        {
+            return EncodeQP(S, MaxWidth, bHeaderString, "", "");
+        }
         public string EncodeQP(string S, int MaxWidth, bool bHeaderString, string LinePrefix, string LineSuffix)
         {
             try
             {
-                return KSMimeEncode.QPEncode(S, MaxWidth, bHeaderString, LinePrefix, LineSuffix, System.Text.Encoding.GetEncoding(modGlobal.Project.optCodepage));
+                return MimeEncode.QPEncode(S, MaxWidth, bHeaderString, LinePrefix, LineSuffix, System.Text.Encoding.GetEncoding(Charset));
             }
             catch
             {
@@ -687,7 +722,7 @@ namespace BulkMailer
                             default:
                                 // 7bit attachments are read as text on every call and stored back
                                 // into Text, which changes the part.
-                                Parts[i].Text = modTextfile.LoadTextFile(Parts[i].AttachFileName);
+                                Parts[i].Text = TextFile.LoadTextFile(Parts[i].AttachFileName);
                                 strMsg.Append(Parts[i].Text);
                                 strMsg.Append("\r\n");
                                 break;
@@ -747,7 +782,7 @@ namespace BulkMailer
                 FileOut = FileOut + "\r\n";
                 FileOut = FileOut + Body + "\r\n";
 
-                modTextfile.SaveTextFile(FName, FileOut, false, null);
+                TextFile.SaveTextFile(FName, FileOut, false, null);
                 FileOut = "";
 
                 if (Parts.Count > 0)
@@ -787,7 +822,7 @@ namespace BulkMailer
                         {
                             //Das bedeutet, dass die Datei groß ist. Also in Teilen in
                             //die Datei schreiben, um nicht den Speicher zu killen
-                            modTextfile.SaveTextFile(FName, FileOut, true, null);
+                            TextFile.SaveTextFile(FName, FileOut, true, null);
                             FileOut = "";
                             FileOut = FileOut + "\r\n";
 
@@ -800,7 +835,7 @@ namespace BulkMailer
                                     FileOut = FileOut + EncodeFile(Parts[i].AttachFileName, MimeEncodings.Quoted) + "\r\n";
                                     break;
                                 default:
-                                    Parts[i].Text = modTextfile.LoadTextFile(Parts[i].AttachFileName);
+                                    Parts[i].Text = TextFile.LoadTextFile(Parts[i].AttachFileName);
                                     FileOut = FileOut + Parts[i].Text + "\r\n";
                                     break;
                             }
@@ -817,7 +852,7 @@ namespace BulkMailer
                             boundaryEndSent = true;
                         }
 
-                        modTextfile.SaveTextFile(FName, FileOut, true, null);
+                        TextFile.SaveTextFile(FName, FileOut, true, null);
                         FileOut = "";
                     }
                     if ((Parts[Parts.Count - 1].Boundary != "")
@@ -828,7 +863,7 @@ namespace BulkMailer
                 }
                 if (FileOut != "")
                 {
-                    modTextfile.SaveTextFile(FName, FileOut, true, null);
+                    TextFile.SaveTextFile(FName, FileOut, true, null);
                 }
 
             }
@@ -925,58 +960,6 @@ namespace BulkMailer
             catch (Exception ) { }
 
             return s.ToString();
-        }
-    }
-
-    /// <summary>
-    /// A part's fields default to "" rather than null, because GetMessage compares each one with ""
-    /// to decide whether it is written.
-    /// </summary>
-    public class MimePart
-    {
-        public string Boundary = "";
-        public string Text = "";
-        public string ContentType = "";
-        public string ContentID = "";
-        public string ContentDescription = "";
-        public string ContentDisposition = "";
-        public string Encoding = "";
-        public bool BoundaryEnd = false;
-        public string AttachFileName = "";
-    }
-
-    public class MimepartCollection : System.Collections.CollectionBase
-    {
-
-        public MimePart this[ int index]  {
-            get {
-                return ((MimePart)(base.List[index]));
-            }
-            set {
-                base.List[index] = value;
-            }
-        }
-
-        public int Add(MimePart value)
-        {
-            return base.List.Add(value);
-        }
-
-        public MimePart Add()
-        {
-            MimePart tmpPart = new MimePart();
-            base.List.Add(tmpPart);
-            return tmpPart;
-        }
-
-        public void Insert(int index, MimePart value)
-        {
-            base.List.Insert(index, value);
-        }
-
-        public void Remove(MimePart value)
-        {
-            base.List.Remove(value);
         }
     }
 }

@@ -6,36 +6,37 @@ namespace VALSANO.Email
     /// <summary>
     /// 消息体部分
     /// </summary>
+    // Texts default to "" rather than null: MimeMessage and MailMessageParser compare them with "".
     public class MimePart
     {
         /// <summary>
         /// 邮件分界符
         /// </summary>
-        public string Boundary { get; set; }
+        public string Boundary { get; set; } = "";
         /// <summary>
         /// 内容（可能是文本也可能是附件的base64编码）
         /// </summary>
-        public string Text { get; set; }
+        public string Text { get; set; } = "";
         /// <summary>
         /// 内容类型
         /// </summary>
-        public string ContentType { get; set; }
+        public string ContentType { get; set; } = "";
         /// <summary>
         /// 内容ID
         /// </summary>
-        public string ContentID { get; set; }
+        public string ContentID { get; set; } = "";
         /// <summary>
         /// 内容描述
         /// </summary>
-        public string ContentDescription { get; set; }
+        public string ContentDescription { get; set; } = "";
         /// <summary>
         /// 附件描述
         /// </summary>
-        public string ContentDisposition { get; set; }
+        public string ContentDisposition { get; set; } = "";
         /// <summary>
         /// 编码
         /// </summary>
-        public string Encoding { get; set; }
+        public string Encoding { get; set; } = "";
         /// <summary>
         /// 字符集
         /// </summary>
@@ -47,7 +48,7 @@ namespace VALSANO.Email
         /// <summary>
         /// 存储附件的文件名
         /// </summary>
-        public string AttachFileName { get; set; }
+        public string AttachFileName { get; set; } = "";
     }
     /// <summary>
     /// MIME邮件collection
@@ -60,7 +61,7 @@ namespace VALSANO.Email
         /// <returns></returns>
         public MimePart Add()
         {
-            // The new part has every property unset and BoundaryEnd false, so the caller fills it
+            // The new part has empty texts and BoundaryEnd false, so the caller fills it
             // in after Add returns.
             MimePart _MimePart = new MimePart();
             // The part is appended at the end, so parts stay in the order they were added.

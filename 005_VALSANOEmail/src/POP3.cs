@@ -8,7 +8,7 @@ using System.Security.Authentication;
 using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using System.Threading;
-using VALSANO.Common;
+using KS.Common;
 
 namespace VALSANO.Email
 {
@@ -403,8 +403,8 @@ namespace VALSANO.Email
                {
                   if ((tcpClient.Available > 0) || ((networkStream != null) && (networkStream.CanRead)))
                   {
-                     string line = reader.ReadLine()?.TrimEnd('\r', '\n') ?? "";
-                     if (line.Length == 0)
+                     string line = reader.ReadLine()?.TrimEnd('\r', '\n');
+                     if (line == null)
                      {
                         HelperFunctions.Sleep(50);
                         Counter += 50;
@@ -437,7 +437,7 @@ namespace VALSANO.Email
 
                         }
                      }
-                     // The counter is reset after each non-empty line, so here the timeout
+                     // The counter is reset after each line, so here the timeout
                      // measures silence since the last line, not the whole transfer.
                      Counter = 0;
                   }

@@ -1,4 +1,4 @@
-namespace BulkMailer
+namespace VALSANO.Email
 {
 	using System;
 	using System.Net.Sockets;

@@ -10,7 +10,7 @@ using System.Security.Authentication;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Threading.Tasks;
-using VALSANO.Common;
+using KS.Common;
 using Binary = System.Text.Encoding;
 using StringBuilder = System.Text.StringBuilder;
 
@@ -313,7 +313,7 @@ public class SMTP : IMailTransport
                     // Integer percent per chunk. For example, a first chunk of 65535 characters
                     // out of 131070 reports 50.
                     var progress = TotalSent * 100 / MsgLength;
-                    ProgressEvent?.Invoke(VALSANO.Common.HelperFunctions.SafeProgressValue(progress, 0, 100));
+                    ProgressEvent?.Invoke(KS.Common.HelperFunctions.SafeProgressValue(progress, 0, 100));
 
                 }
 
@@ -454,10 +454,10 @@ public class SMTP : IMailTransport
             return false;
         }
         WriteTrace("Server", m_LastResponse);
-        strTmp = VALSANO.Common.Strings.StrLeft(m_LastResponse, 3);
+        strTmp = KS.Common.Strings.StrLeft(m_LastResponse, 3);
         // The code is taken from the first three characters of the reply. A non-numeric start
         // yields -2, the same value used for exceptions.
-        m_LastResponseCode = VALSANO.Common.ObjectExtensions.SafeInt(strTmp, -2);
+        m_LastResponseCode = KS.Common.ObjectExtensions.SafeInt(strTmp, -2);
         return true;
     }
 
@@ -554,8 +554,8 @@ public class SMTP : IMailTransport
             return false;
         }
         WriteTrace("Server", m_LastResponse);
-        strTmp = VALSANO.Common.Strings.StrLeft(m_LastResponse, 3);
-        m_LastResponseCode = VALSANO.Common.ObjectExtensions.SafeInt(strTmp, -2);
+        strTmp = KS.Common.Strings.StrLeft(m_LastResponse, 3);
+        m_LastResponseCode = KS.Common.ObjectExtensions.SafeInt(strTmp, -2);
         return true;
     }
 
@@ -1056,7 +1056,7 @@ public bool AuthLogin(string strUser, string strPassword)
                 try
                 {
                     byte[] challengeBytes = Convert.FromBase64String(
-                        VALSANO.Common.Strings.SplitLines(VALSANO.Common.Strings.StrMid(m_LastResponse, 5))[0]);
+                        KS.Common.Strings.SplitLines(KS.Common.Strings.StrMid(m_LastResponse, 5))[0]);
                     string challenge = Binary.ASCII.GetString(challengeBytes);
                     HMACMD5 hmac = new HMACMD5();
                     string digest = hmac.HMAC_MD5_HEX(strPassword, challenge);
@@ -1218,7 +1218,7 @@ public bool AuthLogin(string strUser, string strPassword)
         int index = 1;
         // Takes the text after "AUTH " up to the line end. For example "250-AUTH LOGIN PLAIN
         // XOAUTH2\r\n" yields LOGIN, PLAIN and XOAUTH2, and duplicates are skipped.
-        string authLine = VALSANO.Common.Strings.FindBlock(U, "AUTH ", "\r\n", ref index);
+        string authLine = KS.Common.Strings.FindBlock(U, "AUTH ", "\r\n", ref index);
         if (!string.IsNullOrEmpty(authLine))
         {
             var methods = authLine.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
@@ -1243,8 +1243,8 @@ public bool AuthLogin(string strUser, string strPassword)
             // The ASCII round trip turns non-ASCII characters into "?". These and all spaces are
             // then removed, so "büro pc" becomes "bropc". If nothing is left, the FQDN is used.
             LocalName = Binary.ASCII.GetString(Binary.ASCII.GetBytes(LocalName));
-            LocalName = VALSANO.Common.Strings.Replace(LocalName, "?", "");
-            LocalName = VALSANO.Common.Strings.Replace(LocalName, " ", "");
+            LocalName = KS.Common.Strings.Replace(LocalName, "?", "");
+            LocalName = KS.Common.Strings.Replace(LocalName, " ", "");
             if (string.IsNullOrEmpty(LocalName))
             {
                 LocalName = EmailHelpers.FQDN();
@@ -1319,7 +1319,7 @@ public bool AuthLogin(string strUser, string strPassword)
         {
             return VALSANO.Email.Properties.Resources.SMTP3;
         }
-        return VALSANO.Common.Strings.SplitLines(m_LastResponse)[0];
+        return KS.Common.Strings.SplitLines(m_LastResponse)[0];
     }
 
     private string TraceTimeStamp()

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using VALSANO.Common;
+using KS.Common;
 
 namespace VALSANO.Email
 {

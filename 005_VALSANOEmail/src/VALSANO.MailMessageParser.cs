@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
-using VALSANO.Common;
+using KS.Common;
 
 namespace VALSANO.Email
 {

@@ -1,7 +1,7 @@
 using System;
 using System.Text;
 using System.IO;
-using VALSANO.Common;
+using KS.Common;
 
 namespace VALSANO.Email
 {
@@ -39,7 +39,7 @@ namespace VALSANO.Email
         public static string QPEncode(string S, int MaxWidth, bool bHeaderEncoding, string LinePrefix, string LineSuffix, System.Text.Encoding Enc)
         {
             int i;
-            S = VALSANO.Common.ObjectExtensions.SafeString(S);
+            S = KS.Common.ObjectExtensions.SafeString(S);
             var res = new System.Text.StringBuilder((S.Length * 2) + 1024);
             int iLineWidth = 0;
             byte ThisByte;
@@ -242,9 +242,9 @@ namespace VALSANO.Email
                                 S2 = Strings.Chr(arrBuff[i + 1]).ToString() + Strings.Chr(arrBuff[i + 2]).ToString();     //Hex Zahl zusammenbasteln
                             }
                             int ihex = System.Convert.ToInt32(S2, 16);
-                            // Only uppercase hex with no leading zero passes this round-trip:
-                            // "=3D" decodes, "=3d" and "=0A" stay literal.
-                            if (S2 == System.Convert.ToString(ihex, 16).ToUpper())
+                            // Only uppercase hex passes this round-trip: "=3D" and "=0A" decode,
+                            // "=3d" stays literal.
+                            if (S2 == ihex.ToString("X2"))
                             {
                                 ms.WriteByte((byte)ihex);
                                 i += 2;
