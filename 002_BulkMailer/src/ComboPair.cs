@@ -1,6 +1,5 @@
 using BulkMailer.Properties;
 using KS.Common;
-using KS.DBQuery;
 using KS.ErrorHandler;
 using System;
 using System.Windows.Forms;

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using VALSANO.DBImport;
+using KS.DBImport;
 
 namespace BulkMailer
 {
@@ -53,7 +53,7 @@ namespace BulkMailer
 
                     break;
 
-                case UniversalDB.DBFTypes.DBFBulkmailer3:
+                case UniversalDB.DBFTypes.DBFBulkMailer3:
                     LoadBulkMailer3Mapping();
                     // Speichern und Ladebuttons deaktivieren
                     pImportForm.bSaveCustomMapping = false;

@@ -15,6 +15,7 @@ namespace BulkMailer
 
 	using Janus.Windows.GridEX;
 	using Janus.Windows.UI.CommandBars;
+	using KS.Common;
 
     public partial class KSGridMain : UserControl
 	{
@@ -269,9 +270,9 @@ namespace BulkMailer
 
 		public event ShowPopUpEventHandler ShowPopUp; //fire when popup menu is requested
 
-		public event BeforeDeleteEventHandler BeforeDelete; //fire before any records are deleted
+		public event EventHandler<CancelEventArgs> BeforeDelete; //fire before any records are deleted
 
-		public event DeletingRecordEventHandler DeletingRecord; //fire when record is deleting by user
+		public event EventHandler<DeletingRecordEventArgs> DeletingRecord; //fire when record is deleting by user
 
 		public event AfterDeleteEventHandler AfterDelete; //fire after record is deleted
 
@@ -880,6 +881,7 @@ namespace BulkMailer
 							Line = Line + QuoteChar + Element + QuoteChar;
 						}
 					}
+					Line += CSVUnbound(dt, null, ColumnsAll, Delimiter, QuoteChar, Line == "");
 					sw.WriteLine(Line);
 				}
 
@@ -933,6 +935,7 @@ namespace BulkMailer
 							}
 						}
 					}
+					Builder.Append(CSVUnbound(dt, dr, ColumnsAll, Delimiter, QuoteChar, Builder.Length == 0));
 					sw.WriteLine(Builder.ToString());
 
 					NumIterations++;
@@ -994,7 +997,7 @@ namespace BulkMailer
 			}
 			GridEXPrintDocument1.RepeatHeaders = frm.optRepeatHeaders.Checked;
 			GridEXPrintDocument1.TranslateSystemColors = true;
-			GridEXPrintDocument1.DocumentName = modGlobal.DialogTitle;
+			GridEXPrintDocument1.DocumentName = DialogTitle;
 			GridEXPrintDocument1.PageFooterLeft = System.DateTime.Now.ToString();
 			if (frm.optPrintSelection.Checked)
 			{
@@ -1035,6 +1038,7 @@ namespace BulkMailer
 		public void Requery()
 		{
 			Cursor.Current = Cursors.WaitCursor;
+			BeforeRequery?.Invoke();
 			if (pSQL != "")
 			{
 				string RowKeyValue = "";
@@ -1056,6 +1060,7 @@ namespace BulkMailer
 				{
 				}
 			}
+			AfterRequery?.Invoke();
 			Cursor.Current = Cursors.Default;
 		}
 
@@ -1166,7 +1171,7 @@ namespace BulkMailer
 		/// Shows a ready-made DataSet read-only. It has no connection, key or table name, so
 		/// adding, editing, deleting and requery are all turned off.
 		/// </summary>
-		public void SetDataset(ref DataSet NewDS)
+		public void SetDataset(DataSet NewDS)
 		{
 			modGlobal.CursorWait();
 			ClearGrid();
@@ -1396,7 +1401,7 @@ namespace BulkMailer
 			if (!modHelperFunctions.FileExists(pIniFilename))
 				return;
 
-			clsINIFile ini = new clsINIFile();
+			INIFile ini = new INIFile();
 			ini.Filename = pIniFilename;
 
 			try
@@ -1482,7 +1487,7 @@ namespace BulkMailer
 		{
 			if (GRD.Tables.Count == 0)
 				return;
-			clsINIFile ini = new clsINIFile();
+			INIFile ini = new INIFile();
 			ini.Filename = pIniFilename;
 
 			try
@@ -1504,6 +1509,11 @@ namespace BulkMailer
 
 		public void UpdateRecord()
 		{
+			if (bCustomUpdate)
+			{
+				UpdateCustom();
+				return;
+			}
 			try
 			{
 				switch (ConnectionType)
@@ -1708,12 +1718,12 @@ namespace BulkMailer
 				return;
 			}
 			//Bulk Delete Records $49
-			if (AllowBulkDelete && GRD.SelectedItems.Count > 100 && ConnectionType == ConnectionTypes.ctOLEDB && pIDColumn != "" && pTablename != "")
+			if (AllowBulkDelete && !bCustomDelete && GRD.SelectedItems.Count > 100 && ConnectionType == ConnectionTypes.ctOLEDB && pIDColumn != "" && pTablename != "")
 			{
 				// Cancelling stops the grid from deleting the rows itself, so RecordsDeleted and
 				// UpdateRecord do not run for this delete.
 				e.Cancel = true;
-                BeforeDelete?.Invoke();
+                BeforeDelete?.Invoke(this, new CancelEventArgs());
                 DeleteSelected();
 				Requery();
 				if (AfterDelete != null)
@@ -1729,7 +1739,9 @@ namespace BulkMailer
 					// keeps the rows.
 					e.Cancel = true;
 				}
-                BeforeDelete?.Invoke();
+                BeforeDelete?.Invoke(this, new CancelEventArgs());
+				if (bCustomDelete)
+					DeleteCustom();
             }
 		}
 
@@ -1741,7 +1753,7 @@ namespace BulkMailer
 		{
 			clsGridRowEnumerator Enumer = new clsGridRowEnumerator();
 			KSGridMain iUCGridMain = this;
-			Enumer.InitRead(ref iUCGridMain, clsGridRowEnumerator.GridReaderModes.SelectedRecords);
+			Enumer.InitRead(iUCGridMain, clsGridRowEnumerator.GridReaderModes.SelectedRecords);
 			string Status = modGlobal.RM.GetString("UCG11");
 			if (ProgressChange != null)
 			{
@@ -1800,7 +1812,7 @@ namespace BulkMailer
 			bool Cancel = false;
 			if (DeletingRecord != null)
 			{
-				DeletingRecord.Invoke(e.Row, ref Cancel);
+				Cancel = OnDeletingRecord(((DataRowView)e.Row.DataRow).Row);
 			}
 			e.Cancel = Cancel;
 		}

@@ -11,6 +11,7 @@ using AngleSharp.Dom;             // IDocument, IElement, IAttr
 using AngleSharp.Html.Dom;        // IHtmlBaseElement, IHtmlStyleElement, IHtmlImageElement
 using AngleSharp.Io;              // VirtualResponse
 using PreMailer.Net;             // InlineResult, PreMailer class
+using HttpMethod = System.Net.Http.HttpMethod;
 
 namespace BulkMailer
 {

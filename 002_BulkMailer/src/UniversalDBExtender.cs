@@ -1,7 +1,7 @@
 using System;
 using System.Collections;
-using VALSANO.Common;
-using VALSANO.DBImport;
+using KS.Common;
+using KS.DBImport;
 
 namespace BulkMailer
 {
@@ -12,10 +12,10 @@ namespace BulkMailer
     class UniversalDBExtender
     {
         // Die Datenbank, auf die der Extender zugreift
-        private VALSANO.DBImport.UniversalDB pUDB;
+        private KS.DBImport.UniversalDB pUDB;
 
         /// Stellt den Konstruktor der Klasse UnviversalDBExtender dar.
-        public UniversalDBExtender(VALSANO.DBImport.UniversalDB UDB)
+        public UniversalDBExtender(KS.DBImport.UniversalDB UDB)
         {
             pUDB = UDB;
         }
@@ -24,7 +24,7 @@ namespace BulkMailer
         /// Die Methode SafeExternDB speichert die Verbindungsdaten
         /// der Datenquelle in einer Datei.
         /// </summary>
-        public bool SafeExternDB(string FName)
+        public bool SafeExternDB(string FName = "")
         {
             INIFile IniF;
 
@@ -100,7 +100,7 @@ namespace BulkMailer
         /// <summary>
         /// Die Methode LoadExternDB lädt eine in einer Datei gespeicherte Datenquelle
         /// </summary>
-        public bool LoadExternDB(string FName)
+        public bool LoadExternDB(string FName = "")
         {
             string sBuf;
             string sHint;

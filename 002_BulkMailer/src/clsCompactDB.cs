@@ -6,7 +6,6 @@ using System.Diagnostics;
 using Janus.Windows.GridEX;
 using Janus.Windows.GridEX.EditControls;
 using KS.Common;
-using KS.DBQuery;
 
 namespace BulkMailer
 {

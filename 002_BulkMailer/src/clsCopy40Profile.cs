@@ -170,9 +170,9 @@ namespace BulkMailer
 
             // The old passwords and PIN are stored encrypted and are decrypted with the old INI
             // key before being saved into the new profile.
-            P.optSMTPPW = CryptIni.DecryptINI(P.optSMTPPW, C_LegacyIniKey);
-            P.optPop3PW = CryptIni.DecryptINI(P.optPop3PW, C_LegacyIniKey);
-            P.optPIN = CryptIni.DecryptINI( P.optPIN, C_LegacyIniKey);
+            P.optSMTPPW = new clsCryptINI().DecryptINI(P.optSMTPPW, C_LegacyIniKey);
+            P.optPop3PW = new clsCryptINI().DecryptINI(P.optPop3PW, C_LegacyIniKey);
+            P.optPIN = new clsCryptINI().DecryptINI( P.optPIN, C_LegacyIniKey);
 
             P.SaveOptions();
 

@@ -43,7 +43,7 @@ namespace BulkMailer
 		/// Leaves pRowPosition on the first record row for the chosen mode, or sets EOF when there
 		/// is none.
 		/// </summary>
-		public void InitRead(ref KSGridMain Grid, GridReaderModes ReaderMode)
+		public void InitRead(KSGridMain Grid, GridReaderModes ReaderMode)
 		{
 			//Set the object variable to KSGrid passed to this function
 			pGrid = Grid;

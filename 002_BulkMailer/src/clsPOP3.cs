@@ -2,7 +2,7 @@ using System;
 using static BulkMailer.modHelperFunctions;
 using static BulkMailer.modGlobal;
 using static BulkMailer.modTextfile;
-using static BulkMailer.Strings;
+using static KS.Common.Strings;
 
 namespace BulkMailer
 {

@@ -1,7 +1,7 @@
 using System;
-using static BulkMailer.modHelperFunctions;
+using static KS.Common.HelperFunctions;
 using static BulkMailer.modGlobal;
-using static BulkMailer.Strings;
+using static KS.Common.Strings;
 
 namespace BulkMailer
 {

@@ -11,6 +11,7 @@ using System.Security.Policy;
 using System.Web;
 using System.Web.Services.Protocols;
 using System.Net;
+using KS.Common;
 
 namespace BulkMailer {
 	/// <summary>

@@ -20,6 +20,7 @@ namespace BulkMailer
     using Microsoft.VisualBasic.CompilerServices;
     using Microsoft.CSharp;
     using System.Collections.Generic;
+    using Strings = KS.Common.Strings;
 
     public partial class frmCSV : Form
     {

@@ -7,6 +7,7 @@ namespace BulkMailer
     using Microsoft.VisualBasic.CompilerServices;
     using Microsoft.CSharp;
     using System.Windows.Forms;
+    using Strings = KS.Common.Strings;
 
     public partial class frmCSV : Form
     {

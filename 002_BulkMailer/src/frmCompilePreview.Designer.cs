@@ -1,6 +1,7 @@
 using Janus.Windows.GridEX;
 using Janus.Windows.GridEX.EditControls;
 using Janus.Windows.UI.Dock;
+using KS.VisualStyles;
 using System.ComponentModel;
 
 namespace BulkMailer
@@ -37,7 +38,7 @@ namespace BulkMailer
 		this.UiPanelManager1 = new global::Janus.Windows.UI.Dock.UIPanelManager(this.components);
 		this.uiPanelGrid = new global::Janus.Windows.UI.Dock.UIPanel();
 		this.uiPanelGridContainer = new global::Janus.Windows.UI.Dock.UIPanelInnerContainer();
-		this.grdPreview = new global::KS.GridMain.KSGridMain();
+		this.grdPreview = new global::BulkMailer.KSGridMain();
 		this.uiPanelButtons = new global::Janus.Windows.UI.Dock.UIPanel();
 		this.uiPanelButtonsContainer = new global::Janus.Windows.UI.Dock.UIPanelInnerContainer();
 		this.Panel1 = new global::System.Windows.Forms.Panel();
@@ -459,7 +460,7 @@ namespace BulkMailer
 		internal System.Windows.Forms.Panel Panel1;
 		internal System.Windows.Forms.Label lblRecordCount;
 		internal KSHTMLEdit KshtmlEdit1;
-		internal KS.GridMain.KSGridMain grdPreview;
+		internal KSGridMain grdPreview;
 		internal System.Windows.Forms.ImageList ImageList1;
 		internal Janus.Windows.EditControls.UIButton cmdSendMail;
 		internal Janus.Windows.EditControls.UIButton cmdCancel;

@@ -1,7 +1,6 @@
 using System;
 using KS.Common;
 using KS.VisualStyles;
-using KS.GridMain;
 using System.Windows.Forms;
 using System.Data.Odbc;
 using System.Data.SqlClient;
@@ -272,7 +271,7 @@ namespace BulkMailer
 					om.BodyFilePath = (e.Row.Cells["BodyFilePath"].Value).SafeString();
 					om.PlaintextFilePath = (e.Row.Cells["PlaintextFilePath"].Value).SafeString();
 
-					if (e.UpdateType == KSGridMain.UpdateTypes.update_new)
+					if (e.UpdateType == KSGridMain.UpdateTypes.InsertRecord)
 					{
 						om.InsertMail();
 					}

@@ -8,8 +8,6 @@ using System.Text;
 using System.Windows.Forms;
 using Janus.Windows.EditControls;
 using KS.Common;
-using KS.DBQuery;
-using KS.GridMain;
 using KS.VisualStyles;
 
 namespace BulkMailer
@@ -269,19 +267,19 @@ namespace BulkMailer
             {
                 switch (RecordSelection)
                 {
-                    case clsGridRowEnumerator.GridReaderModes.ReadAll:
+                    case clsGridRowEnumerator.GridReaderModes.AllRecords:
                         {
                             MaxCount = KS.Common.ObjectExtensions.SafeInt(Program.AddressDB.ExecuteScalar("select count(id) from Adressen"));
                             DataReader = Program.AddressDB.ExecuteSQL("select * from Adressen");
                             break;
                         }
-                    case clsGridRowEnumerator.GridReaderModes.ReadFilter:
+                    case clsGridRowEnumerator.GridReaderModes.VisibleRecords:
                         {
                             MaxCount = KS.Common.ObjectExtensions.SafeInt(Program.AddressDB.ExecuteScalar("select count(id) from Adressen" + Program.fMainForm.ucAdressen1.GetSQLWhere()));
                             DataReader = Program.AddressDB.ExecuteSQL(Program.fMainForm.ucAdressen1.GetSQL(false));
                             break;
                         }
-                    case clsGridRowEnumerator.GridReaderModes.ReadSelection:
+                    case clsGridRowEnumerator.GridReaderModes.SelectedRecords:
                         {
                             EnuReader = new clsGridRowEnumerator();
                             EnuReader.InitRead(m_Grid, RecordSelection);

@@ -8,8 +8,6 @@ using Microsoft.Win32;
 
 using KS.Common;
 using KS.DBImport;
-using KS.DBQuery;
-using KS.GridMain;
 using VALSANO.Email;
 
 #endregion

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using Janus.Windows.GridEX;
 using BulkMailer.BL;
 using BulkMailer.Properties;
+using KS.Common;
 
 namespace BulkMailer
 {

@@ -6,6 +6,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using ADODB;
 using Janus.Windows.GridEX;
+using modDatabaseHelpers = KS.Common.DatabaseHelpers;
 
 
 namespace BulkMailer

@@ -1,6 +1,6 @@
 using System;
 using BulkMailer.BL;
-using VALSANO.Common;
+using KS.Common;
 using System.Data.OleDb;
 using System.Windows.Forms;
 using Janus.Windows.GridEX.EditControls;
@@ -12,7 +12,7 @@ namespace BulkMailer
     /// Add-or-edit dialog for one excluded address. Call Edit before showing it; bOK becomes true
     /// only after validation passes and any needed save succeeds.
     /// </summary>
-    public class frmExcludeMaske : VALSANO.VisualStyles.VistaWindow
+    public class frmExcludeMaske : KS.VisualStyles.VistaWindow
     {
         private System.ComponentModel.Container components = null;
 

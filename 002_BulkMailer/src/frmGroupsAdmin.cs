@@ -6,6 +6,7 @@ using Janus.Windows.GridEX;
 using System.Data.OleDb;
 using System.Data;
 using System.Resources;
+using KS.Common;
 
 namespace BulkMailer
 {
@@ -201,7 +202,7 @@ namespace BulkMailer
 			this.grdGroups.Title3 = "";
 			this.grdGroups.TitleVisible = true;
 			this.grdGroups.Visible = ((bool)(resources.GetObject("grdGroups.Visible")));
-			this.grdGroups.DeletingRecord += new BulkMailer.KSGridMain.DeletingRecordEventHandler(this.grdGroups_DeletingRecord);
+			this.grdGroups.DeletingRecord += new EventHandler<BulkMailer.KSGridMain.DeletingRecordEventArgs>(this.grdGroups_DeletingRecord);
 			// 
 			// frmGroupsAdmin
 			// 
@@ -318,7 +319,7 @@ namespace BulkMailer
         int gruppe;
 
 		clsGridRowEnumerator rowEnum = new clsGridRowEnumerator();
-        rowEnum.InitRead(ref this.grdGroups, clsGridRowEnumerator.GridReaderModes.SelectedRecords);
+        rowEnum.InitRead(this.grdGroups, clsGridRowEnumerator.GridReaderModes.SelectedRecords);
 		while (!rowEnum.EOF) 
 		{
 			rdrWork = rowEnum.Read();
@@ -365,9 +366,9 @@ namespace BulkMailer
     /// Runs for each row and removes that group's addresses from Adressen before the row itself
     /// goes.
     /// </summary>
-    private void grdGroups_DeletingRecord(Janus.Windows.GridEX.GridEXRow Row, ref bool Cancel)
+    private void grdGroups_DeletingRecord(object sender, BulkMailer.KSGridMain.DeletingRecordEventArgs e)
     {
-      int gruppe = Strings.GetSafeInteger(Row.Cells["ID"].Value, 0);
+      int gruppe = Strings.GetSafeInteger(e.Row["ID"], 0);
       // A row without a usable ID yields 0. No address can reference it, so nothing is deleted.
       if (gruppe == 0) { return; }
       OleDbCommand command = new OleDbCommand();
@@ -382,7 +383,7 @@ namespace BulkMailer
       {
         modGlobal.ErrMsgBox(ex.Message);
         // Keeps the group row when its addresses could not be removed.
-        Cancel = true;
+        e.Cancel = true;
       }
     }
 

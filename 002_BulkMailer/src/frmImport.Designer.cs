@@ -4,6 +4,8 @@ using System.ComponentModel;
 using System.Drawing;
 using System.IO;
 using System.Windows;
+using Size = System.Drawing.Size;
+using Point = System.Drawing.Point;
 using System.Windows.Forms;
 using Janus.Windows.CalendarCombo;
 using Janus.Windows.EditControls;

@@ -6,12 +6,16 @@ using System.Drawing;
 using System.IO;
 using System.Text;
 using System.Windows;
+using Size = System.Drawing.Size;
 using System.Windows.Forms;
 using Janus.Windows.CalendarCombo;
 using Janus.Windows.EditControls;
 using Janus.Windows.GridEX;
 using Janus.Windows.UI;
 using Janus.Windows.UI.StatusBar;
+using KS.Common;
+using KS.DBImport;
+using clsINIFile = KS.Common.INIFile;
 namespace BulkMailer
 {
     partial class frmImport : Form
@@ -27,7 +31,7 @@ namespace BulkMailer
         /// mapping instead of LastImport.imp.
         /// </summary>
         public bool bImportContacts;
-        private UniversalDB pUDB;
+        protected UniversalDB pUDB;
         private int pRecordCount;
         /// <summary>
         /// -1 means the caption view showing column names; 0 to pRecordCount - 1 index rows of the
@@ -708,7 +712,7 @@ namespace BulkMailer
         /// <summary>
         /// An empty FName asks the user for a file; cancelling returns false without writing.
         /// </summary>
-        private bool SaveMapping(string FName)
+        protected bool SaveMapping(string FName)
         {
             if (!IsValid())
                 return false;
@@ -769,7 +773,7 @@ namespace BulkMailer
         /// Rebuilds every combo from the assignments in pImportFields and makes HashSelected match
         /// them.
         /// </summary>
-        private void SetCombosByImportMap()
+        public void SetCombosByImportMap()
         {
             SelectingItemFlag = true;
 
@@ -854,7 +858,7 @@ namespace BulkMailer
             LoadMapping("", true);
         }
 
-        private bool LoadMapping(string FName, bool ShowErrors)
+        public bool LoadMapping(string FName, bool ShowErrors)
         {
             // True when the file comes from the dialog rather than a given path.
             bool blankFile = FName.Length == 0;

@@ -3,8 +3,6 @@ using System.Data.OleDb;
 using KS.Common;
 using System;
 using System.Runtime.InteropServices;
-using KS.DBQuery;
-using KS.GridMain;
 using System.ComponentModel;
 using System.Diagnostics;
 using System.Drawing;
@@ -162,7 +160,7 @@ namespace BulkMailer
 			this.mnuCheckUpdates.Visible = Janus.Windows.UI.InheritableBoolean.False;
 			this.mnuCheckUpdates1.Visible = Janus.Windows.UI.InheritableBoolean.False;
 			this.Separator1.Visible = Janus.Windows.UI.InheritableBoolean.False;
-			this.Import4xSettings(Import4xShow: true);
+			this.Import4xSettings(RunOnce: true);
 
 			this.KshtmlEdit1.UpdateEditMenu += new KS.VisualStyles.UpdateEditMenuEventHandler(this.UpdateEditMenu);
 			this.ucAdressen1.grdAdressen.UpdateEditMenu += new KS.VisualStyles.UpdateEditMenuEventHandler(this.UpdateEditMenu);
@@ -226,97 +224,6 @@ namespace BulkMailer
 			this.OpenProfile();
 			this.BringToFront();
 		}
-
-		private async void frmMain_Closing(object sender, System.ComponentModel.CancelEventArgs e)
-		{
-			// Save Tabpage
-			Program.Project.LastTabPage = this.TabMain.SelectedIndex;
-			// The last tab index is stored in the project options, not in the user settings.
-			Program.Project.SaveOptions();
-
-			try
-			{
-				Program.SaveMySetting("NavigatorWidth", uiNavigator.Width);
-				Program.SaveMySetting("MainMaximized", (this.WindowState == FormWindowState.Maximized));
-
-				// The position and size are saved only in the normal state. Maximised or minimised
-				// bounds would overwrite the restored layout.
-				if (this.WindowState == FormWindowState.Normal)
-				{
-					Program.SaveMySetting("MainLeft", this.Left);
-					Program.SaveMySetting("MainTop", this.Top);
-					Program.SaveMySetting("MainWidth", this.Width);
-					Program.SaveMySetting("MainHeight", this.Height);
-				}
-
-				Program.SaveMySetting("TemplateDirectory", Program.lastTemplateDirectory);
-
-				// 9.0.4 Releases.
-				bool bChangedSaved = (bool)Program.GetMySetting("IsUpdated904", false);
-				
-				// This prompt is shown once per user for projects that do not use the Graph API.
-				// Both answer paths set IsUpdated904, so it never appears again after it has been
-				// dealt with.
-				if (!Program.Project.IsGraphAPI && !bChangedSaved)
-				{
-					// 9.0.4 Releases
-					var result = Program.QuestionMsgBox(BulkMailer.Properties.Resources.UpgradeProjectFromSettingsToGraphAPI
-						, BulkMailer.Properties.Resources.Question, MessageBoxIcon.Warning);
-
-					if (result == System.Windows.Forms.DialogResult.Yes)
-					{
-						using (frmSettings frm = new frmSettings() )
-						{
-							if (frm.ShowDialog(this) == System.Windows.Forms.DialogResult.OK)
-							{
-								Program.SaveMySetting("IsUpdated904", true);
-								MessageBox.Show(BulkMailer.Properties.Resources.M2, BulkMailer.Properties.Resources.Information, 
-									MessageBoxButtons.OK, MessageBoxIcon.Information);
-							}
-
-             				// After the settings dialog, the close is cancelled whatever its
-             				// result, so the user sees the application again with the new
-             				// settings.
-             				e.Cancel = true;  // Block from closing
-							return;
-						}
-					}
-					else
-					{
-						Program.SaveMySetting("IsUpdated904", true);
-						MessageBox.Show(BulkMailer.Properties.Resources.M2, BulkMailer.Properties.Resources.Information, MessageBoxButtons.OK, MessageBoxIcon.Information);
-					}
-				}
-			}
-			catch (System.Exception ex)
-			{
-				MessageBox.Show(ex.Message + Environment.NewLine + ex.StackTrace, "Save My Settings Exception");
-			}
-
-
-			// The send log is offered for saving only when it holds history entries.
-			if (this.ucSendLog1.ContainsHistory())
-			{
-				if (Program.QuestionMsgBox(BulkMailer.Properties.Resources.SaveSendLogBeforeClose, BulkMailer.Properties.Resources.Question, MessageBoxIcon.Hand) == System.Windows.Forms.DialogResult.Yes)
-				{
-					await this.ucMailings1.SaveSendLog();
-				}
-			}
-
-			// For these two close reasons, the result of SaveChanges decides whether closing is
-			// cancelled. Other reasons do not consult SaveChanges here.
-			switch ((e as FormClosingEventArgs)?.CloseReason)
-			{
-				case CloseReason.ApplicationExitCall:
-				case CloseReason.TaskManagerClosing:
-
-					// The handler is async void, so e.Cancel is assigned only after an await. A
-					// value set that late may no longer affect the close.
-					e.Cancel = await this.ucMailings1.SaveChanges(false);
-					break;
-			}
-		}
-
 
 		private void OpenProfile()
 		{
@@ -640,15 +547,15 @@ namespace BulkMailer
 			frmCompileProgress.Attachments = Strings.String2List(this.ucSubject1.Attachments, ';');
 			if (frmCompileMailing.radAll.Checked)
 			{
-				frmCompileProgress.RecordSelection = clsGridRowEnumerator.GridReaderModes.READALL;
+				frmCompileProgress.RecordSelection = clsGridRowEnumerator.GridReaderModes.AllRecords;
 			}
 			else if (frmCompileMailing.radFiltered.Checked)
 			{
-				frmCompileProgress.RecordSelection = clsGridRowEnumerator.GridReaderModes.READFILTERED;
+				frmCompileProgress.RecordSelection = clsGridRowEnumerator.GridReaderModes.VisibleRecords;
 			}
 			else
 			{
-				frmCompileProgress.RecordSelection = clsGridRowEnumerator.GridReaderModes.READSELECTION;
+				frmCompileProgress.RecordSelection = clsGridRowEnumerator.GridReaderModes.SelectedRecords;
 			}
 			frmCompileProgress.MessageType = MessageType;
 			frmCompileProgress.BCC = frmCompileMailing.chkBCC.Checked;
@@ -1042,7 +949,7 @@ namespace BulkMailer
 		{
 			this.ucAdressen1.BeforeExternDB();
 			UniversalDBExtender UDBExtender = new UniversalDBExtender(Program.UDB);
-			if (UDBExtender.LoadExternDB())
+			if (UDBExtender.LoadExternDB(""))
 			{
 				this.ucAdressen1.AfterExternalOpen2();
 				// The project then points to whatever file the saved link was loaded from.
@@ -1055,7 +962,7 @@ namespace BulkMailer
 		private void mnuSaveExternDB_Click(object sender, Janus.Windows.UI.CommandBars.CommandEventArgs e)
 		{
 			UniversalDBExtender UDBExtender = new UniversalDBExtender(Program.UDB);
-			UDBExtender.SafeExternDB();
+			UDBExtender.SafeExternDB("");
 			Program.Project.dbAdressenPath = ((object)Program.UDB.UDBFileName).SafeString();
 			Program.Project.SaveOptions();
 		}

@@ -1,4 +1,5 @@
 using KS.Common;
+using KS.VisualStyles;
 using System;
 using System.CodeDom.Compiler;
 using System.ComponentModel;
@@ -522,13 +523,13 @@ namespace BulkMailer
             if (Strings.InStr(Strings.GetExtension(filename, false).ToUpper(), "HTM") > 0)
             {
                 // Template im HTML- Format
-                ucMailings1.NewMailing(bIsHTML: true, strMailingName: strName, bShow: false);
+                ucMailings1.NewMailing(bHTML: true, Titel: strName, bSaveChanges: false);
                 KshtmlEdit1.SetEditView(KSHTMLEdit.HTMLEditViews.Design);
             }
             else
             {
                 // Template im reinen Textformat 
-                ucMailings1.NewMailing(bIsHTML: false, strMailingName: strName, bShow: false);
+                ucMailings1.NewMailing(bHTML: false, Titel: strName, bSaveChanges: false);
                 KshtmlEdit1.SetEditView(KSHTMLEdit.HTMLEditViews.TextOnly);
             }
             await LoadHTML(filename, bFromURL: false, bDiscardScripts);
@@ -539,7 +540,7 @@ namespace BulkMailer
             // Betreffzeile löschen
             ucSubject1.Subject = "";
             ucSubject1.Attachments = "";
-            await ucMailings1.SaveChanges(bAsk: false);
+            await ucMailings1.SaveChanges(AskSave: false);
             await ucMailings1.ShowMailing();
 
             ShowStatus();
@@ -623,7 +624,7 @@ namespace BulkMailer
 
         private async void mnuSaveMailing_Click(object sender, Janus.Windows.UI.CommandBars.CommandEventArgs e)
         {
-            await ucMailings1.SaveChanges(bAsk: false);
+            await ucMailings1.SaveChanges(AskSave: false);
         }
 
         private void mnuEditCut_Click(object sender, Janus.Windows.UI.CommandBars.CommandEventArgs e)

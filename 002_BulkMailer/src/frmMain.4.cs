@@ -1,14 +1,8 @@
-using BulkMailer.BL.Entities;
-using BulkMailer.Local;
-using BulkMailer.Utils;
-using BulkMailer.Workers;
-using final;
 using Janus.Windows.UI;
 using Janus.Windows.UI.CommandBars;
 using Janus.Windows.UI.Tab;
 using KS.Common;
 using KS.DBImport;
-using KS.DBQuery;
 using KS.ErrorHandler;
 using KS.VisualStyles;
 using System;
@@ -201,7 +195,19 @@ namespace BulkMailer
             {
                 return;
             }
+            // Asked once per user (since 9.0.4): a profile that sends over SMTP may switch to
+            // Microsoft 365; on Yes the window stays open with the options dialog.
+            if (!Program.Project.IsGraphAPI && !Program.GetMySetting("IsUpdated904", false).SafeBool())
+            {
+                Program.SaveMySetting("IsUpdated904", true);
+                if (Program.QuestionMsgBox(BulkMailer.Properties.Resources.UpgradeProjectFromSettingsToGraphAPI) == DialogResult.Yes)
+                {
+                    ShowOptions(false);
+                    return;
+                }
+            }
             Program.Project.LastMailingID = ucMailings1.CurrentTVID();
+            Program.Project.LastTabPage = TabMain.SelectedIndex;
             Program.Project.SaveOptions();
             // Bounds are stored only for the normal state, so a minimized or maximized size never
             // overwrites the last restored position; maximized is kept as a separate 1/0 flag.
@@ -229,14 +235,15 @@ namespace BulkMailer
         }
 
         /// <summary>
-        /// Index values match TabMain page order; the send log page at index 4 has no entry here.
+        /// Index values match TabMain page order; Monitoring is the send log page.
         /// </summary>
         public enum enuTabPages : int
         {
             Message = 0,
             Addresses = 1,
             Exclude = 2,
-            Outbox = 3
+            Outbox = 3,
+            Monitoring = 4
         }
     }
 }

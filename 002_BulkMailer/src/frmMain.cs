@@ -9,32 +9,19 @@ using System.Text.Json;
 using System.Security.Policy;
 using System.Data.Common;
 
-using KSResources;
 
 using BulkMailer.BL;
 using KS.DBImport;
 using KS.ErrorHandler;
 using KS.Common;
 using KS.VisualStyles;
-using KS.TooltipControls;
-using KS.VisualStyles.Serialize;
-using KS.GridMain;
-using KS.VisualStyles.Designers;
-using KS.GridMain.Interfaces;
-using KS.GridMain.Designers;
 using System.Data.Odbc;
-using KS.VisualStyles.Ribbon;
 
-using KS.VisualStyles.Designers.Packaging;
 
-using KS.Common.Gui;
-using KS.Common.APICalls;
 using Janus.Windows.CalendarCombo;
 
-using Microsoft.Web.WebView2.Core;
 using Janus.Data;
 using Janus.Windows.EditControls;
-using KS.Common.Files;
 
 namespace BulkMailer
 {
@@ -44,11 +31,6 @@ namespace BulkMailer
 
 	public partial class frmMain : KS.VisualStyles.VistaWindow, KS.VisualStyles.IVisualStyleMenuHandler
 	{
-		/// <summary>
-		/// Erforderliche Designervariable.
-		/// </summary>
-		private System.ComponentModel.IContainer components;
-
 
 		/// <summary>
 		/// Erforderliche Methode für die Designerunterstützung.

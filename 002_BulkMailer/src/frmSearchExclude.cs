@@ -1,5 +1,5 @@
 using BulkMailer.BL;
-using VALSANO.Common;
+using KS.Common;
 using Janus.Windows.GridEX.EditControls;
 using System;
 using System.ComponentModel;
@@ -11,7 +11,7 @@ namespace BulkMailer
     /// Builds a bracketed condition on Email and Reason from GetSQL; bOK is true only when the
     /// dialog closes through OK.
     /// </summary>
-    public class frmSearchExclude : VALSANO.VisualStyles.VistaWindow
+    public class frmSearchExclude : KS.VisualStyles.VistaWindow
     {
         public bool bOK;
         private IContainer components;

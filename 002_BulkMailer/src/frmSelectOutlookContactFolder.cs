@@ -7,6 +7,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using Janus.Windows.UI;
 using Janus.Windows.UI.StatusBar;
+using KS.Common;
 
 
 namespace BulkMailer

@@ -2,7 +2,6 @@ using BulkMailer.Outbox;
 using BulkMailer.Options;
 using KS.Common;
 using VALSANO.Email;
-using KS.GridMain;
 using Microsoft.Identity.Client;
 using System;
 using System.Collections.Generic;
@@ -17,6 +16,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using Janus.Windows.GridEX;
+using BorderStyle = System.Windows.Forms.BorderStyle;
 
 namespace BulkMailer
 {
@@ -905,7 +905,7 @@ namespace BulkMailer
 			clsGridRowEnumerator enumerator = new clsGridRowEnumerator();
 			try
 			{
-				enumerator.InitRead(Program.fMainForm.ucOutbox1.grdOutbox, clsGridRowEnumerator.GridReaderModes.OnlySelected);
+				enumerator.InitRead(Program.fMainForm.ucOutbox1.grdOutbox, clsGridRowEnumerator.GridReaderModes.SelectedRecords);
 				RecCount = enumerator.RecordCount;
 				// An empty selection is reported and the producer returns; its continuation then
 				// quits the queue so the consumer finishes at once.

@@ -2,6 +2,7 @@ using System;
 using System.Text;
 using System.Security.Cryptography;
 using System.Data.Common;
+using KS.Common;
 
 namespace BulkMailer
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Data.OleDb;
 using System.Windows.Forms;
-using KS.DBQuery;
 using KS.Common;
 using System.Threading;
 using Janus.Windows.GridEX;
@@ -27,22 +26,38 @@ namespace BulkMailer
 
         public static enuLicense License;
         public static System.Globalization.CultureInfo StartUpUICulture;
-        public static KS.UniversalDB.UniversalDB UDB;
-        public static BulkMailer.BL.clsAccessDatabse AddressDB = null;
-        public static BulkMailer.BL.clsAccessDatabse ExcludeDB = null; 
-        public static BulkMailer.BL.clsAccessDatabse OutboxDB = null;
-        public static BulkMailer.BL.clsAccessDatabse MailingsDB = null;
-        public static string DialogTitle = "BulkMailer 2008";
+        public static KS.DBImport.UniversalDB UDB;
+        public static BulkMailer.BL.clsAccessDatabse AddressDB { get => Program.AddressDB; set => Program.AddressDB = value; }
+        public static BulkMailer.BL.clsAccessDatabse ExcludeDB { get => Program.ExcludeDB; set => Program.ExcludeDB = value; }
+        public static BulkMailer.BL.clsAccessDatabse OutboxDB { get => Program.OutboxDB; set => Program.OutboxDB = value; }
+        public static BulkMailer.BL.clsAccessDatabse MailingsDB { get => Program.MailingsDB; set => Program.MailingsDB = value; }
+        public static string DialogTitle => Program.DialogTitle;
         public static string DialogTitleLong = "BulkMailer 2008 Professional";
         public static ExternFields DBEFields;
         public static string C_RegistrySectionKey = "Software\\Weltadex-Software\\BulkMailer\\Settings";
         public static tSendTimer SendTimer;
 
         public static string CurrentGUIStyle = "Vista";
-        public static frmMain fMainForm = null;
-        public static frmSplash fSplash = null;
-        public static clsProject Project = null;
+        public static frmMain fMainForm { get => Program.fMainForm; set => Program.fMainForm = value; }
+        public static frmSplash fSplash { get => Program.fSplash; set => Program.fSplash = value; }
+        public static clsProject Project { get => Program.Project; set => Program.Project = value; }
         public static bool bDBIntern = false;
+        // The older files read the same resources as Properties.Resources.
+        public static System.Resources.ResourceManager RM => BulkMailer.Properties.Resources.ResourceManager;
+        public static OleDbConnection DbConnAddress => Program.AddressDB.DBConn;
+        private static clsConstants constants;
+        public static clsConstants Constants
+        {
+            get
+            {
+                if (constants == null)
+                {
+                    constants = new clsConstants();
+                    constants.LoadResources();
+                }
+                return constants;
+            }
+        }
 
         public static string[] CommandLines;
 

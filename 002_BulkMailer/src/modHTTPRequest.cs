@@ -5,6 +5,7 @@ using System.Text;
 using System.Net;
 using System.Net.Http; // Added for HttpClient
 using System.Threading.Tasks; // Added for Task
+using KS.Common;
 
 namespace BulkMailer
 {

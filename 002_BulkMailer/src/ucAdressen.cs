@@ -6,10 +6,8 @@ using System.Data;
 using System.Windows.Forms;
 using BulkMailer.BL;
 using Janus.Windows.GridEX;
-using KS.GridMain;
 using System.Data.Odbc;
 using System.Data.OleDb;
-using KS.DBQuery;
 using VALSANO.Email;
 using System.Linq;
 using System.Diagnostics;
@@ -57,26 +55,26 @@ namespace BulkMailer
 				grdAdressen.DialogTitle = Program.DialogTitle;
 				grdAdressen.bCustomDelete = true;
 				grdAdressen.bCustomUpdate = true;
-				grdAdressen.BeforeRequery += new KS.GridMain.KSGridMain.BeforeRequeryEventHandler(grdAdressen_BeforeRequery);
-				grdAdressen.AfterRequery += new KS.GridMain.KSGridMain.AfterRequeryEventHandler(grdAdressen_AfterRequery);
-				grdAdressen.EditRecord += new KS.GridMain.KSGridMain.EditRecordEventHandler(grdAdressen_EditRecord);
-				grdAdressen.NewRecord += new KS.GridMain.KSGridMain.NewRecordEventHandler(grdAdressen_NewRecord);
-				grdAdressen.SelectClicked += new KS.GridMain.KSGridMain.SelectClickedEventHandler(grdAdressen_SelectClicked);
-				grdAdressen.SelectExtendedClicked += new KS.GridMain.KSGridMain.SelectExtendedClickedEventHandler(grdAdressen_SelectExtendedClicked);
-				grdAdressen.SelectAllClicked += new KS.GridMain.KSGridMain.SelectAllClickedEventHandler(grdAdressen_SelectAllClicked);
-				grdAdressen.StatusChange += new KS.GridMain.KSGridMain.StatusChangeEventHandler(grdAdressen_StatusChange);
-				grdAdressen.ProgressChange += new KS.GridMain.KSGridMain.ProgressChangeEventHandler(grdAdressen_ProgressChange);
-				grdAdressen.MaxRecordsChanged += new KS.GridMain.KSGridMain.MaxRecordsChangedEventHandler(grdAdressen_MaxRecordsChanged);
+				grdAdressen.BeforeRequery += new KSGridMain.BeforeRequeryEventHandler(grdAdressen_BeforeRequery);
+				grdAdressen.AfterRequery += new KSGridMain.AfterRequeryEventHandler(grdAdressen_AfterRequery);
+				grdAdressen.EditRecord += new KSGridMain.EditRecordEventHandler(grdAdressen_EditRecord);
+				grdAdressen.NewRecord += new KSGridMain.NewRecordEventHandler(grdAdressen_NewRecord);
+				grdAdressen.SelectClicked += new KSGridMain.SelectClickedEventHandler(grdAdressen_SelectClicked);
+				grdAdressen.SelectExtendedClicked += new KSGridMain.SelectExtendedClickedEventHandler(grdAdressen_SelectExtendedClicked);
+				grdAdressen.SelectAllClicked += new KSGridMain.SelectAllClickedEventHandler(grdAdressen_SelectAllClicked);
+				grdAdressen.StatusChange += new KSGridMain.StatusChangeEventHandler(grdAdressen_StatusChange);
+				grdAdressen.ProgressChange += new KSGridMain.ProgressChangeEventHandler(grdAdressen_ProgressChange);
+				grdAdressen.MaxRecordsChanged += new KSGridMain.MaxRecordsChangedEventHandler(grdAdressen_MaxRecordsChanged);
 				Program.fMainForm.ucGroups1.CheckedChanged += new BulkMailer.TreeViews.GroupsBase.CheckedChangedEventHandler(ucGroups1_CheckedChanged);
 				Program.fMainForm.ucInterests1.CheckedChanged += new BulkMailer.TreeViews.GroupsBase.CheckedChangedEventHandler(ucInterests1_CheckedChanged);
 				Program.fMainForm.ucDistributions1.CheckedChanged += new BulkMailer.TreeViews.GroupsBase.CheckedChangedEventHandler(ucDistributions1_CheckedChanged);
 				this.grdAdressen.BeforeDelete += new System.EventHandler<System.ComponentModel.CancelEventArgs>(this.GrdAdressen_BeforeDelete);
-				this.grdAdressen.DeletingRecord += new System.EventHandler<KS.GridMain.KSGridMain.DeletingRecordEventArgs>(this.GrdAdressen_DeletingRecord);
+				this.grdAdressen.DeletingRecord += new System.EventHandler<KSGridMain.DeletingRecordEventArgs>(this.GrdAdressen_DeletingRecord);
 				this.grdAdressen.CancelDelete += new System.EventHandler<CancelEventArgs>(this.GrdAdressen_CancelDelete);
-				this.grdAdressen.AfterDelete += new KS.GridMain.KSGridMain.AfterDeleteEventHandler(this.grdAdressen_AfterDelete);
-				this.grdAdressen.UpdatingRecord += new System.EventHandler<KS.GridMain.KSGridMain.UpdatingRecordEventArgs>(this.GrdAdressen_UpdatingRecord);
+				this.grdAdressen.AfterDelete += new KSGridMain.AfterDeleteEventHandler(this.grdAdressen_AfterDelete);
+				this.grdAdressen.UpdatingRecord += new System.EventHandler<KSGridMain.UpdatingRecordEventArgs>(this.GrdAdressen_UpdatingRecord);
 				this.grdAdressen.GRD.LoadingRow += new Janus.Windows.GridEX.RowLoadEventHandler(this.GRD_LoadingRow);
-				this.grdAdressen.CSVUnboundColumnRead += new System.EventHandler<KS.GridMain.KSGridMain.CSVUnboundColumnReadEventArgs>(this.GrdAdressen_CSVUnboundColumnRead);
+				this.grdAdressen.CSVUnboundColumnRead += new System.EventHandler<KSGridMain.CSVUnboundColumnReadEventArgs>(this.GrdAdressen_CSVUnboundColumnRead);
 			}
 		}
 
@@ -622,7 +620,7 @@ namespace BulkMailer
 
 				ResetAuswahl();
 
-				grdAdressen.ConnectionType = KS.GridMain.KSGridMain.ConnectionTypes.OLEDBLocal;
+				grdAdressen.ConnectionType = KSGridMain.ConnectionTypes.ctOLEDB;
 				grdAdressen.OLEDBConn = Program.AddressDB.DBConn;
 
 				SetMaxRecordsTotal(false);
@@ -850,12 +848,12 @@ namespace BulkMailer
 						grdAdressen.Title2 = Program.UDB.dbName;
 						grdAdressen.Title3 = Program.UDB.Tablename;
 						break;
-					case KS.DBImport.UniversalDB.DBFTypes.BulkMailer:
+					case KS.DBImport.UniversalDB.DBFTypes.DBFBulkMailer3:
 						//BulkMailer lokal
 						grdAdressen.Title2 = Program.UDB.dbName;
 						grdAdressen.Title3 = Program.UDB.Tablename;
 						break;
-					case KS.DBImport.UniversalDB.DBFTypes.CSV:
+					case KS.DBImport.UniversalDB.DBFTypes.DBFTypeText:
 						//CSV
 						grdAdressen.Title2 = Program.UDB.dbName;
 						grdAdressen.Title3 = Program.UDB.Tablename;
@@ -865,12 +863,12 @@ namespace BulkMailer
 						grdAdressen.Title2 = Program.UDB.dbName;
 						grdAdressen.Title3 = Program.UDB.Tablename;
 						break;
-					case KS.DBImport.UniversalDB.DBFTypes.MDB:
+					case KS.DBImport.UniversalDB.DBFTypes.DBFTypeAccess:
 						//Access, MS-Jet
 						grdAdressen.Title2 = Program.UDB.dbName;
 						grdAdressen.Title3 = Program.UDB.Tablename;
 						break;
-					case KS.DBImport.UniversalDB.DBFTypes.MicrosoftOutlook:
+					case KS.DBImport.UniversalDB.DBFTypes.DBFTypeOutlook:
 						//Outlook
 						grdAdressen.Title2 = "";
 						grdAdressen.Title3 = "";
@@ -885,12 +883,12 @@ namespace BulkMailer
 						grdAdressen.Title2 = Program.UDB.dbName;
 						grdAdressen.Title3 = "";
 						break;
-					case KS.DBImport.UniversalDB.DBFTypes.OleDB:
+					case KS.DBImport.UniversalDB.DBFTypes.DBFTypeDatalink:
 						//OLEDB
 						grdAdressen.Title2 = "";
 						grdAdressen.Title3 = "";
 						break;
-					case KS.DBImport.UniversalDB.DBFTypes.SQL:
+					case KS.DBImport.UniversalDB.DBFTypes.DBFTypeMSSqlServer:
 						//MSSQL
 						grdAdressen.Title2 = Program.UDB.dbName;
 						grdAdressen.Title3 = "";
@@ -1144,7 +1142,7 @@ namespace BulkMailer
 			int ErrorCount = 0;
 			int DuplicateCount = 0;
 			string strValue = "";
-			KS.DBImport.ImportFieldEntry f2 = null;
+			ImportFieldEntry f2 = null;
 			try
 			{
 				objSB = new SQLBuilder("Adressen", Program.AddressDB.DBConn, null);
@@ -1159,7 +1157,7 @@ namespace BulkMailer
 				objSB.AddColumn("Send_Internet_Encoding", SQLBuilderTypes.Integer, false, 0, 0);
 
 
-				foreach(KS.DBImport.ImportFieldEntry f in dbImport1.ImportFields)
+				foreach(ImportFieldEntry f in dbImport1.ImportFields)
 				{
 					f2 = f;
 					if (f2.assigned == true)
@@ -1373,7 +1371,7 @@ namespace BulkMailer
 							DisplayName = modBulkMailerHelpers.GetDisplayName(strTitle, FirstName, SecondName, LastName, Business_Company);
 						}
 
-						foreach (KS.DBImport.ImportFieldEntry f3 in dbImport1.ImportFields)
+						foreach (ImportFieldEntry f3 in dbImport1.ImportFields)
 						{
 							f2 = f3;
 							if (f2.assigned == true)
@@ -1456,7 +1454,7 @@ namespace BulkMailer
 									break;
 							}
 						}
-						else if (dbImport1.DBFType == KS.DBImport.UniversalDB.DBFTypes.MicrosoftOutlook)
+						else if (dbImport1.DBFType == KS.DBImport.UniversalDB.DBFTypes.DBFTypeOutlook)
 						{
 							switch (intGenderResult.DetectGenderAndRemoveFromString(ref strTitle))
 							{
@@ -1687,7 +1685,7 @@ namespace BulkMailer
 			Program.fMainForm.SelectTab(frmMain.enuTabPages.Addresses);
 			clsGridRowEnumerator objGridRowEnum = new clsGridRowEnumerator();
 
-			objGridRowEnum.InitRead(grdAdressen, clsGridRowEnumerator.GridReaderModes.Selected);
+			objGridRowEnum.InitRead(grdAdressen, clsGridRowEnumerator.GridReaderModes.SelectedRecords);
 			if (objGridRowEnum.EOF)
 			{
 				Program.ErrMsgBox(Properties.Resources.S13);
@@ -1774,7 +1772,7 @@ namespace BulkMailer
 			Program.fMainForm.SelectTab(frmMain.enuTabPages.Addresses);
 			clsGridRowEnumerator objGridRowEnum = new clsGridRowEnumerator();
 
-			objGridRowEnum.InitRead(grdAdressen, clsGridRowEnumerator.GridReaderModes.Selected);
+			objGridRowEnum.InitRead(grdAdressen, clsGridRowEnumerator.GridReaderModes.SelectedRecords);
 			if (objGridRowEnum.EOF)
 			{
 				Program.ErrMsgBox(Properties.Resources.S13);
@@ -1819,7 +1817,7 @@ namespace BulkMailer
 
 					intID = (int)r["ID"];
 
-					assignedIDs = DlgV.GetAddedIDs();
+					assignedIDs = DlgV.GetAddedIDs().AsReadOnly();
 					// A failing insert is ignored, so an assignment that already exists does not
 					// stop the batch.
 					foreach (int i in assignedIDs)
@@ -1839,7 +1837,7 @@ namespace BulkMailer
 						}
 					}
 
-					removedIDs = DlgV.GetDeletedIDs();
+					removedIDs = DlgV.GetDeletedIDs().AsReadOnly();
 					foreach(int i in removedIDs)
 					{
 
@@ -1883,7 +1881,7 @@ namespace BulkMailer
 			Program.fMainForm.SelectTab(frmMain.enuTabPages.Addresses);
 			clsGridRowEnumerator objGridRowEnum = new clsGridRowEnumerator();
 
-			objGridRowEnum.InitRead(grdAdressen, clsGridRowEnumerator.GridReaderModes.Selected);
+			objGridRowEnum.InitRead(grdAdressen, clsGridRowEnumerator.GridReaderModes.SelectedRecords);
 			if (objGridRowEnum.EOF)
 			{
 				Program.ErrMsgBox(Properties.Resources.S13);
@@ -1925,7 +1923,7 @@ namespace BulkMailer
 
 						intID = (int)r["ID"];
 
-						assignedIDs = DlgV.GetAddedIDs();
+						assignedIDs = DlgV.GetAddedIDs().AsReadOnly();
 						foreach (int i in assignedIDs)
 						{
 
@@ -1943,7 +1941,7 @@ namespace BulkMailer
 							}
 						}
 
-						removedIDs = DlgV.GetDeletedIDs();
+						removedIDs = DlgV.GetDeletedIDs().AsReadOnly();
 						foreach (int i in removedIDs)
 						{
 
@@ -1982,7 +1980,7 @@ namespace BulkMailer
 			Program.fMainForm.SelectTab(frmMain.enuTabPages.Addresses);
 			clsGridRowEnumerator objGridRowEnum = new clsGridRowEnumerator();
 
-			objGridRowEnum.InitRead(grdAdressen, clsGridRowEnumerator.GridReaderModes.Selected);
+			objGridRowEnum.InitRead(grdAdressen, clsGridRowEnumerator.GridReaderModes.SelectedRecords);
 			if (objGridRowEnum.EOF)
 			{
 				Program.ErrMsgBox(Properties.Resources.S13);
@@ -2056,7 +2054,7 @@ namespace BulkMailer
 			Program.fMainForm.SelectTab(frmMain.enuTabPages.Addresses);
 			clsGridRowEnumerator objGridRowEnum = new clsGridRowEnumerator();
 
-			objGridRowEnum.InitRead(grdAdressen, clsGridRowEnumerator.GridReaderModes.Selected);
+			objGridRowEnum.InitRead(grdAdressen, clsGridRowEnumerator.GridReaderModes.SelectedRecords);
 			if (objGridRowEnum.EOF)
 			{
 				Program.ErrMsgBox(Properties.Resources.S13);
@@ -2205,7 +2203,7 @@ namespace BulkMailer
 		/// Fills the unbound Verteiler and Interessen columns during CSV export with the linked
 		/// names, joined by "; ". Rows with ID 0 get no value.
 		/// </summary>
-		void GrdAdressen_CSVUnboundColumnRead(object sender, KS.GridMain.KSGridMain.CSVUnboundColumnReadEventArgs e)
+		void GrdAdressen_CSVUnboundColumnRead(object sender, KSGridMain.CSVUnboundColumnReadEventArgs e)
 		{
 			int intAdressenID = e.Row["ID"].SafeInt();
 			if (intAdressenID == 0)
@@ -2462,12 +2460,12 @@ namespace BulkMailer
 		//HINWEIS: Die folgende Prozedur ist für den Windows Form-Designer erforderlich.
 		//Sie kann mit dem Windows Form-Designer modifiziert werden.
 		//Verwenden Sie nicht den Code-Editor zur Bearbeitung.
-		public KS.GridMain.KSGridMain grdAdressen;
+		public KSGridMain grdAdressen;
 		private KS.DBImport.DBImport dbImport1;
 		[System.Diagnostics.DebuggerStepThrough()]
 		private void InitializeComponent()
 		{
-			this.grdAdressen = new KS.GridMain.KSGridMain();
+			this.grdAdressen = new KSGridMain();
 			this.dbImport1 = new KS.DBImport.DBImport();
 			this.SuspendLayout();
 			//

@@ -1,16 +1,15 @@
 using Janus.Windows.GridEX;
 using Janus.Windows.UI;
+using InheritableBoolean = Janus.Windows.UI.InheritableBoolean;
 using System;
 using System.ComponentModel;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using BulkMailer.BL;
-using VALSANO.Common;
-using VALSANO.DBImport;
-using VALSANO.DBQuery;
-using VALSANO.GridMain;
-using VALSANO.VisualStyles;
+using KS.Common;
+using KS.DBImport;
+using KS.VisualStyles;
 
 namespace BulkMailer
 {
@@ -76,7 +75,7 @@ namespace BulkMailer
 				obj = e.Row.Cells["Reason"].Value;
 				exclude.Reason = ObjectExtensions.SafeString((object)obj);
 				int safeInt = ObjectExtensions.SafeInt((object)e.Row.Cells["ID"].Value);
-				bool flag = e.UpdateType == KSGridMain.UpdateTypes.UT_AddRecord;
+				bool flag = e.UpdateType == KSGridMain.UpdateTypes.InsertRecord;
 				if (flag)
 				{
 					// The created stamp is set only when a record is added. Edits keep the stored
@@ -305,7 +304,7 @@ namespace BulkMailer
 			// This first reset clears SearchWhere and the selection, so the first query is not
 			// filtered by the previous database's search.
 			this.ResetAuswahl();
-			this.grdExclude.ConnectionType = KSGridMain.ConnectionTypes.OLEDB;
+			this.grdExclude.ConnectionType = KSGridMain.ConnectionTypes.ctOLEDB;
 			this.grdExclude.OLEDBConn = Program.ExcludeDB.DBConn;
 			this.SetMaxRecordsTotal(false);
 			this.grdExclude.OpenSQL(this.GetSQL(true), "Exclude", "ID", false);

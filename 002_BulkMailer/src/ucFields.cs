@@ -1,4 +1,3 @@
-using KS.GridMain;
 using System;
 using System.Windows.Forms;
 using Janus.Windows.GridEX;

@@ -1,7 +1,7 @@
 using BulkMailer.Properties;
-using ICSharpCode.TextEditor.Util;
 using Janus.Windows.GridEX;
 using KS.Common;
+using KS.VisualStyles;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -3,7 +3,7 @@ namespace BulkMailer
     partial class ucOutbox
     {
         private System.ComponentModel.IContainer components = null;
-        public KS.GridMain.KSGridMain grdOutbox;
+        public KSGridMain grdOutbox;
 
         protected override void Dispose(bool disposing)
         {
@@ -16,7 +16,7 @@ namespace BulkMailer
 
         private void InitializeComponent()
         {
-            this.grdOutbox = new KS.GridMain.KSGridMain();
+            this.grdOutbox = new KSGridMain();
             this.SuspendLayout();
             // 
             // grdOutbox

@@ -7,7 +7,6 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using Janus.Windows.GridEX;
-using KS.GridMain;
 using KS.VisualStyles;
 
 namespace BulkMailer
@@ -171,7 +170,7 @@ namespace BulkMailer
             }
             // Save the current grid layout before the grid is reconfigured for the new connection.
             grdOutbox.WriteINI();
-            grdOutbox.ConnectionType = KSGridMain.ConnectionTypes.ConnectOLEDB;
+            grdOutbox.ConnectionType = KSGridMain.ConnectionTypes.ctOLEDB;
             grdOutbox.OLEDBConn = Program.OutboxDB.DBConn;
             grdOutbox.OpenSQL(modOutbox.OutboxSQL(), "Mails", "ID", false);
             grdOutbox.cmdEditGrid.Visible = Janus.Windows.UI.InheritableBoolean.False;
@@ -254,7 +253,7 @@ namespace BulkMailer
             clsGridRowEnumerator GridReader = new clsGridRowEnumerator();
             // Only rows that pass the current grid filter are read, and the confirmation shows
             // that count.
-            GridReader.InitRead(grdOutbox, clsGridRowEnumerator.GridReaderModes.Filtered);
+            GridReader.InitRead(grdOutbox, clsGridRowEnumerator.GridReaderModes.VisibleRecords);
             if (GridReader.EOF)
             {
                 Program.ErrMsgBox(Resources.S13);

@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Diagnostics;
 using System.Windows.Forms;
 using System.Drawing;
+using KS.Common;
 
 namespace BulkMailer
 {
@@ -30,10 +31,10 @@ namespace BulkMailer
             grdHistory.GRD.FormattingRow += new Janus.Windows.GridEX.RowLoadEventHandler(GridFormattingRow);
 
             LoadData("", "");
-            grdHistory.ProgressChange +=new KS.GridMain.KSGridMain.ProgressChangeEventHandler(grdHistory_ProgressChange);
-            grdHistory.StatusChange += new KS.GridMain.KSGridMain.StatusChangeEventHandler(grdHistory_StatusChange);
+            grdHistory.ProgressChange +=new KSGridMain.ProgressChangeEventHandler(grdHistory_ProgressChange);
+            grdHistory.StatusChange += new KSGridMain.StatusChangeEventHandler(grdHistory_StatusChange);
             grdHistory.BeforeDelete +=new System.EventHandler<System.ComponentModel.CancelEventArgs>(GrdHistory_BeforeDelete);
-            grdHistory.DeletingRecord +=new System.EventHandler<KS.GridMain.KSGridMain.DeletingRecordEventArgs>(GrdHistory_DeletingRecord);
+            grdHistory.DeletingRecord +=new System.EventHandler<KSGridMain.DeletingRecordEventArgs>(GrdHistory_DeletingRecord);
             grdHistory.CancelDelete += new System.EventHandler<System.ComponentModel.CancelEventArgs>(GrdHistory_CancelDelete);
         }
         void GrdHistory_BeforeDelete(object sender, System.ComponentModel.CancelEventArgs e)
@@ -47,7 +48,7 @@ namespace BulkMailer
         {
             e.Cancel = Program.fMainForm.bEscPressed;
         }
-        void GrdHistory_DeletingRecord(object sender, KS.GridMain.KSGridMain.DeletingRecordEventArgs e)
+        void GrdHistory_DeletingRecord(object sender, KSGridMain.DeletingRecordEventArgs e)
         {
             int iID =  KS.Common.ObjectExtensions.SafeInt(e.Row["ID"]);
             if (iID == 0)
@@ -250,7 +251,7 @@ namespace BulkMailer
                 // is not held open while clsCompactDB works on it.
                 Clear();
                 
-                KS.DBQuery.clsCompactDB clsM = new KS.DBQuery.clsCompactDB();
+                clsCompactDB clsM = new clsCompactDB();
                 clsM.MaintainDB(Filename);
 
                  // Reloading after compaction reopens the file with a new connection and restores
@@ -271,13 +272,13 @@ namespace BulkMailer
 		//Required by the Windows Form Designer
 		private System.ComponentModel.IContainer components;
 		internal System.Windows.Forms.ImageList ImageList1;
-        public KS.GridMain.KSGridMain grdHistory;
+        public KSGridMain grdHistory;
 
 		[System.Diagnostics.DebuggerStepThrough()]private void InitializeComponent()
 		{
 			this.components = new System.ComponentModel.Container();
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ucSendLog));
-			this.grdHistory = new KS.GridMain.KSGridMain();
+			this.grdHistory = new KSGridMain();
 			this.ImageList1 = new System.Windows.Forms.ImageList(this.components);
 			this.SuspendLayout();
 			// 

@@ -118,7 +118,7 @@ namespace BulkMailer.BL
         /// The base constructor runs Reset, so a new instance starts with the defaults and no field
         /// marked as changed.
         /// </summary>
-        public Address(KS.Common.clsAccessDatabse DB)
+        public Address(clsAccessDatabse DB)
             : base(DB)
         {
         }

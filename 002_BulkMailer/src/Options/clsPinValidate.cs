@@ -70,7 +70,7 @@ namespace BulkMailer.Options
                 if (Program.Project.optPIN.Length != 19)
                 {
                     Program.ErrMsgBox(Properties.Resources.M2);
-                    var frmMain = owner as Outbox.frmMain;
+                    var frmMain = owner as BulkMailer.frmMain;
                     if (frmMain != null)
                     {         //Options anzeigen
                         frmMain.ShowOptions(true);

@@ -1,6 +1,5 @@
 using KS.Common;
 using VALSANO.Email;
-using KS.GridMain;
 using VALSANO.HtmlHelpers;
 using System;
 using System.Collections.Generic;

@@ -47,6 +47,30 @@ namespace BulkMailer.Properties {
             }
         }
         
+        internal static string Information {
+            get {
+                return ResourceManager.GetString("Information", resourceCulture);
+            }
+        }
+        
+        internal static string Question {
+            get {
+                return ResourceManager.GetString("Question", resourceCulture);
+            }
+        }
+        
+        internal static string SaveSendLogBeforeClose {
+            get {
+                return ResourceManager.GetString("SaveSendLogBeforeClose", resourceCulture);
+            }
+        }
+        
+        internal static string UpgradeProjectFromSettingsToGraphAPI {
+            get {
+                return ResourceManager.GetString("UpgradeProjectFromSettingsToGraphAPI", resourceCulture);
+            }
+        }
+        
         internal static string Addresses {
             get {
                 return ResourceManager.GetString("Addresses", resourceCulture);

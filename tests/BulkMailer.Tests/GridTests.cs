@@ -1,0 +1,198 @@
+using System;
+using System.Data;
+using System.Data.Common;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using BulkMailer;
+using Janus.Windows.GridEX;
+using Xunit;
+
+// The grid jobs (G3) through KSGridMain's toolbar on a table of the Access stand-in. Dialogs the
+// grid opens are answered by Answer(); screens need an X display (xvfb-run).
+public class GridTests : IDisposable
+{
+	readonly string file = Path.Combine(Path.GetTempPath(), "grid" + Guid.NewGuid().ToString("N") + ".mdb");
+	readonly DbConnection con;
+	readonly Form form = new Form();
+	readonly KSGridMain grid = new KSGridMain();
+	GridEX GRD => grid.Controls.Find("GRD", true).OfType<GridEX>().Single();
+
+	public GridTests()
+	{
+		string cs = "Provider=Microsoft.ACE.OLEDB.16.0;Data Source=" + file;
+		new ADOX.Catalog().Create(cs);
+		// The Access stand-in's OleDb types live in BulkMailer.exe beside System.Data's (CS0433 when named here).
+		con = (DbConnection)Activator.CreateInstance(typeof(KSGridMain).Assembly.GetType("System.Data.OleDb.OleDbConnection"), cs);
+		con.Open();
+		Exec("CREATE TABLE Exclude (ID COUNTER PRIMARY KEY, Email VARCHAR(100), Reason VARCHAR(100))");
+		foreach (string m in new[] { "anna@a.de", "bert@b.de", "carl@a.de", "dora@d.de" })
+			Exec("INSERT INTO Exclude (Email, Reason) VALUES ('" + m + "', 'r')");
+		grid.Dock = DockStyle.Fill;
+		form.Controls.Add(grid);
+		form.Show();
+		typeof(KSGridMain).GetProperty("OLEDBConn").SetValue(grid, con);
+		Assert.True(grid.OpenSQL("SELECT * FROM Exclude", "Exclude", "ID", false));
+	}
+
+	public void Dispose()
+	{
+		form.Dispose();
+		con.Close();
+		File.Delete(file);
+	}
+
+	DbCommand Cmd(string sql) { DbCommand c = con.CreateCommand(); c.CommandText = sql; return c; }
+	void Exec(string sql) => Cmd(sql).ExecuteNonQuery();
+	object Scalar(string sql) => Cmd(sql).ExecuteScalar();
+
+	void Click(string text) => form.Controls.Find("ToolBar1", true).OfType<ToolStrip>().Single()
+		.Items.Cast<ToolStripItem>().Single(i => i.Text == text).PerformClick();
+
+	// Runs act on each dialog that opens until the grid's call returns.
+	static void Answer(Action<Form> act, Action call)
+	{
+		var seen = new System.Collections.Generic.HashSet<Form>();
+		var t = new Timer { Interval = 50 };
+		t.Tick += (s, e) =>
+		{
+			foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+				if (f.Modal && seen.Add(f))
+					act(f);
+		};
+		t.Start();
+		try { call(); } finally { t.Dispose(); }
+	}
+
+	static void Press(Form f, string text) =>
+		All(f).OfType<Button>().First(b => b.Text.Replace("&", "") == text || b.Name == text).PerformClick();
+
+	static System.Collections.Generic.IEnumerable<Control> All(Control c) =>
+		c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
+
+	[Fact]
+	public void ToolbarMovesFirstNextPreviousLast()
+	{
+		Click("Last record");
+		Assert.Equal("dora@d.de", grid.CurrentValue("Email"));
+		Click("Previous record");
+		Assert.Equal("carl@a.de", grid.CurrentValue("Email"));
+		Click("First record");
+		Click("Next record");
+		Assert.Equal("bert@b.de", grid.CurrentValue("Email"));
+	}
+
+	[Fact]
+	public void EditInGridSavesToTable()
+	{
+		Click("Edit in grid");
+		Assert.Equal(Janus.Windows.GridEX.InheritableBoolean.True, GRD.AllowEdit);
+		GRD.Row = 1;
+		GRD.CurrentRow.Cells["Reason"].Value = "bounce";
+		GRD.UpdateData();
+		Assert.Equal("bounce", Scalar("SELECT Reason FROM Exclude WHERE Email='bert@b.de'"));
+	}
+
+	[Fact]
+	public void CustomUpdateAndDeleteGoThroughTheOwner()
+	{
+		grid.bCustomUpdate = grid.bCustomDelete = true;
+		KSGridMain.UpdateTypes? type = null;
+		grid.UpdatingRecord += (s, e) => { type = e.UpdateType; e.Cancel = true; };
+		grid.DeletingRecord += (s, e) => { if ((string)e.Row["Email"] == "anna@a.de") e.Cancel = true; else Exec("DELETE FROM Exclude WHERE ID=" + e.Row["ID"]); };
+		int after = 0;
+		grid.AfterDelete += () => after++;
+
+		grid.SelectAll();
+		Answer(f => Press(f, "Yes"), () => Click("Delete"));
+		Assert.Equal(1, after);
+		Assert.Equal(1, GRD.RowCount);
+		Assert.Equal(1, Convert.ToInt32(Scalar("SELECT Count(*) FROM Exclude")));
+
+		GRD.Row = 0;
+		GRD.CurrentRow.Cells["Reason"].Value = "x";
+		GRD.UpdateData();
+		Assert.Equal(KSGridMain.UpdateTypes.UpdateRecord, type);
+		Assert.Equal("r", grid.CurrentValue("Reason"));   // cancelled: the change is taken back
+	}
+
+	[Fact]
+	public void SearchAndSearchNext()
+	{
+		GRD.Row = 1;
+		Answer(f => { All(f).OfType<TextBox>().Single().Text = "@a.de"; Press(f, "OK"); }, () => Click("Search"));
+		Assert.Equal("carl@a.de", grid.CurrentValue("Email"));
+		Answer(f => Press(f, "Yes"), () => Click("Search next"));   // wraps round to the start
+		Assert.Equal("anna@a.de", grid.CurrentValue("Email"));
+	}
+
+	[Fact]
+	public void FieldListHidesColumnAndFilterShowsFilterRow()
+	{
+		Answer(f => { All(f).OfType<CheckedListBox>().Single().SetItemChecked(2, false); Press(f, "OK"); }, () => Click("Fields"));
+		Assert.False(GRD.RootTable.Columns["Reason"].Visible);
+		Click("Filter");
+		Assert.Equal(FilterMode.Automatic, GRD.FilterMode);
+	}
+
+	[Fact]
+	public void GroupByColumnAndRequery()
+	{
+		grid.GroupByColumn("Reason");
+		Assert.Equal(1, GRD.RootTable.Groups.Count);
+		grid.ClearGroups();
+		Assert.Equal(0, GRD.RootTable.Groups.Count);
+
+		int before = 0, after = 0;
+		grid.BeforeRequery += () => before++;
+		grid.AfterRequery += () => after++;
+		Exec("INSERT INTO Exclude (Email) VALUES ('emil@e.de')");
+		Click("Refresh");
+		Assert.Equal(5, GRD.RowCount);
+		Assert.Equal(2, before + after);
+	}
+
+	[Fact]
+	public void CsvExportWritesChosenOptions()
+	{
+		string csv = Path.ChangeExtension(file, ".csv");
+		Answer(f =>
+		{
+			if (f is frmCSVExportOptions o)
+			{
+				o.Delimiter = ";";
+				((CheckBox)o.Controls.Find("chkQuotes", true)[0]).Checked = false;
+				Press(f, "cmdOK");
+			}
+			else
+			{
+				All(f).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = csv;
+				Press(f, "Save");
+			}
+		}, () => Click("Export"));
+		string[] lines = File.ReadAllLines(csv);
+		File.Delete(csv);
+		Assert.Equal("ID;Email;Reason", lines[0]);
+		Assert.Equal("1;anna@a.de;r", lines[1]);
+	}
+
+	[Fact]
+	public void PrintShowsPreviewOfAllPages()
+	{
+		PrintDocumentShown = null;
+		Answer(f =>
+		{
+			if (f is frmGridPrintOptions)
+				Press(f, "cmdOK");
+			else if (f is PrintPreviewDialog d)
+			{
+				PrintDocumentShown = d.Document as GridEXPrintDocument;
+				d.Close();
+			}
+		}, () => Click("Print"));
+		Assert.NotNull(PrintDocumentShown);
+		Assert.True(PrintDocumentShown.TotalPages >= 1);
+	}
+
+	static GridEXPrintDocument PrintDocumentShown;
+}
