@@ -197,6 +197,8 @@ namespace KS.Common
             return l;
         }
 
+        public static System.Collections.ArrayList String2ArrayList(this string s, char sep) => new System.Collections.ArrayList(String2List(s, sep));
+
         public static double SecondsDiff(DateTime from, DateTime to) => (to - from).TotalSeconds;
 
         /// <summary>Sekunden als h:mm:ss (negative Werte als 0).</summary>

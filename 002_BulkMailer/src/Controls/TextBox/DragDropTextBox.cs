@@ -10,6 +10,8 @@ namespace BulkMailer.Controls.TextBox;
 /// </summary>
 public class DragDropTextBox : EditBox
 {
+    public CoreTextBox TextBox => this;
+
     // ------------------------
     // Event Handlers
     // ------------------------
