@@ -143,9 +143,11 @@ namespace Janus.Windows.UI.Dock
             var panels = Panels.Cast<UIPanelBase>().ToList();
             foreach (var p in panels) p.Arrange(m);
             if (m.Styles.TryGetValue(Id, out var style)) GroupStyle = style;
+            // A static group in tab style shows its panels side by side (frmOptions: pages beside the buttons).
+            if (StaticGroup && GroupStyle == PanelGroupStyle.Tab) GroupStyle = PanelGroupStyle.VerticalTiles;
             if (GroupStyle == PanelGroupStyle.HorizontalTiles || GroupStyle == PanelGroupStyle.VerticalTiles || GroupStyle == PanelGroupStyle.VerticalSplit)
             {
-                bool stacked = GroupStyle == PanelGroupStyle.HorizontalTiles;
+                bool stacked = GroupStyle == PanelGroupStyle.HorizontalTiles || GroupStyle == PanelGroupStyle.VerticalSplit;
                 for (int i = panels.Count - 1; i >= 0; i--)
                 {
                     var p = panels[i];
