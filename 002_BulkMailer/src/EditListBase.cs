@@ -129,7 +129,7 @@ namespace BulkMailer
             this.PanelButtons.Controls.Add(this.cmdCancel);
             this.PanelButtons.Controls.Add(this.cmdOK);
             this.PanelButtons.Dock = System.Windows.Forms.DockStyle.Bottom;
-            this.PanelButtons.Height = 40;
+            this.PanelButtons.Size = new System.Drawing.Size(384, 40);
             this.PanelButtons.Name = "PanelButtons";
             // 
             // cmdOK

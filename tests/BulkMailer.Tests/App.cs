@@ -1,0 +1,115 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+
+namespace System.Runtime.CompilerServices
+{
+    // net48 kennt das Attribut nicht; der Compiler erkennt es am Namen.
+    internal sealed class ModuleInitializerAttribute : Attribute { }
+}
+
+namespace BulkMailer.Tests
+{
+    /// <summary>
+    /// The program as a user starts it: Program.Main on its own STA thread with a fresh home folder
+    /// (settings, registry and data as on a new machine). Tests run code on its UI thread and answer
+    /// the dialogs it opens.
+    /// </summary>
+    public static class App
+    {
+        public static readonly string Home = Path.Combine(Path.GetTempPath(), "bmhome" + Guid.NewGuid().ToString("N"));
+        static Thread uiThread;
+
+        [System.Runtime.CompilerServices.ModuleInitializer]
+        internal static void FreshHome()
+        {
+            Directory.CreateDirectory(Home);
+            Environment.SetEnvironmentVariable("HOME", Home);
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Home, ".config"));
+        }
+
+        /// <summary>The main window, started once and shown with its profile opened.</summary>
+        public static frmMain Main
+        {
+            get
+            {
+                if (uiThread == null)
+                {
+                    uiThread = new Thread(() => Program.Main(new string[0])) { IsBackground = true };
+                    uiThread.SetApartmentState(ApartmentState.STA);
+                    uiThread.Start();
+                }
+                Wait(() => Program.fMainForm != null && Program.fMainForm.IsHandleCreated && Ui(() => Program.fMainForm.Text.Contains(" - ")), 60);
+                return Program.fMainForm;
+            }
+        }
+
+        public static T Ui<T>(Func<T> f) => (T)Program.fMainForm.Invoke(f);
+
+        public static void Ui(Action a) => Program.fMainForm.Invoke(a);
+
+        /// <summary>
+        /// Runs a on the UI thread; each modal window it opens is handed to answer (which closes it),
+        /// message boxes with their text (closed with msgAnswer). Returns the texts of the message boxes.
+        /// </summary>
+        public static List<string> Ui(Action a, Action<Form> answer, DialogResult msgAnswer = DialogResult.Yes, Func<bool> until = null)
+        {
+            var texts = new List<string>();
+            bool done = false;
+            var poll = new Thread(() =>
+            {
+                while (!Volatile.Read(ref done))
+                {
+                    Thread.Sleep(100);
+                    if (!Program.fMainForm.IsHandleCreated) continue;
+                    Program.fMainForm.BeginInvoke((Action)(() =>
+                    {
+                        foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList())
+                        {
+                            FieldInfo msg = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                            if (msg != null)
+                            {
+                                texts.Add((string)msg.GetValue(f));
+                                f.DialogResult = msgAnswer;
+                                f.Close();
+                            }
+                            else
+                            {
+                                answer(f);
+                            }
+                        }
+                    }));
+                }
+            }) { IsBackground = true };
+            poll.Start();
+            try { Ui(a); if (until != null) Wait(until, 30); }
+            finally { Volatile.Write(ref done, true); poll.Join(); }
+            return texts;
+        }
+
+        /// <summary>Closes the main window as the user does (answering its questions) and starts the program again.</summary>
+        public static frmMain Restart(Action<Form> answer)
+        {
+            Ui(() => Program.fMainForm.Close(), answer, until: () => !uiThread.IsAlive);
+            uiThread = null;
+            Program.fMainForm = null;
+            // Mit dem Prozess endet auch die Sperre gegen eine zweite Instanz.
+            ((Mutex)typeof(modPrevInstance).GetField("mutex", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Dispose();
+            return Main;
+        }
+
+        public static void Wait(Func<bool> condition, int seconds = 20)
+        {
+            DateTime end = DateTime.Now.AddSeconds(seconds);
+            while (!condition())
+            {
+                if (DateTime.Now > end) throw new TimeoutException();
+                Thread.Sleep(100);
+            }
+        }
+    }
+}
