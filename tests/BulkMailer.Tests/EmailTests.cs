@@ -164,7 +164,7 @@ namespace BulkMailer.Tests
             string cert = Path.Combine(dir, "cert.pem"), key = Path.Combine(dir, "key.pem"), outDir = Path.Combine(dir, "out");
             Directory.CreateDirectory(outDir);
             Run("openssl", $"req -x509 -newkey rsa:2048 -nodes -days 1 -subj /CN=localhost -addext subjectAltName=DNS:localhost -keyout {key} -out {cert}");
-            string trust = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".config/.mono/new-certs/Trust");
+            string trust = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), ".mono/new-certs/Trust");
             Directory.CreateDirectory(trust);
             trusted = Path.Combine(trust, Run("openssl", $"x509 -hash -noout -in {cert}") + ".0");
             File.Copy(cert, trusted, true);
