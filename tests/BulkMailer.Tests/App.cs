@@ -30,6 +30,8 @@ namespace BulkMailer.Tests
             Directory.CreateDirectory(Home);
             Environment.SetEnvironmentVariable("HOME", Home);
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Home, ".config"));
+            // Monos Registry liegt im Home, das beim Start des Prozesses galt; sie kommt mit in das neue.
+            typeof(Microsoft.Win32.Registry).Assembly.GetType("Microsoft.Win32.KeyHandler")?.GetField("user_store", BindingFlags.NonPublic | BindingFlags.Static)?.SetValue(null, Path.Combine(Home, ".mono", "registry"));
         }
 
         /// <summary>The main window, started once and shown with its profile opened.</summary>
@@ -48,9 +50,27 @@ namespace BulkMailer.Tests
             }
         }
 
-        public static T Ui<T>(Func<T> f) => (T)Program.fMainForm.Invoke(f);
+        public static T Ui<T>(Func<T> f)
+        {
+            T result = default(T);
+            Ui(() => { result = f(); });
+            return result;
+        }
 
-        public static void Ui(Action a) => Program.fMainForm.Invoke(a);
+        /// <summary>Runs a on the UI thread; a window left open that blocks it for a minute is closed and the test fails.</summary>
+        public static void Ui(Action a)
+        {
+            IAsyncResult r = Program.fMainForm.BeginInvoke(a);
+            if (!r.AsyncWaitHandle.WaitOne(TimeSpan.FromSeconds(60)))
+            {
+                Program.fMainForm.BeginInvoke((Action)(() =>
+                {
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList()) f.Close();
+                }));
+                throw new TimeoutException("a window blocked the UI thread");
+            }
+            Program.fMainForm.EndInvoke(r);
+        }
 
         /// <summary>
         /// Runs a on the UI thread; each modal window it opens is handed to answer (which closes it),
@@ -94,7 +114,8 @@ namespace BulkMailer.Tests
         /// <summary>Closes the main window as the user does (answering its questions) and starts the program again.</summary>
         public static frmMain Restart(Action<Form> answer)
         {
-            Ui(() => Program.fMainForm.Close(), answer, until: () => !uiThread.IsAlive);
+            // Die Frage nach Microsoft 365 (9.0.4) mit Nein, sonst bleibt das Fenster offen.
+            Ui(() => Program.fMainForm.Close(), answer, DialogResult.No, until: () => !uiThread.IsAlive);
             uiThread = null;
             Program.fMainForm = null;
             // Mit dem Prozess endet auch die Sperre gegen eine zweite Instanz.
