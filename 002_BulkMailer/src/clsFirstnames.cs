@@ -31,6 +31,7 @@ namespace BulkMailer
 			{
 				DBConn = new OleDbConnection();
 				string DCN = Strings.ApplicationPath(true) + "Firstnames.mdb";
+				if (!System.IO.File.Exists(DCN)) CreateDB(DCN);
 				DBConn.ConnectionString = DatabaseHelpers.GetAccessConnectionString(DCN, 20L, "Microsoft.ACE.OLEDB.16.0");
 				DBConn.Open();
 				bDBOpen = true;
@@ -38,6 +39,27 @@ namespace BulkMailer
 			catch (Exception ex)
 			{
 				Program.ErrMsgBox(ex.Message);
+			}
+		}
+
+		// Die Tabelle Firstnames entsteht beim ersten Gebrauch aus Firstnames.csv (Vorname;M oder W).
+		private static void CreateDB(string DCN)
+		{
+			new ADOX.Catalog().Create(DatabaseHelpers.GetAccessConnectionString(DCN, 20L, "Microsoft.ACE.OLEDB.16.0"));
+			using (OleDbConnection Conn = new OleDbConnection(DatabaseHelpers.GetAccessConnectionString(DCN, 20L, "Microsoft.ACE.OLEDB.16.0")))
+			{
+				Conn.Open();
+				new OleDbCommand("CREATE TABLE Firstnames (Firstname TEXT(50), Gender TEXT(1))", Conn).ExecuteNonQuery();
+				foreach (string Line in System.IO.File.ReadAllLines(Strings.ApplicationPath(true) + "Firstnames.csv"))
+				{
+					string[] F = Line.Split(';');
+					using (OleDbCommand Cmd = new OleDbCommand("INSERT INTO Firstnames (Firstname, Gender) VALUES (?, ?)", Conn))
+					{
+						Cmd.Parameters.AddWithValue("@Firstname", F[0]);
+						Cmd.Parameters.AddWithValue("@Gender", F[1]);
+						Cmd.ExecuteNonQuery();
+					}
+				}
 			}
 		}
 

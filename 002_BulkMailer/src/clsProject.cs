@@ -52,7 +52,7 @@ namespace BulkMailer
         public string dbExcludePath { get => GetPath("ExcludeDB"); set => SetPath("ExcludeDB", value); }
         public string dbMailingsPath { get => GetPath("MailingsDB"); set => SetPath("MailingsDB", value); }
         public string dbOutboxPath { get => ProfileDir + "Outbox.mdb"; }
-        public string optOutboxDir { get => ProfileDir + "Outbox" + Sep; }
+        public string optOutboxDir { get => GetPath("OutboxDir"); set => SetPath("OutboxDir", value); }
 
         public string optProtocol { get => Get("Protocol"); set => Set("Protocol", value); }
         public bool IsGraphAPI { get => optProtocol == "GraphAPI"; }
@@ -109,7 +109,7 @@ namespace BulkMailer
                 { "SMTPPort", "25" }, { "SmtpTimeout", "60" }, { "BCC", "50" }, { "Pause", "50" }, { "Delay", "10" },
                 { "Codepage", "UTF-8" }, { "Codierung", ((int)Codierungen.codQuotedPrintable).ToString() }, { "WrapText", "76" },
                 { "Pop3Port", "110" }, { "SPDefaultCredentials", "1" },
-                { "AddressDB", "Addresses." + Program.ADBExtension }, { "ExcludeDB", "Exclude.mdb" }, { "MailingsDB", "Mailings.mdm" },
+                { "OutboxDir", "Outbox" + Sep }, { "AddressDB", "Addresses." + Program.ADBExtension }, { "ExcludeDB", "Exclude.mdb" }, { "MailingsDB", "Mailings.mdm" },
                 { "PlaintextFontName", FontFamily.GenericMonospace.Name }, { "PlaintextFontSize", "10" },
                 { "HTMLSourceFontName", FontFamily.GenericMonospace.Name }, { "HTMLSourceFontSize", "10" },
             };

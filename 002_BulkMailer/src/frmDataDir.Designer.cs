@@ -108,8 +108,8 @@ namespace BulkMailer
 		/// </summary>
 		private string GetNewDir()
 		{
-			if(radApplicationData.Checked) return (Strings.BackSlash(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), true) + @"Weltadex-Software\BulkMailer\");
-			if(radMyFiles.Checked) return (Strings.BackSlash(Environment.GetFolderPath(Environment.SpecialFolder.Personal), true) + @"BulkMailer\");
+			if(radApplicationData.Checked) return HelperFunctions.LocalPath(Strings.BackSlash(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), true) + @"Weltadex-Software\BulkMailer\");
+			if(radMyFiles.Checked) return HelperFunctions.LocalPath(Strings.BackSlash(Environment.GetFolderPath(Environment.SpecialFolder.Personal), true) + @"BulkMailer\");
 			return txtOtherDir.Text;
 		}
 		

@@ -671,7 +671,7 @@ namespace BulkMailer
         /// When TabPIN is true the options dialog opens on its second tab; editor fonts are only
         /// re-applied when the dialog is confirmed.
         /// </summary>
-        public void ShowOptions(bool TabPIN)
+        public bool ShowOptions(bool TabPIN)
         {
             var frmOptions = new frmOptions();
             VisualStyleManager1.AddControl(frmOptions, true);
@@ -679,11 +679,13 @@ namespace BulkMailer
             if (TabPIN)
                 frmOptions.TabMain.SelectedIndex = 1;
             frmOptions.ShowDialog(this);
-            if (frmOptions.bOK)
+            bool bOK = frmOptions.bOK;
+            if (bOK)
             {
                 SetEditorFonts();
             }
             frmOptions.Dispose();
+            return bOK;
         }
 
         private void mnuViewOptions_Click(object sender, Janus.Windows.UI.CommandBars.CommandEventArgs e)
@@ -1050,7 +1052,9 @@ namespace BulkMailer
         private      void UcFields1_FieldSelected(DataObject Fieldname)
         {
             int T = TabMain.SelectedIndex;
-            
+            // Das Feld kommt an den Cursor des Editors, solange eine Nachricht offen ist.
+            if (T == (int)enuTabPages.Message && KshtmlEdit1.Enabled)
+                KshtmlEdit1.InsertField(Fieldname);
         }
         public void EnableGUI(bool bEnable)
         {

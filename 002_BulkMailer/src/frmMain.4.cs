@@ -196,13 +196,18 @@ namespace BulkMailer
                 return;
             }
             // Asked once per user (since 9.0.4): a profile that sends over SMTP may switch to
-            // Microsoft 365; on Yes the window stays open with the options dialog.
+            // Microsoft 365; on Yes the window stays open with the options dialog, and the
+            // question is settled only when the options are saved (or on No).
             if (!Program.Project.IsGraphAPI && !Program.GetMySetting("IsUpdated904", false).SafeBool())
             {
-                Program.SaveMySetting("IsUpdated904", true);
-                if (Program.QuestionMsgBox(BulkMailer.Properties.Resources.UpgradeProjectFromSettingsToGraphAPI) == DialogResult.Yes)
+                bool bYes = Program.QuestionMsgBox(BulkMailer.Properties.Resources.UpgradeProjectFromSettingsToGraphAPI) == DialogResult.Yes;
+                if (!bYes || ShowOptions(false))
                 {
-                    ShowOptions(false);
+                    Program.SaveMySetting("IsUpdated904", true);
+                    Program.InfoMsgBox(BulkMailer.Properties.Resources.M2);
+                }
+                if (bYes)
+                {
                     return;
                 }
             }

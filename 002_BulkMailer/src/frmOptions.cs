@@ -1797,6 +1797,8 @@ namespace BulkMailer
 			this.Project.optProxyPW = this.txtProxyPW.Text.Trim();
 			this.Project.optDNS1 = this.txtDNS1.Text.Trim();
 			this.Project.optDNS2 = this.txtDNS2.Text.Trim();
+			this.Project.optOutboxDir = Strings.BackSlash(this.txtOutboxDir.Text.Trim(), true);
+			this.Project.dbExcludePath = this.txtExcludeDBPath.Text.Trim();
             // The picker's SelectedValue is cast to FontFamily and only its Name is stored.
             // SetControls builds a new FontFamily from that name to select it again.
             System.Drawing.FontFamily font = (FontFamily)this.cboPlaintextFont.SelectedValue;
@@ -1862,6 +1864,8 @@ namespace BulkMailer
 			this.txtProxyPW.Text = this.Project.optProxyPW;
 			this.txtDNS1.Text = this.Project.optDNS1;
 			this.txtDNS2.Text = this.Project.optDNS2;
+			this.txtOutboxDir.Text = this.Project.optOutboxDir;
+			this.txtExcludeDBPath.Text = this.Project.dbExcludePath;
 			this.cboCodePage.SelectedValue = this.Project.optCodepage;
 			this.txtSmtpTimeout.Value = this.Project.optSmtpTimeout;
             FontFamily ff = new FontFamily(this.Project.optPlaintextFontName);

@@ -548,7 +548,12 @@ namespace BulkMailer
 			{
 				Program.fMainForm.ShowStatus(Properties.Resources.Adressen_laden, true);
 				SetMaxRecordsTotal(false);
+				// OpenSQL clears the whole DataSet, the list tables of the trees too; they are
+				// refilled as after the grid's own Requery.
+				bool bLists = AddressLists != null;
+				if (bLists) grdAdressen_BeforeRequery();
 				grdAdressen.OpenSQL(GetSQL(true), "Adressen", "ID", true);
+				if (bLists) grdAdressen_AfterRequery();
 			}
 			Program.fMainForm.ShowStatus();
 		}
@@ -1436,7 +1441,7 @@ namespace BulkMailer
 						objSB.AddValue("SecondName", SecondName);
 						objSB.AddValue("DisplayName", DisplayName);
 						intGender = 0;
-						// Gender codes: 0 unknown, 1 male, 2 female. An explicit gender column
+						// Gender codes: 0 unknown, 1 female, 2 male. An explicit gender column
 						// wins. For Outlook imports only, the gender is detected from the title,
 						// and this may remove it from the title.
 						if (strGender != "")
@@ -1444,10 +1449,10 @@ namespace BulkMailer
 							switch (intGenderResult.DetectGender(strGender))
 							{
 								case GenderDetection.Genders.Male:
-									intGender = 1;
+									intGender = 2;
 									break;
 								case GenderDetection.Genders.Female:
-									intGender = 2;
+									intGender = 1;
 									break;
 								case GenderDetection.Genders.Unknown:
 									intGender = 0;
@@ -1459,10 +1464,10 @@ namespace BulkMailer
 							switch (intGenderResult.DetectGenderAndRemoveFromString(ref strTitle))
 							{
 								case GenderDetection.Genders.Male:
-									intGender = 1;
+									intGender = 2;
 									break;
 								case GenderDetection.Genders.Female:
-									intGender = 2;
+									intGender = 1;
 									break;
 								case GenderDetection.Genders.Unknown:
 									intGender = 0;

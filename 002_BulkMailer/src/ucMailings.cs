@@ -719,7 +719,7 @@ namespace BulkMailer
                 else
                 {
                     PageTitle = Strings.GetFilename(Filename);
-                    PageTitle = Strings.StrLeft(PageTitle, PageTitle.Length - Strings.InStrRev(PageTitle, "."));
+                    PageTitle = Strings.StrLeft(PageTitle, Strings.InStrRev(PageTitle, ".") - 1);
                 }
                 PageTitle = PageTitle.Replace("_", " ");
             }
@@ -944,7 +944,8 @@ namespace BulkMailer
                 // The previous sibling takes the selection before the node is removed. For a first
                 // child this is null, and the root is selected instead.
                 tvMailings.SelectedNode = TN.PrevNode;
-                tvMailings.Nodes.Remove(TN);
+                // TN.Remove() also takes a node out of a folder; Mono's Nodes.Remove finds only root nodes.
+                TN.Remove();
                 if (tvMailings.SelectedNode == null && tvMailings.Nodes.Count > 0)
                     tvMailings.SelectedNode = tvMailings.Nodes[0];
             }

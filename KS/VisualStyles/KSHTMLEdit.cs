@@ -125,6 +125,13 @@ namespace KS.VisualStyles
 			return Task.FromResult(PlainTextOption == PlainTextOptions.UserText ? plain.Text : HtmlToText(html.Text));
 		}
 
+		/// <summary>Setzt ein Feld der Feldliste an den Cursor: im HTML dessen HTML-Form, sonst den Text.</summary>
+		public void InsertField(IDataObject field)
+		{
+			if (!ActiveArea.ReadOnly)
+				ActiveArea.SelectedText = (string)field.GetData(plainShown || EditView == HTMLEditViews.TextOnly ? DataFormats.Text : DataFormats.Html);
+		}
+
 		public void CloseSearchForm()
 		{
 			searchForm?.Close();

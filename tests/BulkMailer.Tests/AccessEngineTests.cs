@@ -11,28 +11,12 @@ namespace BulkMailer.Tests
     /// The business layer and the program's Access SQL on the Access engine stand-in. The schemas
     /// are made with the Access DDL of clsUpdateDB; the OleDb types are reached only through the BL.
     /// </summary>
-    public class AccessEngineTests : IDisposable
+    public class AccessEngineTests : TestDb
     {
         private static readonly string[] TextColumns = ("Title FirstName SecondName LastName NickName DisplayName EMail Comment User1 User2 User3 User4 User5 "
             + "Private_Country Private_State Private_PostalCode Private_City Private_Street Private_Phone Private_Fax Private_Mobile Private_Homepage Business_Company "
             + "Business_Title Business_Department Business_Office Business_Country Business_State Business_PostalCode Business_City Business_Street Business_Phone "
             + "Business_Fax Business_Pager Business_IP_Phone Business_Homepage").Split(' ');
-
-        private readonly string dir = Path.Combine(Path.GetTempPath(), "bm-access-" + Guid.NewGuid().ToString("N"));
-
-        public AccessEngineTests() => Directory.CreateDirectory(dir);
-
-        public void Dispose() => Directory.Delete(dir, true);
-
-        private clsAccessDatabse Create(string name, params string[] ddl)
-        {
-            string file = Path.Combine(dir, name);
-            File.WriteAllBytes(file, new byte[0]);
-            var db = new clsAccessDatabse { Filename = file };
-            db.Connect();
-            foreach (string sql in ddl) db.ExecuteUpdateSQL(sql);
-            return db;
-        }
 
         private clsAccessDatabse AddressDB() => Create("a.bm3",
             "CREATE TABLE Gruppen (ID COUNTER CONSTRAINT PK_Gruppen PRIMARY KEY, Gruppe VARCHAR(255) WITH COMPRESSION NULL, AnredeArt INTEGER NOT NULL)",
@@ -54,9 +38,9 @@ namespace BulkMailer.Tests
         {
             // Program.IsAce16Installed relies on this.
             var db = new clsAccessDatabse();
-            db.DBConn.ConnectionString = "Provider=Microsoft.ACE.OLEDB.16.0;Data Source='" + Path.Combine(dir, "test") + "';";
+            db.DBConn.ConnectionString = "Provider=Microsoft.ACE.OLEDB.16.0;Data Source='" + Path.Combine(Dir, "test") + "';";
             Assert.Equal("OleDbException", Assert.ThrowsAny<DbException>(() => db.DBConn.Open()).GetType().Name);
-            Assert.False(File.Exists(Path.Combine(dir, "test")));
+            Assert.False(File.Exists(Path.Combine(Dir, "test")));
         }
 
         [Fact]

@@ -120,7 +120,10 @@ namespace BulkMailer.Tests
             Program.fMainForm = null;
             // Mit dem Prozess endet auch die Sperre gegen eine zweite Instanz.
             ((Mutex)typeof(modPrevInstance).GetField("mutex", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Dispose();
-            return Main;
+            frmMain main = Main;
+            // Mono schickt await-Fortsetzungen an ein Control des ersten UI-Threads; mit dem Prozess entstünde es neu.
+            Ui(() => { var c = new Control(); c.CreateControl(); typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, c); });
+            return main;
         }
 
         public static void Wait(Func<bool> condition, int seconds = 20)

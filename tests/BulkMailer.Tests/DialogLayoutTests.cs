@@ -16,6 +16,13 @@ namespace BulkMailer.Tests
 		[InlineData(typeof(frmSendTimer))]
 		[InlineData(typeof(frmDataDir))]
 		[InlineData(typeof(frmProfiles))]
+		[InlineData(typeof(frmCompileMailing))]
+		[InlineData(typeof(frmExcludeAbgleichOptions))]
+		[InlineData(typeof(frmExcludeMaske))]
+		[InlineData(typeof(frmImportOptions))]
+		[InlineData(typeof(frmSalutations))]
+		[InlineData(typeof(frmSearchExclude))]
+		[InlineData(typeof(frmSelectRecords))]
 		public void Dialog_FieldsInsideTheirParent_NoneOverlap_ButtonsNamed(Type form)
 		{
 			using (var f = (Form)Activator.CreateInstance(form))

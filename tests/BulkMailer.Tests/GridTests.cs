@@ -1,64 +1,58 @@
 using System;
-using System.Data;
-using System.Data.Common;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using BulkMailer;
+using BulkMailer.BL;
+using BulkMailer.Tests;
 using Janus.Windows.GridEX;
 using Xunit;
 
 // The grid jobs (G3) through KSGridMain's toolbar on a table of the Access stand-in. Dialogs the
 // grid opens are answered by Answer(); screens need an X display (xvfb-run).
-public class GridTests : IDisposable
+public class GridTests : TestDb
 {
-	readonly string file = Path.Combine(Path.GetTempPath(), "grid" + Guid.NewGuid().ToString("N") + ".mdb");
-	readonly DbConnection con;
+	readonly clsAccessDatabse db;
 	readonly Form form = new Form();
 	readonly KSGridMain grid = new KSGridMain();
 	GridEX GRD => grid.Controls.Find("GRD", true).OfType<GridEX>().Single();
 
 	public GridTests()
 	{
-		string cs = "Provider=Microsoft.ACE.OLEDB.16.0;Data Source=" + file;
-		new ADOX.Catalog().Create(cs);
-		// The Access stand-in's OleDb types live in BulkMailer.exe beside System.Data's (CS0433 when named here).
-		con = (DbConnection)Activator.CreateInstance(typeof(KSGridMain).Assembly.GetType("System.Data.OleDb.OleDbConnection"), cs);
-		con.Open();
-		Exec("CREATE TABLE Exclude (ID COUNTER PRIMARY KEY, Email VARCHAR(100), Reason VARCHAR(100))");
+		db = Create("grid.mdb", "CREATE TABLE Exclude (ID COUNTER PRIMARY KEY, Email VARCHAR(100), Reason VARCHAR(100))");
 		foreach (string m in new[] { "anna@a.de", "bert@b.de", "carl@a.de", "dora@d.de" })
 			Exec("INSERT INTO Exclude (Email, Reason) VALUES ('" + m + "', 'r')");
 		grid.Dock = DockStyle.Fill;
 		form.Controls.Add(grid);
 		form.Show();
-		typeof(KSGridMain).GetProperty("OLEDBConn").SetValue(grid, con);
+		grid.OLEDBConn = db.DBConn;
 		Assert.True(grid.OpenSQL("SELECT * FROM Exclude", "Exclude", "ID", false));
 	}
 
-	public void Dispose()
+	public override void Dispose()
 	{
 		form.Dispose();
-		con.Close();
-		File.Delete(file);
+		db.Disconnect();
+		base.Dispose();
 	}
 
-	DbCommand Cmd(string sql) { DbCommand c = con.CreateCommand(); c.CommandText = sql; return c; }
-	void Exec(string sql) => Cmd(sql).ExecuteNonQuery();
-	object Scalar(string sql) => Cmd(sql).ExecuteScalar();
+	void Exec(string sql) => db.ExecuteUpdateSQL(sql);
+	object Scalar(string sql) => db.ExecuteScalar(sql);
 
 	void Click(string text) => form.Controls.Find("ToolBar1", true).OfType<ToolStrip>().Single()
 		.Items.Cast<ToolStripItem>().Single(i => i.Text == text).PerformClick();
 
-	// Runs act on each dialog that opens until the grid's call returns.
+	// Runs act once on each dialog that opens until the grid's call returns, on the topmost first
+	// (a dialog under a message box takes no Close).
 	static void Answer(Action<Form> act, Action call)
 	{
 		var seen = new System.Collections.Generic.HashSet<Form>();
 		var t = new Timer { Interval = 50 };
 		t.Tick += (s, e) =>
 		{
-			foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
-				if (f.Modal && seen.Add(f))
-					act(f);
+			Form f = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Modal);
+			if (f != null && seen.Add(f))
+				act(f);
 		};
 		t.Start();
 		try { call(); } finally { t.Dispose(); }
@@ -120,7 +114,7 @@ public class GridTests : IDisposable
 	public void SearchAndSearchNext()
 	{
 		GRD.Row = 1;
-		Answer(f => { All(f).OfType<TextBox>().Single().Text = "@a.de"; Press(f, "OK"); }, () => Click("Search"));
+		Answer(f => { All(f).OfType<TextBox>().Single().Text = "@a.de"; Press(f, "OK"); System.Console.WriteLine("DIAG after OK " + Application.OpenForms.Count); }, () => Click("Search"));
 		Assert.Equal("carl@a.de", grid.CurrentValue("Email"));
 		Answer(f => Press(f, "Yes"), () => Click("Search next"));   // wraps round to the start
 		Assert.Equal("anna@a.de", grid.CurrentValue("Email"));
@@ -129,7 +123,7 @@ public class GridTests : IDisposable
 	[Fact]
 	public void FieldListHidesColumnAndFilterShowsFilterRow()
 	{
-		Answer(f => { All(f).OfType<CheckedListBox>().Single().SetItemChecked(2, false); Press(f, "OK"); }, () => Click("Fields"));
+		Answer(f => { All(f).OfType<CheckedListBox>().Single().SetItemChecked(2, false); Press(f, "OK"); System.Console.WriteLine("DIAG after OK " + Application.OpenForms.Count); }, () => Click("Fields"));
 		Assert.False(GRD.RootTable.Columns["Reason"].Visible);
 		Click("Filter");
 		Assert.Equal(FilterMode.Automatic, GRD.FilterMode);
@@ -155,7 +149,7 @@ public class GridTests : IDisposable
 	[Fact]
 	public void CsvExportWritesChosenOptions()
 	{
-		string csv = Path.ChangeExtension(file, ".csv");
+		string csv = Path.Combine(Dir, "x.csv");
 		Answer(f =>
 		{
 			if (f is frmCSVExportOptions o)
@@ -171,7 +165,6 @@ public class GridTests : IDisposable
 			}
 		}, () => Click("Export"));
 		string[] lines = File.ReadAllLines(csv);
-		File.Delete(csv);
 		Assert.Equal("ID;Email;Reason", lines[0]);
 		Assert.Equal("1;anna@a.de;r", lines[1]);
 	}
@@ -179,20 +172,20 @@ public class GridTests : IDisposable
 	[Fact]
 	public void PrintShowsPreviewOfAllPages()
 	{
-		PrintDocumentShown = null;
+		GridEXPrintDocument shown = null;
 		Answer(f =>
 		{
 			if (f is frmGridPrintOptions)
 				Press(f, "cmdOK");
 			else if (f is PrintPreviewDialog d)
 			{
-				PrintDocumentShown = d.Document as GridEXPrintDocument;
+				shown = d.Document as GridEXPrintDocument;
 				d.Close();
 			}
+			else
+				Press(f, "OK");   // without a printer the preview says "No printers are installed."
 		}, () => Click("Print"));
-		Assert.NotNull(PrintDocumentShown);
-		Assert.True(PrintDocumentShown.TotalPages >= 1);
+		Assert.NotNull(shown);
+		Assert.True(shown.TotalPages >= 1);
 	}
-
-	static GridEXPrintDocument PrintDocumentShown;
 }

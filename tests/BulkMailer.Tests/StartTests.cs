@@ -16,8 +16,8 @@ namespace BulkMailer.Tests
             foreach (string db in dbs)
                 Assert.True(File.Exists(db), db);
             Assert.NotNull(App.Ui(() => main.TabMain.SelectedTab));
-            // Die erste HTML-Nachricht wird angelegt und im Editor gezeigt.
-            App.Wait(() => App.Ui(() => main.KshtmlEdit1.GetDocHTML().Result).Contains("[Salutation]"));
+            // Die erste HTML-Nachricht wird angelegt (auch wenn andere Tests den Editor schon benutzt haben).
+            App.Wait(() => App.Ui(() => Program.MailingsDB.ExecuteScalar("select Nachricht from Projekte where ID=1").ToString()).Contains("[Salutation]"));
 
             // Beenden speichert das Fensterlayout; der zweite Start liest es und dieselben Datenbanken.
             App.Ui(() => { main.WindowState = FormWindowState.Normal; main.Bounds = new System.Drawing.Rectangle(40, 30, 900, 700); });

@@ -1,0 +1,4 @@
+using System.Runtime.CompilerServices;
+
+// Die Tests erreichen Program und die internen Klassen dieses Programms direkt.
+[assembly: InternalsVisibleTo("BulkMailer.Tests")]

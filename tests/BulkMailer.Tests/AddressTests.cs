@@ -1,0 +1,172 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using BulkMailer;
+using BulkMailer.Tests;
+using Xunit;
+
+// Jobs B of the internal address database, started from frmMain's commands; dialogs answered as a user would.
+public class AddressTests
+{
+	static frmMain M => App.Main;
+	static ucAdressen Uc => M.ucAdressen1;
+
+	public AddressTests() => _ = App.Main;
+
+	// Ruft den (privaten) Befehls-Handler von frmMain auf und beantwortet die Dialoge; ein Fehler in answer schließt den Dialog und wird danach geworfen.
+	static System.Collections.Generic.List<string> Cmd(string name, Action<Form> answer = null, DialogResult msg = DialogResult.Yes)
+	{
+		Exception err = null;
+		var texts = App.Ui(() => typeof(frmMain).GetMethod(name + "_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(M, new object[] { null, null }),
+			f => { try { (answer ?? (x => x.Close()))(f); } catch (Exception ex) { err = err ?? ex; f.Close(); } }, msg);
+		if (err != null) throw err;
+		return texts;
+	}
+
+	static object Scalar(string sql) => App.Ui(() => Program.AddressDB.ExecuteScalar(sql));
+	static void Exec(string sql) => App.Ui(() => Program.AddressDB.ExecuteUpdateSQL(sql));
+
+	static System.Collections.Generic.IEnumerable<Control> All(Control c) =>
+		c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
+	static T Ctl<T>(Form f, string name) where T : Control => All(f).OfType<T>().First(c => c.Name == name);
+	static void Press(Form f, string name) => ((IButtonControl)Ctl<Control>(f, name)).PerformClick();
+
+	static int AddAddress(string mail, string last = "")
+	{
+		Exec("INSERT INTO Adressen (EMail, LastName, Gruppe) VALUES ('" + mail + "', '" + last + "', 1)");
+		return Convert.ToInt32(Scalar("select ID from Adressen where EMail='" + mail + "'"));
+	}
+
+	[Fact]
+	public void NewAddressSearchesFirstThenSavesTheForm()
+	{
+		Exec("INSERT INTO Verteiler (Verteiler) VALUES ('B5 list')");
+		Cmd("mnuAddressNew", f =>
+		{
+			if (f is frmDBSElectDlg d)
+			{
+				d.txtSearch.Text = "nobody@b5.de";
+				Press(d, "cmdSearch");
+				Assert.Equal(0, d.lvResult.Items.Count);
+				Press(d, "cmdNew");
+			}
+			else if (f is frmAdressMaske m)
+			{
+				Assert.Equal("nobody@b5.de", All(m).OfType<Janus.Windows.GridEX.EditControls.EditBox>().First(c => c.Text == "nobody@b5.de").Text);
+				m.cboGender.SelectedIndex = 1;
+				m.lstVerteiler.SetItemChecked(m.lstVerteiler.Items.Count - 1, true);
+				Press(m, "cmdOK");
+			}
+		});
+		int id = Convert.ToInt32(Scalar("select ID from Adressen where EMail='nobody@b5.de'"));
+		Assert.Equal(2, Convert.ToInt32(Scalar("select Gender from Adressen where ID=" + id)));
+		Assert.Equal(1, Convert.ToInt32(Scalar("select count(*) from Adressen2Verteiler where AdresseID=" + id)));
+	}
+
+	// Lädt das Raster neu und markiert die Zeilen dieser Adressen.
+	static void Select(params string[] mails)
+	{
+		int n = 0;
+		var texts = App.Ui(() =>
+		{
+			Uc.Requery();
+			var g = Uc.grdAdressen.GRD;
+			g.SelectedItems.Clear();
+			for (int i = 0; i < g.RowCount; i++)
+				if (mails.Contains(g.GetRow(i).Cells["EMail"].Value as string)) g.SelectedItems.Add(i);
+			n = g.SelectedItems.Count;
+		}, f => f.Close());
+		Assert.True(texts.Count == 0, string.Join("|", texts));
+		Assert.Equal(mails.Length, n);
+	}
+
+	[Fact]
+	public void DeleteRemovesTheSelectedAddresses()
+	{
+		AddAddress("del1@b6.de"); AddAddress("del2@b6.de"); AddAddress("keep@b6.de");
+		Select("del1@b6.de", "del2@b6.de");
+		Cmd("mnuAddressDelete");
+		Assert.Equal(1L, Convert.ToInt64(Scalar("select count(*) from Adressen where EMail like '%@b6.de'")));
+	}
+
+	[Fact]
+	public void MoveToGroupSetsTheGroupOfTheSelection()
+	{
+		Exec("INSERT INTO Gruppen (Gruppe, AnredeArt) VALUES ('B8 group', 0)");
+		AddAddress("a@b8.de"); AddAddress("b@b8.de");
+		Select("a@b8.de", "b@b8.de");
+		var texts = Cmd("mnuAddressMoveGroup", f =>
+		{
+			var d = (frmSelectGroup)f;
+			for (int i = 0; i < d.cboGroup.Items.Count; i++)
+				if (d.cboGroup.Items[i].Text == "B8 group") d.cboGroup.SelectedIndex = i;
+			Press(d, "cmdOK");
+		});
+		Assert.Contains(texts, t => t.Contains("B8 group"));
+		Assert.Equal(2L, Convert.ToInt64(Scalar("select count(*) from Adressen a inner join Gruppen g on a.Gruppe=g.ID where g.Gruppe='B8 group'")));
+	}
+
+	// Verteiler bzw. Interessen: angehakte Listen werden zugewiesen, abgehakte entfernt, unberührte bleiben.
+	[Theory]
+	[InlineData("mnuAddressMoveDistribution", "Verteiler", "Verteiler", "Adressen2Verteiler", "VerteilerID")]
+	public void AssignListsAddsAndRemovesLinks(string cmd, string table, string col, string link, string linkCol)
+	{
+		string tag = table + Guid.NewGuid().ToString("N").Substring(0, 6);
+		foreach (string n in new[] { "add", "del", "keep" })
+			Exec("INSERT INTO " + table + " (" + col + ") VALUES ('" + tag + n + "')");
+		Func<string, int> id = n => Convert.ToInt32(Scalar("select ID from " + table + " where " + col + "='" + tag + n + "'"));
+		int a = AddAddress("a@" + tag + ".de"), b = AddAddress("b@" + tag + ".de");
+		foreach (int adr in new[] { a, b })
+			foreach (string n in new[] { "del", "keep" })
+				Exec("INSERT INTO " + link + " (AdresseID, " + linkCol + ") VALUES (" + adr + ", " + id(n) + ")");
+		Select("a@" + tag + ".de", "b@" + tag + ".de");
+		var texts = Cmd(cmd, f =>
+		{
+			var d = (frmSelectMulti)f;
+			var dt = (System.Data.DataTable)d.GRD.DataSource;
+			dt.Select(col + "='" + tag + "add'")[0]["Check"] = true;
+			dt.Select(col + "='" + tag + "del'")[0]["Check"] = false;
+			Press(d, "cmdOK");
+		});
+		Func<string, long> links = n => Convert.ToInt64(Scalar("select count(*) from " + link + " where " + linkCol + "=" + id(n)));
+		Assert.True(texts.Count == 0, string.Join("|", texts));
+		Assert.Equal(new[] { 2L, 0L, 2L }, new[] { links("add"), links("del"), links("keep") });
+	}
+
+	[Fact]
+	public void ExclusionListTakesAndGivesBackTheSelection()
+	{
+		AddAddress("x1@b11.de"); AddAddress("x2@b11.de");
+		Select("x1@b11.de", "x2@b11.de");
+		Cmd("mnuAddressAddExclude");
+		Func<long> n = () => Convert.ToInt64(App.Ui(() => Program.ExcludeDB.ExecuteScalar("select count(*) from Exclude where EMail like '%@b11.de'")));
+		Assert.Equal(2L, n());
+		Select("x1@b11.de");
+		Cmd("mnuAddressDeleteExclude");
+		Assert.Equal(1L, n());
+		// Abgelehnte Rückfrage: nichts geschieht.
+		Select("x2@b11.de");
+		Cmd("mnuAddressDeleteExclude", msg: DialogResult.No);
+		Assert.Equal(1L, n());
+	}
+
+	// Duplikatsuche über den Such-Dialog (Schaltfläche Select des Rasters), dann "alle zeigen".
+	[Fact]
+	public void DuplicateSearchShowsOnlyRepeatedMailsAndSelectAllResets()
+	{
+		AddAddress("dup@b12.de", "One"); AddAddress("dup@b12.de", "Two"); AddAddress("single@b12.de");
+		Func<string[]> shown = () => App.Ui(() => Enumerable.Range(0, Uc.grdAdressen.GRD.RowCount)
+			.Select(i => Uc.grdAdressen.GRD.GetRow(i).Cells["EMail"].Value as string).ToArray());
+		App.Ui(() => Uc.SelectRecords(), f =>
+		{
+			var d = (frmSelectRecords)f;
+			d.txtEMail.Text = "b12.de";
+			Press(d, "cmdDupes");
+		});
+		Assert.Equal(new[] { "dup@b12.de", "dup@b12.de" }, shown());
+		App.Ui(() => Uc.SelectRecordsAll());
+		Assert.Contains("single@b12.de", shown());
+	}
+}
