@@ -106,7 +106,7 @@ namespace BulkMailer.Tests
         public void OptionsOfEachTabAreSavedAndReadBack()
         {
             frmMain main = App.Main;
-            string outbox = Path.Combine(Project.ProfileDir, "Out2") + Path.DirectorySeparatorChar, exclude = Project.dbExcludePath;
+            string outbox = Path.Combine(Project.ProfileDir, "Out2") + Path.DirectorySeparatorChar, exclude = Project.dbExcludePath, oldOutbox = Project.optOutboxDir;
             int proxies = 0;
             List<string> msgs = Run(main.mnuViewOptions, ("frmOptions", f =>
             {
@@ -153,6 +153,7 @@ namespace BulkMailer.Tests
             Assert.Equal(new object[] { "News", "reply@example.org", "AB12-CD34-EF56-GH78", true, "8080", outbox },
                 new object[] { q.optSenderName, q.optReplyTo, q.optPIN, q.optUseProxy, q.optProxyPort, q.optOutboxDir });
             Project.dbExcludePath = exclude;
+            Project.optOutboxDir = oldOutbox;
             Project.SaveOptions();
         }
 
