@@ -1154,6 +1154,10 @@ namespace BulkMailer
 				objSB.AddColumn("EMail", SQLBuilderTypes.Char, true, 255, null);
 				objSB.AddColumn("DisplayName", SQLBuilderTypes.Char, true, 255, null);
 				objSB.AddColumn("Title", SQLBuilderTypes.Char, true, 50, null);
+				// Die Namen werden unten immer gesetzt, auch wenn die Quelle sie nicht liefert.
+				objSB.AddColumn("FirstName", SQLBuilderTypes.Char, true, 255, null);
+				objSB.AddColumn("SecondName", SQLBuilderTypes.Char, true, 255, null);
+				objSB.AddColumn("LastName", SQLBuilderTypes.Char, true, 255, null);
 				objSB.AddColumn("Gruppe", SQLBuilderTypes.Integer, false, 0, 1);
 				objSB.AddColumn("Record_Created", SQLBuilderTypes.DateTime, true, 255, null);
 				objSB.AddColumn("Record_Changed", SQLBuilderTypes.DateTime, true, 255, null);
@@ -1170,6 +1174,9 @@ namespace BulkMailer
 						string switchExpr = f2.Fieldname;
 						switch (switchExpr)
 						{
+							case "FirstName":
+							case "SecondName":
+							case "LastName":
 							case "Title":
 								break;
 							case "Gender":

@@ -372,7 +372,7 @@ namespace KS.DBImport
                 var Dlg = new frmCSV();
                 Dlg.Filename = Filename;
                 Dlg.ShowDialog(pOwner);
-                bool ok = Dlg.bOK && Dlg.Delimiter != "";
+                bool ok = Dlg.bOK && !string.IsNullOrEmpty(Dlg.Delimiter);
                 P["Delimiter"] = Dlg.Delimiter;
                 P["TextMarker"] = Dlg.TextMarker;
                 P["DecimalMarker"] = Dlg.DezimalMarker;

@@ -13,15 +13,21 @@ public class AddressTests
 	static frmMain M => App.Main;
 	static ucAdressen Uc => M.ucAdressen1;
 
-	public AddressTests() => _ = App.Main;
+	// Die Registerkarte Adressen zeigen (der Wechsel wartet, bis der Mailing-Baum ihn zulässt); erst dann lädt ucAdressen.
+	public AddressTests()
+	{
+		frmMain m = App.Main;
+		App.Wait(() => App.Ui(() => { m.SelectTab(frmMain.enuTabPages.Addresses); return m.TabMain.SelectedIndex == 1; }));
+	}
 
 	// Ruft den (privaten) Befehls-Handler von frmMain auf und beantwortet die Dialoge; ein Fehler in answer schließt den Dialog und wird danach geworfen.
 	static System.Collections.Generic.List<string> Cmd(string name, Action<Form> answer = null, DialogResult msg = DialogResult.Yes)
 	{
 		Exception err = null;
+		var seen = new System.Collections.Generic.HashSet<Form>();
 		var texts = App.Ui(() => typeof(frmMain).GetMethod(name + "_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(M, new object[] { null, null }),
-			f => { try { (answer ?? (x => x.Close()))(f); } catch (Exception ex) { err = err ?? ex; f.Close(); } }, msg);
-		if (err != null) throw err;
+			f => { if (seen.Add(f)) try { (answer ?? (x => x.Close()))(f); } catch (Exception ex) { err = err ?? ex; f.Close(); } }, msg);
+		if (err != null) System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(err).Throw();
 		return texts;
 	}
 
@@ -111,6 +117,7 @@ public class AddressTests
 	// Verteiler bzw. Interessen: angehakte Listen werden zugewiesen, abgehakte entfernt, unberührte bleiben.
 	[Theory]
 	[InlineData("mnuAddressMoveDistribution", "Verteiler", "Verteiler", "Adressen2Verteiler", "VerteilerID")]
+	[InlineData("mnuAddressMoveInterest", "Interessen", "Interesse", "Adressen2Interessen", "InteresseID")]
 	public void AssignListsAddsAndRemovesLinks(string cmd, string table, string col, string link, string linkCol)
 	{
 		string tag = table + Guid.NewGuid().ToString("N").Substring(0, 6);
@@ -157,16 +164,161 @@ public class AddressTests
 	public void DuplicateSearchShowsOnlyRepeatedMailsAndSelectAllResets()
 	{
 		AddAddress("dup@b12.de", "One"); AddAddress("dup@b12.de", "Two"); AddAddress("single@b12.de");
-		Func<string[]> shown = () => App.Ui(() => Enumerable.Range(0, Uc.grdAdressen.GRD.RowCount)
-			.Select(i => Uc.grdAdressen.GRD.GetRow(i).Cells["EMail"].Value as string).ToArray());
 		App.Ui(() => Uc.SelectRecords(), f =>
 		{
 			var d = (frmSelectRecords)f;
 			d.txtEMail.Text = "b12.de";
 			Press(d, "cmdDupes");
 		});
-		Assert.Equal(new[] { "dup@b12.de", "dup@b12.de" }, shown());
+		Assert.Equal(new[] { "dup@b12.de", "dup@b12.de" }, Shown());
 		App.Ui(() => Uc.SelectRecordsAll());
-		Assert.Contains("single@b12.de", shown());
+		Assert.Contains("single@b12.de", Shown());
+	}
+
+	// Listen-Editoren (EditListBase): ein Eintrag wird umbenannt, einer neu angelegt; OK speichert beide.
+	[Theory]
+	[InlineData("mnuEditGruppen", "Gruppen", "Gruppe")]
+	[InlineData("mnuEditDistributions", "Verteiler", "Verteiler")]
+	[InlineData("mnuEditInterests", "Interessen", "Interesse")]
+	public void ListEditorsSaveRenamedAndNewEntries(string cmd, string table, string col)
+	{
+		string tag = table + Guid.NewGuid().ToString("N").Substring(0, 6);
+		Exec("INSERT INTO " + table + " (" + col + (table == "Gruppen" ? ", AnredeArt) VALUES ('" + tag + "old', 0)" : ") VALUES ('" + tag + "old')"));
+		var texts = Cmd(cmd, f =>
+		{
+			var d = (EditListBase)f;
+			var dt = (System.Data.DataTable)typeof(EditListBase).GetField("DT", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(d);
+			dt.Select(col + "='" + tag + "old'")[0][col] = tag + "renamed";
+			var r = dt.NewRow(); r[col] = tag + "new"; dt.Rows.Add(r);
+			Press(d, "cmdOK");
+		});
+		Assert.True(texts.Count == 0, string.Join("|", texts));
+		Assert.Equal(2L, Convert.ToInt64(Scalar("select count(*) from " + table + " where " + col + " in ('" + tag + "renamed', '" + tag + "new')")));
+	}
+
+	static string[] Shown() => App.Ui(() => Enumerable.Range(0, Uc.grdAdressen.GRD.RowCount)
+		.Select(i => Uc.grdAdressen.GRD.GetRow(i).Cells["EMail"].Value as string).ToArray());
+
+	// Navigator: eine Gruppe anhaken filtert das Raster auf sie, "keine" (cmdNone) hebt den Filter auf.
+	[Fact]
+	public void CheckedGroupFiltersTheGridAndNoneShowsAll()
+	{
+		Exec("INSERT INTO Gruppen (Gruppe, AnredeArt) VALUES ('B13 group', 0)");
+		int g = Convert.ToInt32(Scalar("select ID from Gruppen where Gruppe='B13 group'"));
+		AddAddress("in@b13.de"); AddAddress("out@b13.de");
+		Exec("UPDATE Adressen SET Gruppe=" + g + " WHERE EMail='in@b13.de'");
+		Select();
+		var tree = M.ucGroups1;
+		var grd = (Janus.Windows.GridEX.GridEX)typeof(BulkMailer.TreeViews.GroupsBase).GetField("GRD", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(tree);
+		Action<string> call = n => typeof(BulkMailer.TreeViews.GroupsBase).GetMethod(n, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tree, new object[] { null, null });
+		App.Ui(() =>
+		{
+			grd.GetRows().Single(r => (r.Cells["ID"].Value).Equals(g)).IsChecked = true;
+			call("GRD_CellValueChanged");
+		});
+		Assert.Equal(new[] { "in@b13.de" }, Shown());
+		App.Ui(() => call("cmdNone_Click"));
+		Assert.Contains("out@b13.de", Shown());
+	}
+
+	// Abgleich mit der Sperrliste nur über die markierten Adressen: gesperrte markierte werden gelöscht, andere bleiben.
+	[Fact]
+	public void ReconcileSelectedDeletesOnlyExcludedSelectedAddresses()
+	{
+		foreach (string m in new[] { "bad@b18.de", "bad2@b18.de" })
+			App.Ui(() => Program.ExcludeDB.ExecuteUpdateSQL("INSERT INTO Exclude (EMail) VALUES ('" + m + "')"));
+		AddAddress("bad@b18.de"); AddAddress("ok@b18.de"); AddAddress("bad2@b18.de");
+		Select("bad@b18.de", "ok@b18.de");
+		int hits = -1;
+		Cmd("mnuExcludeAbgleich", f =>
+		{
+			if (f is frmExcludeAbgleichOptions o)
+			{
+				Ctl<RadioButton>(o, "radSelected").Checked = true;
+				Press(o, "cmdOK");
+			}
+			else if (f is frmExcludeAbgleich d)
+			{
+				if (d.lvTreffer.Items.Count == 0) d.Abgleichen();
+				hits = d.lvTreffer.Items.Count;
+				Press(d, "cmdDelete");
+				d.Close();
+			}
+		});
+		Assert.Equal(1, hits);
+		Assert.Equal(new[] { 0L, 1L, 1L }, new[] { "bad", "ok", "bad2" }.Select(n => Convert.ToInt64(Scalar("select count(*) from Adressen where EMail='" + n + "@b18.de'"))));
+	}
+
+	// Erweiterte Abfrage (Schaltfläche SelectExtended des Rasters): Zeilen Feld/Operator/Wert, mit ODER verknüpft;
+	// "enthält" auf einem Zahlenfeld wird abgewiesen.
+	[Fact]
+	public void ExtendedQueryBuildsTheWhereClauseFromItsRows()
+	{
+		AddAddress("a@b12x.de", "Meier"); AddAddress("b@b12x.de", "Schulz"); AddAddress("c@b12x.de", "Meise");
+		string sql = null;
+		var texts = App.Ui(() => Uc.SelectRecordsExtended(), f =>
+		{
+			var d = (frmSelectExtended)f;
+			Action<int, string, int, string> add = (join, field, op, value) =>
+			{
+				d.cboVerknuepfung.SelectedIndex = join;
+				for (int i = 0; i < d.cboFeld.Items.Count; i++)
+					if (d.cboFeld.Items[i].Text == field) d.cboFeld.SelectedIndex = i;
+				d.cboOperator.SelectedIndex = op;
+				d.txtWert.Text = value;
+				Press(d, "cmdAdd");
+			};
+			add(0, "Gruppe", 6, "1");
+			add(0, "LastName", 7, "Meie");
+			add(1, "EMail", 0, "b@b12x.de");
+			sql = d.GetSQL();
+			Press(d, "cmdOK");
+		});
+		Assert.Equal(new[] { "'contains' can only be used with text fields." }, texts);
+		Assert.Equal("((LastName LIKE 'Meie%') OR (EMail='b@b12x.de'))", sql);
+		Assert.Equal(new[] { "a@b12x.de", "b@b12x.de" }, Shown().Where(m => m.EndsWith("b12x.de")).OrderBy(m => m));
+		App.Ui(() => Uc.SelectRecordsAll());
+	}
+
+	// Mono's Dateidialog: Dateiname eintragen und Öffnen/Speichern drücken.
+	static void AnswerFile(Form f, string path)
+	{
+		const BindingFlags nb = BindingFlags.NonPublic | BindingFlags.Instance;
+		var fd = f.GetType().GetFields(nb).Select(x => x.GetValue(f)).OfType<FileDialog>().FirstOrDefault();
+		Assert.True(fd != null, f.GetType().FullName + ": " + string.Join(",", f.GetType().GetFields(nb).Select(x => x.Name + ":" + x.FieldType.Name)));
+		((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", nb).GetValue(fd)).Text = path;
+		((Button)typeof(FileDialog).GetField("openSaveButton", nb).GetValue(fd)).PerformClick();
+	}
+
+	// Neue Adressdatenbank anlegen und öffnen, dann die vorige wieder öffnen.
+	[Fact]
+	public void NewAddressDatabaseIsCreatedAndOpenedAndTheOldOneReopens()
+	{
+		string old = Program.Project.dbAdressenPath;
+		string file = Path.Combine(Path.GetTempPath(), "b1" + Guid.NewGuid().ToString("N") + ".bm3");
+		try
+		{
+			Cmd("mnuNewAddressDB", f => AnswerFile(f, file));
+			Assert.Equal(file, Program.Project.dbAdressenPath);
+			Assert.Equal(0L, Convert.ToInt64(Scalar("select count(*) from Adressen")));
+			Cmd("mnuOpenAddressDB", f => AnswerFile(f, old));
+			Assert.Equal(old, Program.Project.dbAdressenPath);
+			Assert.True(Convert.ToInt64(Scalar("select count(*) from Gruppen")) > 0);
+		}
+		finally { File.Delete(file); }
+	}
+
+	// Anreden: geänderte Anrede wird in der Tabelle Anreden gespeichert.
+	[Fact]
+	public void SalutationsAreSavedToTheAddressDatabase()
+	{
+		var texts = Cmd("mnuEditAnreden", f =>
+		{
+			var d = (frmSalutations)f;
+			d.fld_M_1.Text = "Sehr geehrter Herr [Last name] (B17)";
+			Press(d, "cmdOK");
+		});
+		Assert.True(texts.Count == 0, string.Join("|", texts));
+		Assert.Equal("Sehr geehrter Herr [Last name] (B17)", Scalar("select Anrede from Anreden where AKey='M1'"));
 	}
 }

@@ -33,7 +33,7 @@ public class ImportTests : TestDb
 		frmMain main = App.Main;
 		int i = 0;
 		return App.Ui(() => typeof(frmMain).GetMethod(cmd, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, new object[] { null, null }),
-			f => { System.IO.File.AppendAllText("/tmp/j11/trace.txt", i + " " + f.GetType().Name + " " + f.Text + "\n"); if (i < steps.Length && steps[i].match(f)) steps[i++].act(f); });
+			f => { if (i < steps.Length && steps[i].match(f)) steps[i++].act(f); });
 	}
 
 	static (Func<Form, bool>, Action<Form>) Step<T>(Action<T> act) where T : Form => (f => f is T, f => act((T)f));
@@ -48,16 +48,31 @@ public class ImportTests : TestDb
 	static System.Collections.Generic.IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
 
 	// frmCSV scans the file once it is shown; OK after that.
-	static (Func<Form, bool>, Action<Form>) CsvOk => (f => f is frmCSV c && c.Delimiter != "", f => { System.IO.File.AppendAllText("/tmp/j11/trace.txt", "CSV " + ((frmCSV)f).cmdOK.Enabled + ((frmCSV)f).cmdOK.Visible + ((frmCSV)f).cmdOK.CanSelect + "\n"); ((frmCSV)f).cmdOK.PerformClick(); });
+	static (Func<Form, bool>, Action<Form>) CsvOk => (f => f is frmCSV c && !string.IsNullOrEmpty(c.Delimiter), f => Ok(f, ((frmCSV)f).cmdOK));
+
+	// Mono ends a modal loop nested in another window's event on its DialogResult, not on Close alone.
+	static void Ok(Form f, Button b)
+	{
+		b.PerformClick();
+		if (f.Visible) f.DialogResult = DialogResult.OK;
+	}
 
 	static void Choose(ComboBox c, string text) => c.SelectedIndex = c.FindStringExact(text);
 
-	// The user assigns a database field to each source column (cboField0, 1, ...).
+	// The user assigns a database field to each source column (cboField0, 1, ...); a combo lists the fields once it has the focus.
 	static void Map(Form f, params string[] fields)
 	{
-		for (int i = 0; i < fields.Length; i++) Choose((ComboBox)f.Controls.Find("cboField" + i, true)[0], fields[i]);
-		for (int i = 0; i < fields.Length; i++) { var c = (ComboBox)f.Controls.Find("cboField" + i, true)[0]; System.IO.File.AppendAllText("/tmp/j11/trace.txt", "MAP " + c.SelectedIndex + " " + c.Items.Count + " " + string.Join("|", c.Items.Cast<object>()) + "\n"); }
+		for (int i = 0; i < fields.Length; i++)
+		{
+			var c = (ComboBox)f.Controls.Find("cboField" + i, true)[0];
+			c.Focus();
+			Choose(c, fields[i]);
+		}
 	}
+
+	// Once the source is open, its columns get combos to assign the fields; then OK.
+	static (Func<Form, bool>, Action<Form>) Mapped(params string[] fields) =>
+		(f => f is ImportDialog && f.Controls.Find("cboField0", true).Length > 0, f => { Map(f, fields); Ok(f, ((ImportDialog)f).cmdOK); });
 
 	static string Scalar(string sql) => App.Ui(() => Program.AddressDB.ExecuteScalar(sql)).ToString();
 
@@ -69,7 +84,7 @@ public class ImportTests : TestDb
 		Run("mnuAddressImport_Click",
 			Step<ImportDialog>(f => { f.cboDBMS.SelectedIndex = 3; f.cmdOpenDatabase.PerformClick(); }),
 			Pick(csv), CsvOk,
-			Step<ImportDialog>(f => { Map(f, "E-mail", "First name", "Last name"); f.cmdOK.PerformClick(); }),
+			Mapped("E-mail", "First name", "Last name"),
 			Step<frmImportOptions>(f => { f.chkValidEmails.Checked = true; f.chkDupes.Checked = true; f.chkSex.Checked = true; f.cmdOK.PerformClick(); }));
 		Assert.Equal("2", Scalar("SELECT COUNT(*) FROM Adressen WHERE EMail LIKE '%.imp@x.de'"));
 		// 1 weiblich, 2 männlich wie in frmAdressMaske und clsAnrede
@@ -79,12 +94,83 @@ public class ImportTests : TestDb
 	}
 
 	[Fact]
+	public void ExclusionListImportFromCsv()
+	{
+		string csv = Path.Combine(Dir, "ex.csv");
+		System.IO.File.WriteAllText(csv, "EMail;Name\r\nex1.imp@x.de;A\r\nex2.imp@x.de;B\r\n");
+		Run("mnuExcludeImport_Click",
+			Step<ImportDialog>(f => { f.cboDBMS.SelectedIndex = 3; f.cmdOpenDatabase.PerformClick(); }),
+			Pick(csv), CsvOk, Mapped("E-mail"));
+		Assert.Equal("2", App.Ui(() => Program.ExcludeDB.ExecuteScalar("SELECT COUNT(*) FROM Exclude WHERE Email LIKE 'ex_.imp@x.de'")).ToString());
+	}
+
+	[Fact]
+	public void AccessTableAsExternalSource()
+	{
+		Create("ext.mdb", "CREATE TABLE Kunden (Mail TEXT(100), Name TEXT(50))", "INSERT INTO Kunden VALUES ('k@x.de', 'K')").Disconnect();
+		Run("mnuExternDBAccess_Click", Pick(Path.Combine(Dir, "ext.mdb")),
+			Step<frmSelectExternFields>(f => { Choose(f.cboEMail, "Mail"); Ok(f, f.cmdOK); }));
+		Assert.Equal("k@x.de", App.Ui(() => Program.UDB.DS.Tables[0].Rows[0]["Mail"]));
+		Assert.Equal(UniversalDB.DBFTypes.DBFTypeAccess, Program.UDB.dbType);
+		Assert.Equal("Mail", Program.DBEFields.EMail);
+	}
+
+	[Fact]
+	public void OutlookContactsAsExternalSource()
+	{
+		string xml = Path.Combine(Dir, "outlook.xml");
+		System.IO.File.WriteAllText(xml, "<Outlook><Folder Name=\"Personal Folders\"><Folder Name=\"Contacts\" Type=\"Contact\"><Contact FirstName=\"Hans\" LastName=\"Meier\" Email1Address=\"h@x.de\" Gender=\"2\"/></Folder></Folder></Outlook>");
+		Environment.SetEnvironmentVariable("BULKMAILER_OUTLOOK_CONTACTS", xml);
+		Run("mnuExternDBOutlook_Click", (f => f is frmSelectOutlookContactFolder o && o.TV.Nodes.Count > 0, f =>
+		{
+			var o = (frmSelectOutlookContactFolder)f;
+			o.cmdCheckAll.PerformClick();
+			Ok(o, o.cmdOK);
+		}));
+		Assert.Equal(UniversalDB.DBFTypes.DBFTypeOutlook, Program.UDB.dbType);
+		Assert.Equal("h@x.de", App.Ui(() => Program.UDB.DS.Tables[0].Rows[0]["Email"]));
+		Assert.EndsWith("unnamed.bmx", Program.Project.dbAdressenPath);
+	}
+
+	[Fact]
+	public void SharePointListAsExternalSource()
+	{
+		string xml = Path.Combine(Dir, "sp.xml");
+		System.IO.File.WriteAllText(xml, "<SharePoint><List Title=\"Contacts\" Description=\"\" ServerTemplate=\"105\" Hidden=\"False\"><Field Name=\"Title\"/><Field Name=\"Email\"/><Row ows_ID=\"1\" ows_Title=\"Meier\" ows_Email=\"m@x.de\"/></List></SharePoint>");
+		Environment.SetEnvironmentVariable("BULKMAILER_SHAREPOINT_DATA", xml);
+		var msgs = Run("mnuExternDBSharePoint_Click", Step<frmSelectSharePointFolder>(f =>
+		{
+			f.txtSPServer.Text = "http://sharepoint.local";
+			// Die Schaltflächen liegen in einem Janus-Panel, das der Stand-in hier nicht sichtbar macht: der Klick geht an ihren Handler.
+			foreach (string b in new[] { "cmdGetFolders_Click", "cmdImport_Click" })
+				typeof(frmSelectSharePointFolder).GetMethod(b, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { null, null });
+			if (f.Visible) f.DialogResult = DialogResult.OK;
+		}));
+		Assert.Empty(msgs);
+		Assert.Equal(UniversalDB.DBFTypes.DBFSharePoint, Program.UDB.dbType);
+		Assert.Equal("m@x.de", App.Ui(() => Program.UDB.DS.Tables[0].Rows[0]["Email"]));
+	}
+
+	[Fact]
+	public void KSCRMContactsFromTheCommandLine()
+	{
+		string xml = Path.Combine(Dir, "crm.xml");
+		System.IO.File.WriteAllText(xml, "<Contacts><Contact><Email>c@x.de</Email><Salutation>Herr</Salutation></Contact></Contacts>");
+		frmMain main = App.Main;
+		Assert.Empty(App.Ui(() => main.ucAdressen1.LoadKSCRMContacts(xml), f => f.Close()));
+		var grid = main.ucAdressen1.grdAdressen.GRD;
+		Assert.Equal("c@x.de", App.Ui(() => ((DataView)grid.DataSource).Table.Rows[0]["Email"]));
+		Assert.Equal(Janus.Windows.GridEX.InheritableBoolean.False, grid.AllowEdit);
+	}
+
+	[Fact]
 	public void CsvAsExternalSourceIsSavedAndLoadedAgain()
 	{
 		string csv = Path.Combine(Dir, "a.csv"), bmx = Path.Combine(Dir, "saved.bmx");
 		frmMain main = App.Main;
-		Run("mnuExternDBText_Click", Pick(csv), CsvOk,
-			Step<frmSelectExternFields>(f => { Choose(f.cboEMail, "Email"); f.cmdOK.PerformClick(); }));
+		var msgs = Run("mnuExternDBText_Click", Pick(csv), CsvOk,
+			Step<frmSelectExternFields>(f => { Choose(f.cboEMail, "Email"); Ok(f, f.cmdOK); }));
+		Assert.Empty(msgs);
 		Assert.Equal(2, App.Ui(() => Program.UDB.DS.Tables[0].Rows.Count));
 		Assert.False(App.Ui(() => main.mnuAddressImport.Enabled == Janus.Windows.UI.InheritableBoolean.True));
 		Assert.EndsWith("unnamed.bmx", Program.Project.dbAdressenPath);
@@ -116,5 +202,12 @@ public class ImportTests : TestDb
 		string title = "Frau Dr.";
 		Assert.Equal(GenderDetection.Genders.Female, g.DetectGenderAndRemoveFromString(ref title));
 		Assert.Equal("Dr.", title);
+		// Vornamen: Firstnames.mdb entsteht aus Firstnames.csv neben dem Programm.
+		using (var names = new clsFirstnames())
+		{
+			Assert.Equal(Genders.female, names.GetGeschlecht("Anna-Lena"));
+			Assert.Equal(Genders.male, names.GetGeschlecht("peter"));
+			Assert.Equal(Genders.unknown, names.GetGeschlecht("Xyzzy"));
+		}
 	}
 }

@@ -42,10 +42,9 @@ namespace BulkMailer.Tests
             bool done = false;
             var msgs = Cmd("mnuMailingGenerieren_Click", f =>
             {
-                File.AppendAllText("/tmp/job12/scratch/log", f.GetType().Name + " " + f.Text + (f is frmCompileProgress ? " act=" + Ctl<bool>(f, "bActivated") + " run=" + Ctl<bool>(f, "bRunning") + " " + Ctl<Label>(f, "lblTitle1").Text + (Ctl<bool>(f, "bRunning") ? Environment.StackTrace : "") : "") + "\n");
                 if (f is frmCompileMailing) Click(f, "cmdOK");
                 else if (f is frmCompilePreview) { Click(f, "cmdSendMail"); done = true; }
-            }, () => { File.AppendAllText("/tmp/job12/scratch/log", "."); return done; });
+            }, () => done);
             App.Wait(() => Count(Program.OutboxDB, "SELECT COUNT(*) FROM Mails WHERE Betreff=? AND TempGUID IS NULL", subject) == 2);
             return subject;
         }
@@ -55,7 +54,7 @@ namespace BulkMailer.Tests
         {
             string subject = Compiled("Neuigkeiten");
             string body = (string)Sql(Program.OutboxDB, "SELECT BodyFilePath FROM Mails WHERE EMail=? AND Betreff=?", "bert@example.org", subject);
-            File.AppendAllText("/tmp/job12/scratch/log", body + "\n" + File.ReadAllText(body));
+            Assert.Contains("Bert", File.ReadAllText(body));
         }
     }
 }
