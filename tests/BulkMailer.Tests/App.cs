@@ -60,14 +60,16 @@ namespace BulkMailer.Tests
         /// <summary>Runs a on the UI thread; a window left open that blocks it for a minute is closed and the test fails.</summary>
         public static void Ui(Action a)
         {
+            if (!Program.fMainForm.InvokeRequired) { a(); return; }
             IAsyncResult r = Program.fMainForm.BeginInvoke(a);
             if (!r.AsyncWaitHandle.WaitOne(TimeSpan.FromSeconds(60)))
             {
-                Program.fMainForm.BeginInvoke((Action)(() =>
+                string open = "";
+                Program.fMainForm.Invoke((Action)(() =>
                 {
-                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList()) f.Close();
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList()) { open += " " + f.GetType().Name; f.Close(); }
                 }));
-                throw new TimeoutException("a window blocked the UI thread");
+                throw new TimeoutException("a window blocked the UI thread:" + open);
             }
             Program.fMainForm.EndInvoke(r);
         }
