@@ -432,15 +432,22 @@ namespace BulkMailer
 			SearchCaseSensitive = false;
 			CommandTimeout = 40;
 			GRD.Dock = DockStyle.Fill;
-			ToolBar1.Enabled = false;
-			SetRecordCount(0, 0);
+			// A grid opened before it is first shown (on a page not yet selected) keeps its
+			// toolbar, record count, table and key.
+			bool bOpened = pSQL != null;
+			ToolBar1.Enabled = bOpened;
+			if (!bOpened)
+				SetRecordCount(0, 0);
 			if (!this.DesignMode)
 			{
 				//All resource strings have to set here
 				GRD.BuiltInTexts[GridEXBuiltInText.GroupByBoxInfo] = modGlobal.RM.GetString("C_STR_GroupByBox");
 			}
-			pIDColumn = "";
-			pTablename = "";
+			if (!bOpened)
+			{
+				pIDColumn = "";
+				pTablename = "";
+			}
 		}
 
 		private void ucGridMain_ParentChanged(object sender, System.EventArgs e)
@@ -844,10 +851,11 @@ namespace BulkMailer
 			int Total = dt.Rows.Count;
 			// Keyed by the data member of each visible grid column. This is matched against
 			// DataTable column names, so a grid column bound under another name is not found.
+			// Unbound columns (empty data member) are written by CSVUnbound.
 			Hashtable VisibleColumns = new Hashtable();
 			for (aColumn = 0; aColumn <= GRD.RootTable.Columns.Count - 1; aColumn++)
 			{
-				if (GRD.RootTable.Columns[aColumn].Visible)
+				if (GRD.RootTable.Columns[aColumn].Visible && GRD.RootTable.Columns[aColumn].DataMember != "")
 				{
 					VisibleColumns.Add(GRD.RootTable.Columns[aColumn].DataMember, 1);
 				}

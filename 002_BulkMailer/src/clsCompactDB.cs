@@ -23,6 +23,7 @@ namespace BulkMailer
             const string C_TempName = "$$$";
 
             string TempFile;
+            FName = HelperFunctions.LocalPath(FName);
 
             // For example, C:\data\Mail.mdm becomes C:\data\Mail.$$$.
             TempFile = Strings.StrLeft(FName, FName.Length - Strings.GetExtension(FName, false).Length) + C_TempName;

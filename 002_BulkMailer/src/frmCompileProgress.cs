@@ -239,7 +239,7 @@ namespace BulkMailer
             {
                 if (!DataReader.Read())
                     return null;
-                var row = Program.fMainForm.ucAdressen1.grdAdressen.DS.Tables["Adressen"].NewRow();
+                var row = Program.fMainForm.ucAdressen1.grdAdressen.DS.Tables[0].NewRow();
                 var rowValues = new object[DataReader.FieldCount];
                 DataReader.GetValues(rowValues);
                 row.ItemArray = rowValues;

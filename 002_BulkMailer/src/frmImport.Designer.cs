@@ -150,7 +150,7 @@ namespace BulkMailer {
             uiPanel1.Id = new System.Guid("ff41619c-0e90-41fd-bc39-ec1c394f415c");
             UiPanelManager1.Panels.Add(uiPanel1);
             UiPanelManager1.BeginPanelInfo();
-            UiPanelManager1.AddDockPanelInfo(new System.Guid("b4bcd938-6958-45c8-94d6-07e294993515"), Janus.Windows.UI.Dock.PanelDockStyle.Left, new System.Drawing.Size(458, 110), true);
+            UiPanelManager1.AddDockPanelInfo(new System.Guid("b4bcd938-6958-45c8-94d6-07e294993515"), Janus.Windows.UI.Dock.PanelDockStyle.Left, new System.Drawing.Size(200, 110), true);
             UiPanelManager1.AddDockPanelInfo(new System.Guid("ff41619c-0e90-41fd-bc39-ec1c394f415c"), Janus.Windows.UI.Dock.PanelDockStyle.Fill, new System.Drawing.Size(458, 250), true);
             UiPanelManager1.AddDockPanelInfo(new System.Guid("e5b23a73-83ef-4b35-862e-923b00f15df4"), Janus.Windows.UI.Dock.PanelDockStyle.Bottom, new System.Drawing.Size(458, 47), true);
             UiPanelManager1.AddFloatingPanelInfo(new System.Guid("b4bcd938-6958-45c8-94d6-07e294993515"), new System.Drawing.Point(-1, -1), new System.Drawing.Size(-1, -1), false);

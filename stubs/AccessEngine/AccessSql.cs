@@ -33,6 +33,7 @@ namespace System.Data.OleDb
                 if (sig == "Standard Jet DB" || sig == "Standard ACE DB")
                     throw new OleDbException("Unrecognized database format '" + file + "' (a Jet/ACE file; this engine reads SQLite files).");
             }
+            AccessText.Register();
             var c = new SqliteConnection(new SqliteConnectionStringBuilder { DataSource = file, DefaultTimeout = timeout, FailIfMissing = !create }.ToString());
             c.Open();
             Exec(c, "PRAGMA foreign_keys=ON");

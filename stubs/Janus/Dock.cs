@@ -238,6 +238,10 @@ namespace Janus.Windows.UI.Dock
                 if (p.Parent == null) ContainerControl?.Controls.Add(p);
                 if (p.Dock == DockStyle.Fill) p.BringToFront();
             }
+            // Edge panels take their space in the order of their dock infos, not in the order they were added.
+            var edge = docks.Keys.Select(id => Panels.Cast<UIPanelBase>().FirstOrDefault(p => p.Id == id)).Where(p => p?.Parent != null && p.Dock != DockStyle.Fill).ToList();
+            var slots = edge.Select(p => p.Parent.Controls.GetChildIndex(p)).OrderByDescending(i => i).ToList();
+            for (int i = 0; i < edge.Count; i++) edge[i].Parent.Controls.SetChildIndex(edge[i], slots[i]);
         }
     }
 }

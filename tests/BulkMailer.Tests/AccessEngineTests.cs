@@ -64,6 +64,19 @@ namespace BulkMailer.Tests
         }
 
         [Fact]
+        public void TextCompares_IgnoreTheCaseOfUmlautsToo()
+        {
+            var db = AddressDB();
+            int a = new Address(db) { LastName = "Müller", EMail = "m@x.de" }.InsertAddress();
+            new Interest(db).AddInterests(a, "Übersee", ";", true);
+            int b = new Address(db) { LastName = "MÜLLER", EMail = "n@x.de" }.InsertAddress();
+            new Interest(db).AddInterests(b, "üBERSEE", ";", false);
+            Assert.Equal(new object[] { 1 }, new Interest(db).GetInterests(b));
+            // frmSelectRecords' "begins with"
+            Assert.Equal(2, db.ExecuteScalar("select Count(*) from Adressen where (LastName LIKE 'mül%')"));
+        }
+
+        [Fact]
         public void Transaction_Rollback_UndoesTheInsert_AndACommandOutsideItIsRefused()
         {
             var db = AddressDB();

@@ -321,4 +321,121 @@ public class AddressTests
 		Assert.True(texts.Count == 0, string.Join("|", texts));
 		Assert.Equal("Sehr geehrter Herr [Last name] (B17)", Scalar("select Anrede from Anreden where AKey='M1'"));
 	}
+
+	// Bearbeitung im Raster ("Edit in grid"): beim Verlassen der Zeile werden das geänderte Feld und die Verteiler-Spalte gespeichert.
+	[Fact]
+	public void InGridEditSavesTheRowWhenItIsLeft()
+	{
+		Exec("INSERT INTO Verteiler (Verteiler) VALUES ('B7 list')");
+		int v = Convert.ToInt32(Scalar("select ID from Verteiler where Verteiler='B7 list'"));
+		int id = AddAddress("a@b7.de", "Alt"); AddAddress("b@b7.de");
+		Select("a@b7.de");
+		var texts = App.Ui(() =>
+		{
+			var k = Uc.grdAdressen; var g = k.GRD;
+			k.cmdEditGrid.Checked = Janus.Windows.UI.InheritableBoolean.True;
+			typeof(KSGridMain).GetMethod("cmdEditGrid_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(k, new object[] { null, null });
+			int r = g.SelectedItems[0].Position;
+			g.CurrentCell = g[((DataGridView)g).Columns["LastName"].Index, r];
+			g.BeginEdit(true);
+			g.EditingControl.Text = "Neu";
+			g.CurrentCell = g[((DataGridView)g).Columns["Verteiler"].Index, r];
+			g.BeginEdit(true);
+			var lb = g.Controls.OfType<CheckedListBox>().Single();
+			lb.SetItemChecked(lb.FindStringExact("B7 list"), true);
+			g.Row = r == 0 ? 1 : 0;
+		}, f => f.Close());
+		Assert.True(texts.Count == 0, string.Join("|", texts));
+		Assert.Equal("Neu", Scalar("select LastName from Adressen where ID=" + id));
+		Assert.Equal(v, Convert.ToInt32(Scalar("select VerteilerID from Adressen2Verteiler where AdresseID=" + id)));
+	}
+
+	// Die Suche vor dem Anlegen findet eine Adresse; "Edit" öffnet sie in der Maske, OK speichert die Änderung.
+	[Fact]
+	public void NewAddressSearchOpensTheFoundAddressForEditing()
+	{
+		int id = AddAddress("found@b5e.de", "Alt");
+		Select("found@b5e.de");
+		Cmd("mnuAddressNew", f =>
+		{
+			if (f is frmDBSElectDlg d)
+			{
+				d.txtSearch.Text = "b5e.de";
+				Press(d, "cmdSearch");
+				Assert.Equal(1, d.lvResult.Items.Count);
+				Press(d, "cmdEdit");
+			}
+			else if (f is frmAdressMaske m)
+			{
+				var t = Ctl<Janus.Windows.GridEX.EditControls.EditBox>(m, "txtLastName");
+				Assert.Equal("Alt", t.Text);
+				t.Text = "Neu";
+				Press(m, "cmdOK");
+			}
+		});
+		Assert.Equal("Neu", Scalar("select LastName from Adressen where ID=" + id));
+		Assert.Equal("Neu", App.Ui(() => Uc.grdAdressen.CurrentValue("LastName")));
+		// Bearbeiten (mnuAddressEdit) öffnet die aktuelle Zeile des Rasters.
+		string shown = null;
+		Cmd("mnuAddressEdit", f => { shown = Ctl<Janus.Windows.GridEX.EditControls.EditBox>(f, "txtLastName").Text; f.Close(); });
+		Assert.Equal("Neu", shown);
+	}
+
+	// Eine ältere Adressdatenbank ohne Verteiler und Interessen bekommt beim Öffnen die fehlenden Tabellen.
+	[Fact]
+	public void OpeningAnOlderAddressDatabaseAddsTheMissingTables()
+	{
+		string old = Program.Project.dbAdressenPath;
+		string file = Path.Combine(Path.GetTempPath(), "b2" + Guid.NewGuid().ToString("N") + ".bm3");
+		File.Copy(old, file);
+		try
+		{
+			var db = new BulkMailer.BL.clsAccessDatabse { Filename = file };
+			db.Connect();
+			foreach (string t in new[] { "Adressen2Verteiler", "Adressen2Interessen", "Verteiler", "Interessen" })
+				db.ExecuteUpdateSQL("DROP TABLE " + t);
+			db.Disconnect();
+			var texts = Cmd("mnuOpenAddressDB", f => AnswerFile(f, file));
+			Assert.True(texts.Count == 0, string.Join("|", texts));
+			Assert.Equal(file, Program.Project.dbAdressenPath);
+			int id = AddAddress("old@b2.de");
+			Exec("INSERT INTO Interessen (Interesse) VALUES ('B2')");
+			Exec("INSERT INTO Adressen2Interessen (AdresseID, InteresseID) SELECT " + id + ", ID FROM Interessen");
+			Assert.Equal(1L, Convert.ToInt64(Scalar("select count(*) from Adressen2Interessen")));
+			Exec("DELETE FROM Adressen WHERE ID=" + id);
+			Assert.Equal(0L, Convert.ToInt64(Scalar("select count(*) from Adressen2Interessen")));
+		}
+		finally
+		{
+			Cmd("mnuOpenAddressDB", f => AnswerFile(f, old));
+			File.Delete(file);
+		}
+	}
+
+	// Export: die ungebundenen Spalten Verteiler und Interessen füllt ucAdressen (CSVUnboundColumnRead) mit den Namen der Listen.
+	[Fact]
+	public void ExportWritesAddressesWithTheirListsToCsv()
+	{
+		Exec("INSERT INTO Verteiler (Verteiler) VALUES ('B4 list')");
+		int id = AddAddress("a@b4.de");
+		Exec("INSERT INTO Adressen2Verteiler (AdresseID, VerteilerID) SELECT " + id + ", ID FROM Verteiler WHERE Verteiler='B4 list'");
+		Select();
+		string file = Path.Combine(Path.GetTempPath(), "b4" + Guid.NewGuid().ToString("N") + ".csv");
+		try
+		{
+			Cmd("mnuExportAdressen", f =>
+			{
+				if (f is frmCSVExportOptions o)
+				{
+					o.Delimiter = ";"; o.chkQuotes.Checked = o.chkFieldnames.Checked = o.optColumnsVisible.Checked = true;
+					Press(o, "cmdOK");
+				}
+				else AnswerFile(f, file);
+			});
+			string[] lines = File.ReadAllLines(file);
+			Assert.EndsWith(";\"Verteiler\";\"Interessen\"", lines[0]);
+			Assert.EndsWith(";\"B4 list\";\"\"", lines.Single(l => l.Contains("\"a@b4.de\"")));
+		}
+		finally { File.Delete(file); }
+	}
 }

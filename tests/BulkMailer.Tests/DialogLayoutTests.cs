@@ -23,6 +23,9 @@ namespace BulkMailer.Tests
 		[InlineData(typeof(frmSalutations))]
 		[InlineData(typeof(frmSearchExclude))]
 		[InlineData(typeof(frmSelectRecords))]
+		[InlineData(typeof(frmCSV))]
+		[InlineData(typeof(frmSelectWab))]
+		[InlineData(typeof(KS.DBImport.ImportDialog))]
 		public void Dialog_FieldsInsideTheirParent_NoneOverlap_ButtonsNamed(Type form)
 		{
 			using (var f = (Form)Activator.CreateInstance(form))

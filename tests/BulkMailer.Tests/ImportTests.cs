@@ -7,6 +7,8 @@ using System.Reflection;
 using System.Windows.Forms;
 using BulkMailer;
 using BulkMailer.Tests;
+using DocumentFormat.OpenXml.Packaging;
+using Xl = DocumentFormat.OpenXml.Spreadsheet;
 using KS.DBImport;
 using Xunit;
 
@@ -57,6 +59,14 @@ public class ImportTests : TestDb
 		if (f.Visible) f.DialogResult = DialogResult.OK;
 	}
 
+	// A button on a page of a panel group: the user shows its page first.
+	static void Press(Control b)
+	{
+		for (Control c = b; c != null; c = c.Parent)
+			if (c is TabPage p) ((TabControl)p.Parent).SelectedTab = p;
+		((Button)b).PerformClick();
+	}
+
 	static void Choose(ComboBox c, string text) => c.SelectedIndex = c.FindStringExact(text);
 
 	// The user assigns a database field to each source column (cboField0, 1, ...); a combo lists the fields once it has the focus.
@@ -64,6 +74,7 @@ public class ImportTests : TestDb
 	{
 		for (int i = 0; i < fields.Length; i++)
 		{
+			if (fields[i] == null) continue;
 			var c = (ComboBox)f.Controls.Find("cboField" + i, true)[0];
 			c.Focus();
 			Choose(c, fields[i]);
@@ -73,6 +84,23 @@ public class ImportTests : TestDb
 	// Once the source is open, its columns get combos to assign the fields; then OK.
 	static (Func<Form, bool>, Action<Form>) Mapped(params string[] fields) =>
 		(f => f is ImportDialog && f.Controls.Find("cboField0", true).Length > 0, f => { Map(f, fields); Ok(f, ((ImportDialog)f).cmdOK); });
+
+	// A workbook with one sheet "Kunden"; each row's cells separated by ';'.
+	static string Xlsx(string file, params string[] rows)
+	{
+		using (var doc = SpreadsheetDocument.Create(file, DocumentFormat.OpenXml.SpreadsheetDocumentType.Workbook))
+		{
+			WorkbookPart wb = doc.AddWorkbookPart();
+			var ws = wb.AddNewPart<WorksheetPart>();
+			ws.Worksheet = new Xl.Worksheet(new Xl.SheetData(rows.Select(r => new Xl.Row(r.Split(';').Select(v => new Xl.Cell { DataType = Xl.CellValues.InlineString, InlineString = new Xl.InlineString(new Xl.Text(v)) })))));
+			wb.Workbook = new Xl.Workbook(new Xl.Sheets(new Xl.Sheet { Id = wb.GetIdOfPart(ws), SheetId = 1, Name = "Kunden" }));
+		}
+		return file;
+	}
+
+	static (Func<Form, bool>, Action<Form>) ExternFields(string email) => Step<frmSelectExternFields>(f => { Choose(f.cboEMail, email); Ok(f, f.cmdOK); });
+
+	static object Cell(string column) => App.Ui(() => Program.UDB.DS.Tables[0].Rows[0][column]);
 
 	static string Scalar(string sql) => App.Ui(() => Program.AddressDB.ExecuteScalar(sql)).ToString();
 
@@ -141,9 +169,8 @@ public class ImportTests : TestDb
 		var msgs = Run("mnuExternDBSharePoint_Click", Step<frmSelectSharePointFolder>(f =>
 		{
 			f.txtSPServer.Text = "http://sharepoint.local";
-			// Die Schaltflächen liegen in einem Janus-Panel, das der Stand-in hier nicht sichtbar macht: der Klick geht an ihren Handler.
-			foreach (string b in new[] { "cmdGetFolders_Click", "cmdImport_Click" })
-				typeof(frmSelectSharePointFolder).GetMethod(b, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { null, null });
+			foreach (string b in new[] { "cmdGetFolders", "cmdImport" })
+				Press(f.Controls.Find(b, true)[0]);
 			if (f.Visible) f.DialogResult = DialogResult.OK;
 		}));
 		Assert.Empty(msgs);
@@ -209,5 +236,85 @@ public class ImportTests : TestDb
 			Assert.Equal(Genders.male, names.GetGeschlecht("peter"));
 			Assert.Equal(Genders.unknown, names.GetGeschlecht("Xyzzy"));
 		}
+	}
+
+	[Fact]
+	public void ExcelSheetAsExternalSource()
+	{
+		Run("mnuExternDBExcel_Click", Pick(Xlsx(Path.Combine(Dir, "ext.xlsx"), "Mail;Name", "x@x.de;X")), ExternFields("Mail"));
+		Assert.Equal(UniversalDB.DBFTypes.DBFTypeExcel, Program.UDB.dbType);
+		Assert.Equal("x@x.de", Cell("Mail"));
+		Assert.Equal("Kunden", Program.UDB.Tablename);
+	}
+
+	[Fact]
+	public void DataLinkAsExternalSource()
+	{
+		Create("link.mdb", "CREATE TABLE T (Mail TEXT(100))", "INSERT INTO T VALUES ('d@x.de')").Disconnect();
+		Run("mnuExternDBDatenlink_Click", (f => f.Text == "Data Link Properties", f =>
+		{
+			All(f).OfType<TextBox>().First().Text = "Provider=Microsoft.ACE.OLEDB.16.0;Data Source=" + Path.Combine(Dir, "link.mdb");
+			((Button)f.AcceptButton).PerformClick();
+		}), ExternFields("Mail"));
+		Assert.Equal(UniversalDB.DBFTypes.DBFTypeDatalink, Program.UDB.dbType);
+		Assert.Equal("d@x.de", Cell("Mail"));
+	}
+
+	[Fact]
+	public void SqlServerThatCannotBeReachedKeepsTheSource()
+	{
+		var before = Program.UDB?.dbType;
+		var msgs = Run("mnuExternDBMSSqlServer_Click", (f => f.Text == "SQL Server", f =>
+		{
+			All(f).OfType<TextBox>().First().Text = "127.0.0.1,1";
+			((Button)f.AcceptButton).PerformClick();
+		}));
+		Assert.Single(msgs);
+		Assert.Equal(before, Program.UDB.dbType);
+	}
+
+	[Fact]
+	public void WindowsContactsAsExternalSource()
+	{
+		string dir = Path.Combine(Dir, "Contacts", "Work");
+		Directory.CreateDirectory(dir);
+		File.WriteAllText(Path.Combine(dir, "w.contact"), "<c:contact xmlns:c=\"http://schemas.microsoft.com/Contact\"><c:EmailAddressCollection><c:EmailAddress><c:Address>w@x.de</c:Address></c:EmailAddress></c:EmailAddressCollection></c:contact>");
+		// Monos Ordnerdialog: der Pfad, den der Anwender im Baum wählt, landet im Dialog.
+		Run("mnuExternDBWindowsContacts_Click", (f => f.GetType().Name == "DialogForm", f =>
+		{
+			TreeView tv = All(f).OfType<TreeView>().First();
+			((FolderBrowserDialog)tv.GetType().GetField("parentDialog", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(tv)).SelectedPath = Path.GetDirectoryName(dir);
+			All(f).OfType<Button>().First(b => b.Text == "OK").PerformClick();
+		}));
+		Assert.Equal(UniversalDB.DBFTypes.DBFWindowsContacts, Program.UDB.dbType);
+		Assert.Equal("w@x.de", Cell("Email"));
+		Assert.Equal("Work", Cell("Folder"));
+	}
+
+	[Fact]
+	public void AddressImportFromAccessTableAndExcelSheet()
+	{
+		Create("imp.mdb", "CREATE TABLE Kunden (Mail TEXT(100), Vorname TEXT(50))", "INSERT INTO Kunden VALUES ('acc.imp@x.de', 'Anna')").Disconnect();
+		Xlsx(Path.Combine(Dir, "imp.xlsx"), "Mail;Vorname", "xls.imp@x.de;Bert");
+		foreach (var (i, file) in new[] { (0, "imp.mdb"), (1, "imp.xlsx") })
+			Run("mnuAddressImport_Click",
+				Step<ImportDialog>(f => { f.cboDBMS.SelectedIndex = i; f.cmdOpenDatabase.PerformClick(); }),
+				Pick(Path.Combine(Dir, file)), Mapped("E-mail", "First name"),
+				Step<frmImportOptions>(f => f.cmdOK.PerformClick()));
+		Assert.Equal("Anna", Scalar("SELECT FirstName FROM Adressen WHERE EMail='acc.imp@x.de'"));
+		Assert.Equal("Bert", Scalar("SELECT FirstName FROM Adressen WHERE EMail='xls.imp@x.de'"));
+	}
+
+	[Fact]
+	public void AddressImportFromTheWindowsAddressBook()
+	{
+		string xml = Path.Combine(Dir, "wab.xml");
+		File.WriteAllText(xml, "<WAB><Contact Name_EMail=\"wab.imp@x.de\" Name_FirstName=\"Wera\" Personal_Gender=\"1\"/></WAB>");
+		Environment.SetEnvironmentVariable("BULKMAILER_WAB_FILE", xml);
+		Run("mnuAddressImport_Click",
+			Step<ImportDialog>(f => { f.cboDBMS.SelectedIndex = 4; f.cmdOpenDatabase.PerformClick(); }),
+			Step<frmSelectWab>(f => Ok(f, f.cmdOK)), Mapped("E-mail", null, "First name"),
+			Step<frmImportOptions>(f => f.cmdOK.PerformClick()));
+		Assert.Equal("Wera", Scalar("SELECT FirstName FROM Adressen WHERE EMail='wab.imp@x.de'"));
 	}
 }

@@ -88,7 +88,7 @@ namespace BulkMailer.Outbox
                 {
                     sb.Append('.');
                 }
-                sb.AppendLine(strLine);
+                sb.Append(strLine).Append("\r\n");
             }
             sr.Dispose();
             return sb.ToString();

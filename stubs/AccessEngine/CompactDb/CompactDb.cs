@@ -12,6 +12,7 @@ internal static class CompactDb
             if (args.Length != 2) throw new ArgumentException("Usage: CompactDb <file> <target>");
             string source = args[0].Replace('\\', '/'), target = args[1].Replace('\\', '/');
             if (!System.IO.File.Exists(source)) throw new System.IO.FileNotFoundException("Could not find file '" + source + "'.");
+            System.Data.OleDb.AccessText.Register();
             using (var c = new SqliteConnection(new SqliteConnectionStringBuilder { DataSource = source, FailIfMissing = true }.ToString()))
             using (var k = new SqliteCommand("VACUUM INTO ?", c))
             {
