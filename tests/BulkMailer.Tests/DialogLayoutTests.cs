@@ -25,6 +25,7 @@ namespace BulkMailer.Tests
 		[InlineData(typeof(frmSelectRecords))]
 		[InlineData(typeof(frmCSV))]
 		[InlineData(typeof(frmSelectWab))]
+		[InlineData(typeof(frmSelectOutlookContactFolder))]
 		[InlineData(typeof(KS.DBImport.ImportDialog))]
 		public void Dialog_FieldsInsideTheirParent_NoneOverlap_ButtonsNamed(Type form)
 		{

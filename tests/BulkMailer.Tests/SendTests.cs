@@ -172,6 +172,17 @@ namespace BulkMailer.Tests
         }
 
         [Fact]
+        public void BccMailGoesToTheBatchButNotToExcludedRecipients()
+        {
+            Server();
+            App.Ui(() => Program.Project.optBCC = 3);
+            Sql(Program.ExcludeDB, "INSERT INTO Exclude (EMail, Reason) VALUES (?, ?)", "bert@bcc.example", "Unsubscribe");
+            Addresses("anna@bcc.example", "bert@bcc.example", "carl@bcc.example");
+            Compile("Rundbrief", c => c.chkBCC.Checked = true);
+            Assert.Contains("X-To: anna@bcc.example,carl@bcc.example\r\n", Assert.Single(Send()));
+        }
+
+        [Fact]
         public void DemoLicenceKeepsMailsWithAttachmentsUnsent()
         {
             Server();
