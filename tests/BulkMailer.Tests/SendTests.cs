@@ -43,19 +43,20 @@ namespace BulkMailer.Tests
         {
             Sql(Program.OutboxDB, "DELETE FROM Mails");
             Sql(Program.AddressDB, "DELETE FROM Adressen");
+            App.Ui(() => App.Main.ucAdressen1.grdAdressen.GRD.SelectedItems.Clear());
             foreach (string mail in mails)
                 Sql(Program.AddressDB, "INSERT INTO Adressen (FirstName, LastName, EMail, Gruppe, Auswahl, Status, Gender) SELECT ?, 'Muster', ?, MIN(ID), 0, 0, 1 FROM Gruppen",
-                    char.ToUpper(mail[0]) + mail.Substring(1, mail.IndexOf('@') - 1), mail);
+                    mail == "" ? "Ohne" : char.ToUpper(mail[0]) + mail.Substring(1, mail.IndexOf('@') - 1), mail);
         }
 
         // Compiles the current mailing into the outbox as a user does it (compile dialog, progress, preview, "to the outbox"),
         // once the preview shows the first mail.
-        static void Compile(string subject, Action<frmCompileMailing> options = null)
+        static System.Collections.Generic.List<string> Compile(string subject, Action<frmCompileMailing> options = null)
         {
             frmMain main = App.Main;
             App.Ui(() => { main.ucAdressen1.Requery(); main.ucSubject1.txtSubject.Text = subject; });
             bool done = false;
-            Cmd("mnuMailingGenerieren_Click", f =>
+            return Cmd("mnuMailingGenerieren_Click", f =>
             {
                 if (f is frmCompileMailing c) { options?.Invoke(c); Click(f, "cmdOK"); }
                 else if (f is frmCompilePreview && Ctl<ucSubject>(f, "ucSubject1").Subject != "") { Click(f, "cmdSendMail"); done = true; }
@@ -118,11 +119,22 @@ namespace BulkMailer.Tests
         [Fact]
         public void CompileMailing_PutsOnePersonalisedMailPerAddressIntoTheOutbox()
         {
-            Addresses("anna@example.org", "bert@example.org");
-            Compile("Hallo [First name]");
+            Addresses("anna@example.org", "bert@example.org", "anna@example.org", "");
+            var texts = Compile("Hallo [First name]");
             Assert.Equal(2, Count(Program.OutboxDB, "SELECT COUNT(*) FROM Mails WHERE TempGUID IS NULL"));
+            Assert.Contains(texts, t => t.Contains("1 addresses had no e-mail address") && t.Contains("1 duplicate addresses were left out"));
             string body = (string)Sql(Program.OutboxDB, "SELECT BodyFilePath FROM Mails WHERE EMail=? AND Betreff=?", "bert@example.org", "Hallo Bert");
             Assert.Contains("Dear Ms. Muster", App.Ui(() => new clsOutbox().GetBody(body)));
+        }
+
+        [Fact]
+        public void CompileTakesTheSelectedAddressesOnly()
+        {
+            Addresses("anna@example.org", "bert@example.org", "carl@example.org");
+            App.Ui(() => { var g = App.Main.ucAdressen1.grdAdressen; g.Requery(); g.GRD.SelectedItems.Clear(); g.GRD.SelectedItems.Add(0); g.GRD.SelectedItems.Add(2); });
+            Compile("Auswahl", c => Assert.True(c.radSelected.Checked));
+            Assert.Equal(2, Count(Program.OutboxDB, "SELECT COUNT(*) FROM Mails"));
+            Assert.Equal(0, Count(Program.OutboxDB, "SELECT COUNT(*) FROM Mails WHERE EMail=?", "bert@example.org"));
         }
 
         [Fact]
