@@ -81,9 +81,9 @@ public class ImportTests : TestDb
 		}
 	}
 
-	// Once the source is open, its columns get combos to assign the fields; then OK.
+	// Once the source is open (and the dialog active, so the combos get the focus), its columns get combos to assign the fields; then OK.
 	static (Func<Form, bool>, Action<Form>) Mapped(params string[] fields) =>
-		(f => f is ImportDialog && f.Controls.Find("cboField0", true).Length > 0, f => { Map(f, fields); Ok(f, ((ImportDialog)f).cmdOK); });
+		(f => f is ImportDialog && Form.ActiveForm == f && f.Controls.Find("cboField0", true).Length > 0, f => { Map(f, fields); Ok(f, ((ImportDialog)f).cmdOK); });
 
 	// A workbook with one sheet "Kunden"; each row's cells separated by ';'.
 	static string Xlsx(string file, params string[] rows)
