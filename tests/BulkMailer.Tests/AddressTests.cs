@@ -438,4 +438,41 @@ public class AddressTests
 		}
 		finally { File.Delete(file); }
 	}
+
+	// Bearbeitung im Raster: eine in der Neuzeile eingetragene Adresse (mit Verteiler) wird beim Verlassen der Zeile gespeichert
+	// und im Raster einmal gezeigt, ohne leere Zeilen, auch nach einer unberührt verlassenen Neuzeile.
+	[Fact]
+	public void InGridEditAddsTheNewRowWhenItIsLeft()
+	{
+		Exec("INSERT INTO Verteiler (Verteiler) VALUES ('B7n list')");
+		AddAddress("a@b7n.de"); AddAddress("b@b7n.de");
+		Select("a@b7n.de");
+		int n = -1;
+		var texts = App.Ui(() =>
+		{
+			var k = Uc.grdAdressen; var g = k.GRD; var c = ((DataGridView)g).Columns;
+			n = g.RowCount;
+			k.cmdEditGrid.Checked = Janus.Windows.UI.InheritableBoolean.True;
+			typeof(KSGridMain).GetMethod("cmdEditGrid_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(k, new object[] { null, null });
+			g.Row = n - 1;
+			g.CurrentCell = g[c["EMail"].Index, g.NewRowIndex];
+			g.BeginEdit(true);
+			g.EditingControl.Text = "new@b7n.de";
+			g.CurrentCell = g[c["LastName"].Index, g.CurrentCell.RowIndex];
+			g.BeginEdit(true);
+			g.EditingControl.Text = "Neu";
+			g.CurrentCell = g[c["Verteiler"].Index, g.CurrentCell.RowIndex];
+			g.BeginEdit(true);
+			var lb = g.Controls.OfType<CheckedListBox>().Last();
+			lb.SetItemChecked(lb.FindStringExact("B7n list"), true);
+			g.Row = 0;
+			g.CurrentCell = g[c["EMail"].Index, g.NewRowIndex];
+			g.Row = 0;
+		}, f => f.Close());
+		Assert.True(texts.Count == 0, string.Join("|", texts));
+		int id = Convert.ToInt32(Scalar("select ID from Adressen where EMail='new@b7n.de' and LastName='Neu'"));
+		Assert.Equal(1L, Convert.ToInt64(Scalar("select count(*) from Adressen2Verteiler a inner join Verteiler v on a.VerteilerID=v.ID where v.Verteiler='B7n list' and a.AdresseID=" + id)));
+		Assert.Equal(n + 1, App.Ui(() => Uc.grdAdressen.GRD.RowCount));
+		Assert.Equal(id, App.Ui(() => Convert.ToInt32(Uc.grdAdressen.GRD.GetRows().Single(r => r.Cells["EMail"].Value as string == "new@b7n.de").Cells["ID"].Value)));
+	}
 }
