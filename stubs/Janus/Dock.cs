@@ -66,8 +66,22 @@ namespace Janus.Windows.UI.Dock
         private bool closed;
 
         public Guid Id { get; set; }
-        /// <summary>A closed panel is not shown.</summary>
-        public bool Closed { get => closed; set { closed = value; Visible = !value; } }
+        /// <summary>A closed panel is not shown; in a tab group its tab goes too.</summary>
+        public bool Closed
+        {
+            get => closed;
+            set
+            {
+                closed = value;
+                Visible = !value;
+                if (!(Parent is TabPage page) || (tabs = tabs ?? page.Parent as TabControl) == null) return;
+                if (value) tabs.TabPages.Remove(page);
+                else if (!tabs.TabPages.Contains(page))
+                    tabs.TabPages.Insert(tabs.TabPages.Cast<TabPage>().Count(t => ((UIPanelBase)t.Controls[0]).TabOrder < TabOrder), page);
+            }
+        }
+        private TabControl tabs;
+        internal int TabOrder;
         public bool AutoHide { get; set; }
         public InheritableBoolean CaptionVisible { get; set; }
         public int CaptionHeight { get; set; }
@@ -164,7 +178,7 @@ namespace Janus.Windows.UI.Dock
             if (GroupStyle != PanelGroupStyle.Tab) tabs.Alignment = TabAlignment.Bottom;
             foreach (var p in panels)
             {
-                if (p.Closed) continue;
+                p.TabOrder = panels.IndexOf(p);
                 var page = new TabPage(p.Text);
                 (p as UIPanel)?.ShowCaption(false);
                 p.Dock = DockStyle.Fill;
@@ -172,6 +186,7 @@ namespace Janus.Windows.UI.Dock
                 tabs.TabPages.Add(page);
             }
             Controls.Add(tabs);
+            foreach (var p in panels) if (p.Closed) p.Closed = true;
         }
     }
 
