@@ -128,6 +128,16 @@ namespace BulkMailer.Tests
         }
 
         [Fact]
+        public void CompileWithPreferencesSendsPlainTextToWhoAskedForIt()
+        {
+            Addresses("anna@example.org", "bert@example.org");
+            Sql(Program.AddressDB, "UPDATE Adressen SET Send_Internet_Encoding=1 WHERE EMail=?", "bert@example.org");
+            Compile("Vorlieben", c => c.chkPreferences.Checked = true);
+            Assert.Equal(2, Convert.ToInt32(Sql(Program.OutboxDB, "SELECT MessageType FROM Mails WHERE EMail=?", "anna@example.org")));
+            Assert.Equal(1, Convert.ToInt32(Sql(Program.OutboxDB, "SELECT MessageType FROM Mails WHERE EMail=?", "bert@example.org")));
+        }
+
+        [Fact]
         public void CompileTakesTheSelectedAddressesOnly()
         {
             Addresses("anna@example.org", "bert@example.org", "carl@example.org");
