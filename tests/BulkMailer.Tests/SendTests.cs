@@ -234,10 +234,14 @@ namespace BulkMailer.Tests
                 else f.Close();
             };
             Cmd("mnuSendMail_Click", answer);
-            App.Ui(() => Program.Project.optPIN = "1234-5678-9012-3456");
             try
             {
+                // A PIN that is too short: the options open on the PIN.
+                App.Ui(() => Program.Project.optPIN = "1234");
+                Cmd("mnuSendMail_Click", answer);
+                Assert.Contains("frmOptions", seen);
                 // A PIN of the right length is asked at the licence server, which can't be reached here.
+                App.Ui(() => Program.Project.optPIN = "1234-5678-9012-3456");
                 Cmd("mnuSendMail_Click", answer, () => seen.Contains("frmPinValidate"));
                 App.Wait(() => App.Ui(() => !Application.OpenForms.OfType<frmPinValidate>().Any()), 60);
             }
