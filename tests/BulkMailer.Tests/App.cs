@@ -128,6 +128,16 @@ namespace BulkMailer.Tests
             return main;
         }
 
+        /// <summary>Runs SQL with '?' parameters on one of the program's databases and returns the first value.</summary>
+        public static object Sql(BL.clsAccessDatabse db, string sql, params object[] values) => Ui(() =>
+        {
+            // OleDbCommand of the Access stand-in in BulkMailer.exe (System.Data has one of the same name).
+            Type t = typeof(frmMain).Assembly.GetType("System.Data.OleDb.OleDbCommand");
+            object c = Activator.CreateInstance(t, sql, db.DBConn), ps = t.GetProperty("Parameters", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly).GetValue(c);
+            for (int i = 0; i < values.Length; i++) ps.GetType().GetMethod("AddWithValue").Invoke(ps, new[] { "@p" + i, values[i] });
+            return t.GetMethod("ExecuteScalar").Invoke(c, null);
+        });
+
         public static void Wait(Func<bool> condition, int seconds = 20)
         {
             DateTime end = DateTime.Now.AddSeconds(seconds);

@@ -23,14 +23,7 @@ namespace BulkMailer.Tests
 
         static void Press(Form f, string button) => ((IButtonControl)f.GetType().GetField(button, Any).GetValue(f)).PerformClick();
 
-        static object Sql(string sql, params object[] values) => App.Ui(() =>
-        {
-            // OleDbCommand of the Access stand-in in BulkMailer.exe (System.Data has one of the same name).
-            Type t = typeof(frmMain).Assembly.GetType("System.Data.OleDb.OleDbCommand");
-            object c = Activator.CreateInstance(t, sql, Program.OutboxDB.DBConn), ps = t.GetProperty("Parameters", Any | BindingFlags.DeclaredOnly).GetValue(c);
-            for (int i = 0; i < values.Length; i++) ps.GetType().GetMethod("AddWithValue").Invoke(ps, new[] { "@p" + i, values[i] });
-            return t.GetMethod("ExecuteScalar").Invoke(c, null);
-        });
+        static object Sql(string sql, params object[] values) => App.Sql(Program.OutboxDB, sql, values);
 
         static int Count(string where = "1=1", params object[] values) => Convert.ToInt32(Sql("SELECT COUNT(*) FROM Mails WHERE " + where, values));
 

@@ -27,25 +27,16 @@ namespace BulkMailer.Tests
 
         static void Click(Form f, string button) => Ctl<Control>(f, button).Invoke((Action)(() => ((IButtonControl)Ctl<Control>(f, button)).PerformClick()));
 
-        static object Sql(BL.clsAccessDatabse db, string sql, params object[] values) => App.Ui(() =>
-        {
-            // OleDbCommand of the Access stand-in in BulkMailer.exe (System.Data has one of the same name).
-            Type t = typeof(frmMain).Assembly.GetType("System.Data.OleDb.OleDbCommand");
-            object c = Activator.CreateInstance(t, sql, db.DBConn), ps = t.GetProperty("Parameters", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly).GetValue(c);
-            for (int i = 0; i < values.Length; i++) ps.GetType().GetMethod("AddWithValue").Invoke(ps, new[] { "@p" + i, values[i] });
-            return t.GetMethod("ExecuteScalar").Invoke(c, null);
-        });
-
-        static int Count(BL.clsAccessDatabse db, string sql, params object[] values) => Convert.ToInt32(Sql(db, sql, values));
+        static int Count(BL.clsAccessDatabse db, string sql, params object[] values) => Convert.ToInt32(App.Sql(db, sql, values));
 
         // Empties the outbox and the address table, then adds one address per mail (first name from the part before '@').
         static void Addresses(params string[] mails)
         {
-            Sql(Program.OutboxDB, "DELETE FROM Mails");
-            Sql(Program.AddressDB, "DELETE FROM Adressen");
+            App.Sql(Program.OutboxDB, "DELETE FROM Mails");
+            App.Sql(Program.AddressDB, "DELETE FROM Adressen");
             App.Ui(() => App.Main.ucAdressen1.grdAdressen.GRD.SelectedItems.Clear());
             foreach (string mail in mails)
-                Sql(Program.AddressDB, "INSERT INTO Adressen (FirstName, LastName, EMail, Gruppe, Auswahl, Status, Gender) SELECT ?, 'Muster', ?, MIN(ID), 0, 0, 1 FROM Gruppen",
+                App.Sql(Program.AddressDB, "INSERT INTO Adressen (FirstName, LastName, EMail, Gruppe, Auswahl, Status, Gender) SELECT ?, 'Muster', ?, MIN(ID), 0, 0, 1 FROM Gruppen",
                     mail == "" ? "Ohne" : char.ToUpper(mail[0]) + mail.Substring(1, mail.IndexOf('@') - 1), mail);
         }
 
@@ -123,7 +114,7 @@ namespace BulkMailer.Tests
             var texts = Compile("Hallo [First name]");
             Assert.Equal(2, Count(Program.OutboxDB, "SELECT COUNT(*) FROM Mails WHERE TempGUID IS NULL"));
             Assert.Contains(texts, t => t.Contains("1 addresses had no e-mail address") && t.Contains("1 duplicate addresses were left out"));
-            string body = (string)Sql(Program.OutboxDB, "SELECT BodyFilePath FROM Mails WHERE EMail=? AND Betreff=?", "bert@example.org", "Hallo Bert");
+            string body = (string)App.Sql(Program.OutboxDB, "SELECT BodyFilePath FROM Mails WHERE EMail=? AND Betreff=?", "bert@example.org", "Hallo Bert");
             Assert.Contains("Dear Ms. Muster", App.Ui(() => new clsOutbox().GetBody(body)));
         }
 
@@ -131,10 +122,10 @@ namespace BulkMailer.Tests
         public void CompileWithPreferencesSendsPlainTextToWhoAskedForIt()
         {
             Addresses("anna@example.org", "bert@example.org");
-            Sql(Program.AddressDB, "UPDATE Adressen SET Send_Internet_Encoding=1 WHERE EMail=?", "bert@example.org");
+            App.Sql(Program.AddressDB, "UPDATE Adressen SET Send_Internet_Encoding=1 WHERE EMail=?", "bert@example.org");
             Compile("Vorlieben", c => c.chkPreferences.Checked = true);
-            Assert.Equal(2, Convert.ToInt32(Sql(Program.OutboxDB, "SELECT MessageType FROM Mails WHERE EMail=?", "anna@example.org")));
-            Assert.Equal(1, Convert.ToInt32(Sql(Program.OutboxDB, "SELECT MessageType FROM Mails WHERE EMail=?", "bert@example.org")));
+            Assert.Equal(2, Convert.ToInt32(App.Sql(Program.OutboxDB, "SELECT MessageType FROM Mails WHERE EMail=?", "anna@example.org")));
+            Assert.Equal(1, Convert.ToInt32(App.Sql(Program.OutboxDB, "SELECT MessageType FROM Mails WHERE EMail=?", "bert@example.org")));
         }
 
         [Fact]
@@ -154,7 +145,7 @@ namespace BulkMailer.Tests
             Addresses("anna@example.org", "bert@example.org", "carl@example.org", "anna@example.org");
             Compile("Rundbrief", c => c.chkBCC.Checked = true);
             Assert.Equal(2, Count(Program.OutboxDB, "SELECT COUNT(*) FROM Mails WHERE EMail=?", Program.Project.optSender));
-            Assert.Equal(3, Convert.ToInt32(Sql(Program.OutboxDB, "SELECT SUM(BCCCount) FROM Mails")));
+            Assert.Equal(3, Convert.ToInt32(App.Sql(Program.OutboxDB, "SELECT SUM(BCCCount) FROM Mails")));
             Assert.Equal(1, Count(Program.OutboxDB, "SELECT COUNT(*) FROM Mails WHERE BCC LIKE ?", "%anna@example.org%"));
         }
 
@@ -182,7 +173,7 @@ namespace BulkMailer.Tests
         {
             Server();
             foreach (var (mail, reason, bounces) in new[] { ("bert@exclude.example", "Unsubscribe", 0), ("*@blocked.example", "", 0), ("!DORA*", "", 0), ("emil@exclude.example", "Bouncemail", 2) })
-                Sql(Program.ExcludeDB, "INSERT INTO Exclude (EMail, Reason, BounceCount) VALUES (?, ?, ?)", mail, reason, bounces);
+                App.Sql(Program.ExcludeDB, "INSERT INTO Exclude (EMail, Reason, BounceCount) VALUES (?, ?, ?)", mail, reason, bounces);
             Addresses("anna@exclude.example", "bert@exclude.example", "carl@blocked.example", "dora@exclude.example", "emil@exclude.example", "fritz@@exclude.example");
             Compile("Ausschluss");
             Assert.Equal(new[] { "X-To: anna@exclude.example" }, Send().Select(m => m.Split(new[] { "\r\n" }, 0)[1]));
@@ -198,7 +189,7 @@ namespace BulkMailer.Tests
         {
             Server();
             App.Ui(() => Program.Project.optBCC = 3);
-            Sql(Program.ExcludeDB, "INSERT INTO Exclude (EMail, Reason) VALUES (?, ?)", "bert@bcc.example", "Unsubscribe");
+            App.Sql(Program.ExcludeDB, "INSERT INTO Exclude (EMail, Reason) VALUES (?, ?)", "bert@bcc.example", "Unsubscribe");
             Addresses("anna@bcc.example", "bert@bcc.example", "carl@bcc.example");
             Compile("Rundbrief", c => c.chkBCC.Checked = true);
             Assert.Contains("X-To: anna@bcc.example,carl@bcc.example\r\n", Assert.Single(Send()));
