@@ -912,7 +912,7 @@ namespace VALSANO.Email
         /// <summary>
         /// Despite the name, this gives local time with its offset in RFC 2822 form, for example
         /// "Mon, 3 Feb 2014 09:05:07 +0100". The day name comes from the English DayOfWeek enum. An
-        /// offset of whole zero hours appends no zone at all.
+        /// offset of zero whole hours is written as +0000.
         /// </summary>
         public string UTCDateString()
         {
@@ -955,6 +955,10 @@ namespace VALSANO.Email
                     // Negative offsets with minutes, such as -3:30, keep the sign from the hours
                     // part and use the absolute value of the minutes.
                     s.Append(Strings.LeadingZero(Math.Abs(TZ.GetUtcOffset(dt.Date).Minutes).ToString(), 2));
+                }
+                else
+                {
+                    s.Append(" +0000");
                 }
             }
             catch (Exception ) { }

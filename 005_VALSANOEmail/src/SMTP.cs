@@ -1134,7 +1134,7 @@ public bool AuthLogin(string strUser, string strPassword)
                 return false;
             }
 
-            byte[] authBytes = new byte[strUser.Length + strPassword.Length + 3];
+            byte[] authBytes = new byte[strUser.Length + strPassword.Length + 2];
             i = 0;
             // The PLAIN layout is NUL, user, NUL, password, with an empty authorization identity.
             // Each char is cast to a single byte.

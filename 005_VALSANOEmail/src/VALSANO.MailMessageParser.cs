@@ -261,10 +261,8 @@ namespace VALSANO.Email
                                 {
                                     ContentType = arrSplit[1].Trim();
                                 }
-                                // Charset and boundary are only found when their values are in
-                                // double quotes.
-                                CharSet = Strings.FindBlock(arrSplit[1], "charset=\"", "\"").Trim();
-                                MPType = Strings.FindBlock(arrSplit[1], "boundary=\"", "\"");
+                                CharSet = Strings.FindBlock(arrSplit[1] + ";", "charset=", ";").Trim().Trim('"');
+                                MPType = Strings.FindBlock(arrSplit[1] + ";", "boundary=", ";").Trim().Trim('"');
                                 break;
                             case "CONTENT-TRANSFER-ENCODING":
                                 TransferEncoding = arrSplit[1].Trim();
@@ -495,8 +493,8 @@ namespace VALSANO.Email
                             {
                                 Part.ContentType = arrSplit[1].Trim();
                             }
-                            Part.CharSet = Strings.FindBlock(arrSplit[1], "charset=\"", "\"").Trim();
-                            Boundary = Strings.FindBlock(arrSplit[1], "boundary=\"", "\"");
+                            Part.CharSet = Strings.FindBlock(arrSplit[1] + ";", "charset=", ";").Trim().Trim('"');
+                            Boundary = Strings.FindBlock(arrSplit[1] + ";", "boundary=", ";").Trim().Trim('"');
                             break;
                         case "CONTENT-TRANSFER-ENCODING":
                             Part.Encoding = arrSplit[1].Trim();

@@ -76,6 +76,24 @@ namespace BulkMailer.Tests
         }
 
         [Fact]
+        public void MimeMessage_DateHeader_HasZone()
+        {
+            Assert.Matches(@"^\w{3}, \d{1,2} \w{3} \d{4} \d\d:\d\d:\d\d [+-]\d{4}$", new MimeMessage("utf-8").UTCDateString());
+        }
+
+        [Fact]
+        public void Parser_UnquotedBoundaryAndCharset()
+        {
+            const string qp = "Content-Type: text/plain; charset=ISO-8859-1\r\nContent-Transfer-Encoding: quoted-printable\r\n\r\nGr=FC=DFe\r\n";
+            var parser = new MailMessageParser { Message = "Subject: x\r\n" + qp };
+            Assert.Equal("Grüße", parser.Parts.Single().Text.TrimEnd());
+
+            parser.Message = "Content-Type: multipart/mixed; boundary=aa\r\n\r\n--aa\r\nContent-Type: multipart/alternative;\r\n\tboundary=bb\r\n\r\n"
+                + "--bb\r\n" + qp + "--bb--\r\n--aa--\r\n";
+            Assert.Equal("Grüße", parser.Parts.Single(x => x.ContentType == "text/plain").Text.TrimEnd());
+        }
+
+        [Fact]
         public async System.Threading.Tasks.Task Smtp_StartTlsAndCramMd5_ServerReceivesMessage()
         {
             var msg = BuildMessage();
@@ -100,6 +118,17 @@ namespace BulkMailer.Tests
             Assert.False(smtp.Connect("localhost", port, true, "test", "geheim", ""));
             Assert.Equal("Authentication requires TLS encryption.", smtp.LastErrorText);
             smtp.Encryption = KS.Common.EncryptionMethods.STARTTLS;
+            Assert.True(smtp.Connect("localhost", port, true, "test", "geheim", ""), smtp.LastErrorText);
+            smtp.Disconnect();
+        }
+
+        [Fact]
+        public void Smtp_AuthPlain()
+        {
+            var smtp = StartSmtp("CRAM-MD5", "LOGIN");
+
+            Assert.False(smtp.Connect("localhost", port, true, "test", "falsch", ""));
+            Assert.StartsWith("535 ", smtp.LastErrorText);
             Assert.True(smtp.Connect("localhost", port, true, "test", "geheim", ""), smtp.LastErrorText);
             smtp.Disconnect();
         }
