@@ -322,6 +322,26 @@ public class AddressTests
 		Assert.Equal("Sehr geehrter Herr [Last name] (B17)", Scalar("select Anrede from Anreden where AKey='M1'"));
 	}
 
+	// Anreden: ein Feld aus der Liste landet dort, wo der Benutzer es fallen lässt (hier vor "Sir").
+	[Fact]
+	public void DraggedFieldLandsAtTheDropPoint()
+	{
+		string text = null;
+		Cmd("mnuEditAnreden", f =>
+		{
+			var d = (frmSalutations)f;
+			d.fld_W_1.Text = "Dear Sir";
+			System.Drawing.Point At(Control c, System.Drawing.Point p) => c.PointToScreen(new System.Drawing.Point(p.X + 2, p.Y + c.Font.Height / 2));
+			System.Drawing.Point from = At(d.lstFields, d.lstFields.GetItemRectangle(1).Location), to = At(d.fld_W_1, d.fld_W_1.GetPositionFromCharIndex(5));
+			System.Threading.Tasks.Task.Run(() =>
+			{
+				try { App.Drag(from, to); App.Wait(() => App.Ui(() => d.fld_W_1.Text) != "Dear Sir", 5); }
+				finally { App.Ui(() => { text = d.fld_W_1.Text; Press(d, "cmdCancel"); }); }
+			});
+		});
+		Assert.Equal("Dear [Title]Sir", text);
+	}
+
 	// Bearbeitung im Raster ("Edit in grid"): beim Verlassen der Zeile werden das geänderte Feld und die Verteiler-Spalte gespeichert.
 	[Fact]
 	public void InGridEditSavesTheRowWhenItIsLeft()

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 
@@ -137,6 +138,39 @@ namespace BulkMailer.Tests
             for (int i = 0; i < values.Length; i++) ps.GetType().GetMethod("AddWithValue").Invoke(ps, new[] { "@p" + i, values[i] });
             return t.GetMethod("ExecuteScalar").Invoke(c, null);
         });
+
+        [DllImport("libX11.so.6")] static extern IntPtr XOpenDisplay(string name);
+        [DllImport("libX11.so.6")] static extern int XFlush(IntPtr display);
+        [DllImport("libXtst.so.6")] static extern int XTestFakeMotionEvent(IntPtr display, int screen, int x, int y, UIntPtr delay);
+        [DllImport("libXtst.so.6")] static extern int XTestFakeButtonEvent(IntPtr display, uint button, bool press, UIntPtr delay);
+        static IntPtr x11;
+
+        /// <summary>
+        /// The user's mouse, through the X server (not on the UI thread): moves to p (screen
+        /// coordinates), then presses (true) and releases (false) the left button in turn.
+        /// </summary>
+        public static void Mouse(System.Drawing.Point p, params bool[] presses)
+        {
+            if (x11 == IntPtr.Zero) x11 = XOpenDisplay(null);
+            XTestFakeMotionEvent(x11, -1, p.X, p.Y, UIntPtr.Zero);
+            XFlush(x11);
+            Thread.Sleep(200);
+            foreach (bool press in presses)
+            {
+                XTestFakeButtonEvent(x11, 1, press, UIntPtr.Zero);
+                XFlush(x11);
+                Thread.Sleep(100);
+            }
+        }
+
+        /// <summary>Drags with the left button from one point to another, as the user does.</summary>
+        public static void Drag(System.Drawing.Point from, System.Drawing.Point to)
+        {
+            Mouse(from, true);
+            Mouse(new System.Drawing.Point((from.X + to.X) / 2, (from.Y + to.Y) / 2));
+            Mouse(to);
+            Mouse(to, false);
+        }
 
         public static void Wait(Func<bool> condition, int seconds = 20)
         {

@@ -14,9 +14,7 @@ public class TextBoxDragDropHelper
     {
     }
 
-    private const int EM_LINEINDEX = 0xBB;
     private const int EM_POSFROMCHAR = 0xD6;
-    private const int EM_CHARFROMPOS = 0xD7;
 
     [DllImport("user32", EntryPoint = "SendMessage", CharSet = CharSet.Auto)]
     private static extern int SendMessageInt(IntPtr handle, int msg, int wParam, int lParam);
@@ -48,26 +46,7 @@ public class TextBoxDragDropHelper
     /// <returns>character index of the specified point</returns>
     public static int CharFromPos(System.Windows.Forms.TextBox txt, Point pt)
     {
-        int i;
-
-        // Pack x and y coordinates into integer
-        i = (pt.X & 0xFFFF) + ((pt.Y & 0xFFFF) << 16);
-
-        // EM_CHARFROMPOS takes the point packed into lParam, with x in the low word and y in the
-        // high word. Each coordinate is masked to 16 bits, so a point at (5, 3) packs to
-        // 0x00030005.
-        var chrPos = SendMessageInt(txt.Handle, EM_CHARFROMPOS, 0, i);
-
-        // okay, we got line num and pos of char in line in HIWORD and LOWORD
-        // now we need to index of char we actually clicked
-        var iLine = (chrPos & 0xFFFF) >> 16;
-        var iPosInLine = chrPos & 0xFFFF;
-
-        // EM_LINEINDEX returns the character index of the first character on line iLine.
-        i = SendMessageInt(txt.Handle, EM_LINEINDEX, iLine, 0);
-
-        // The result is the line's start index plus the offset within that line.
-        return i + iPosInLine;
+        return txt.GetCharIndexFromPosition(pt);
     }
 
     /// <summary>
