@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using System.Text;
@@ -24,7 +25,7 @@ namespace BulkMailer
 
         /// <summary>
         /// Turns a Word document (.docx) into an HTML page: headings, paragraphs with bold,
-        /// italic and underlined runs, line breaks, links and tables. PageTitle is the
+        /// italic and underlined runs, line breaks, links, lists and tables. PageTitle is the
         /// document's title property, or "" if it has none.
         /// </summary>
         public class clsWord2Html
@@ -32,6 +33,8 @@ namespace BulkMailer
             public string PageTitle { get; private set; } = "";
 
             private MainDocumentPart mainPart;
+            /// <summary>The lists open at the current paragraph, innermost on top ("ul" or "ol").</summary>
+            private readonly Stack<string> lists = new Stack<string>();
 
             public string Word2Html(string Filename, string Title)
             {
@@ -45,6 +48,7 @@ namespace BulkMailer
                     {
                         AppendBlock(sb, element);
                     }
+                    SetLists(sb, 0, null);
                     return sb.Append("</body>\r\n</html>\r\n").ToString();
                 }
             }
@@ -54,7 +58,14 @@ namespace BulkMailer
                 if (element is Paragraph p)
                 {
                     string style = p.ParagraphProperties?.ParagraphStyleId?.Val?.Value ?? "";
-                    string tag = style == "Title" ? "h1"
+                    // A list paragraph takes its numbering from its own properties or from its style.
+                    NumberingProperties num = p.ParagraphProperties?.NumberingProperties
+                        ?? mainPart.StyleDefinitionsPart?.Styles?.Elements<Style>().FirstOrDefault(s => s.StyleId?.Value == style)?.StyleParagraphProperties?.NumberingProperties;
+                    int numId = num?.NumberingId?.Val?.Value ?? 0;
+                    int level = numId > 0 ? (num.NumberingLevelReference?.Val?.Value ?? 0) + 1 : 0;
+                    SetLists(sb, level, level > 0 ? ListTag(numId, level - 1) : null);
+                    string tag = level > 0 ? "li"
+                        : style == "Title" ? "h1"
                         : style.StartsWith("Heading") && style.Length == 8 && style[7] >= '1' && style[7] <= '6' ? "h" + style[7]
                         : "p";
                     sb.Append('<').Append(tag).Append('>');
@@ -63,6 +74,7 @@ namespace BulkMailer
                 }
                 else if (element is Table table)
                 {
+                    SetLists(sb, 0, null);
                     sb.Append("<table border=\"1\" cellspacing=\"0\" cellpadding=\"4\">\r\n");
                     foreach (var row in table.Elements<TableRow>())
                     {
@@ -74,6 +86,7 @@ namespace BulkMailer
                             {
                                 AppendBlock(sb, child);
                             }
+                            SetLists(sb, 0, null);
                             sb.Append("</td>");
                         }
                         sb.Append("</tr>\r\n");
@@ -87,6 +100,32 @@ namespace BulkMailer
                         AppendBlock(sb, child);
                     }
                 }
+            }
+
+            /// <summary>
+            /// Closes the lists deeper than level and one of another kind at level, then opens the
+            /// missing ones; level 0 closes all.
+            /// </summary>
+            private void SetLists(StringBuilder sb, int level, string list)
+            {
+                while (lists.Count > level || (level > 0 && lists.Count == level && lists.Peek() != list))
+                {
+                    sb.Append("</").Append(lists.Pop()).Append(">\r\n");
+                }
+                while (lists.Count < level)
+                {
+                    lists.Push(list);
+                    sb.Append('<').Append(list).Append(">\r\n");
+                }
+            }
+
+            /// <summary>"ul" for a bulleted level of the numbering numId, "ol" for a numbered one.</summary>
+            private string ListTag(int numId, int level)
+            {
+                Numbering numbering = mainPart.NumberingDefinitionsPart?.Numbering;
+                int? abstractId = numbering?.Elements<NumberingInstance>().FirstOrDefault(n => n.NumberID?.Value == numId)?.AbstractNumId?.Val?.Value;
+                Level lvl = numbering?.Elements<AbstractNum>().FirstOrDefault(a => a.AbstractNumberId?.Value == abstractId)?.Elements<Level>().FirstOrDefault(l => l.LevelIndex?.Value == level);
+                return lvl?.NumberingFormat?.Val == null || lvl.NumberingFormat.Val.Value == NumberFormatValues.Bullet ? "ul" : "ol";
             }
 
             private void AppendInline(StringBuilder sb, OpenXmlElement parent)

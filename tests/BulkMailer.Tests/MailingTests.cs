@@ -4,7 +4,9 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using DocumentFormat.OpenXml.Packaging;
 using KS.VisualStyles;
+using W = DocumentFormat.OpenXml.Wordprocessing;
 using Xunit;
 
 namespace BulkMailer.Tests
@@ -78,11 +80,19 @@ namespace BulkMailer.Tests
             string docx = Path.Combine(Dir, "Spring_Offer.docx");
             using (var doc = DocumentFormat.OpenXml.Packaging.WordprocessingDocument.Create(docx, DocumentFormat.OpenXml.WordprocessingDocumentType.Document))
             {
-                doc.AddMainDocumentPart().Document = new DocumentFormat.OpenXml.Wordprocessing.Document(new DocumentFormat.OpenXml.Wordprocessing.Body(
-                    new DocumentFormat.OpenXml.Wordprocessing.Paragraph(new DocumentFormat.OpenXml.Wordprocessing.Run(new DocumentFormat.OpenXml.Wordprocessing.Text("Twenty percent off")))));
+                var main = doc.AddMainDocumentPart();
+                // Numbering 1 is bulleted, 2 numbered; 0 is none.
+                main.AddNewPart<NumberingDefinitionsPart>().Numbering = new W.Numbering(
+                    new W.AbstractNum(new W.Level(new W.NumberingFormat { Val = W.NumberFormatValues.Bullet }) { LevelIndex = 0 }) { AbstractNumberId = 1 },
+                    new W.AbstractNum(new W.Level(new W.NumberingFormat { Val = W.NumberFormatValues.Decimal }) { LevelIndex = 0 }) { AbstractNumberId = 2 },
+                    new W.NumberingInstance(new W.AbstractNumId { Val = 1 }) { NumberID = 1 },
+                    new W.NumberingInstance(new W.AbstractNumId { Val = 2 }) { NumberID = 2 });
+                W.Paragraph Para(string text, int list = 0) => new W.Paragraph(new W.ParagraphProperties(new W.NumberingProperties(new W.NumberingLevelReference { Val = 0 }, new W.NumberingId { Val = list })), new W.Run(new W.Text(text)));
+                main.Document = new W.Document(new W.Body(Para("Twenty percent off"), Para("Shoes", 1), Para("Hats", 1), Para("Order", 2), Para("Pay", 2)));
             }
             Cmd("mnuNewMailingFromWord_Click", File(docx));
             App.Wait(() => Html.Contains("<p>Twenty percent off</p>"));
+            Assert.Contains("<ul><li>Shoes</li><li>Hats</li></ul><ol><li>Order</li><li>Pay</li></ol>", System.Text.RegularExpressions.Regex.Replace(Html, @"\s", ""));
             Assert.Equal("Spring Offer", Node.Text);
             Assert.Equal("Spring Offer", Col("Titel", Id));
         }
