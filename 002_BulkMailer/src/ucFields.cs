@@ -27,9 +27,21 @@ namespace BulkMailer
             }
         }
 
+        private int lastPressTime, lastPressIndex = -1;
+
         public ucFields()
         {
             InitializeComponent();
+            // lvFields_MouseDown starts a drag on every press, and the drag takes the button release
+            // on which the list would raise DoubleClick. Two presses on the same field within the
+            // double-click time count as a double-click; this handler runs once the drag has ended.
+            lvFields.MouseDown += (s, e) =>
+            {
+                bool twice = lvFields.SelectedIndex == lastPressIndex && Environment.TickCount - lastPressTime <= SystemInformation.DoubleClickTime;
+                lastPressIndex = twice ? -1 : lvFields.SelectedIndex;
+                lastPressTime = Environment.TickCount;
+                if (twice) lvFields_DoubleClick(s, e);
+            };
         }
 
         private void ucFields_Load(object sender, EventArgs e)

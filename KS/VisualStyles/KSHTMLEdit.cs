@@ -54,6 +54,15 @@ namespace KS.VisualStyles
 				area.Enter += (s, e) => UpdateEditMenu?.Invoke(this);
 				area.KeyUp += (s, e) => UpdateEditMenu?.Invoke(this);
 				area.MouseUp += (s, e) => UpdateEditMenu?.Invoke(this);
+				// Ein Feld aus der Feldliste (Text) kommt dorthin, wo es fallen gelassen wird.
+				area.AllowDrop = true;
+				area.DragEnter += (s, e) => e.Effect = !area.ReadOnly && e.Data.GetDataPresent(DataFormats.Text) ? DragDropEffects.Copy : DragDropEffects.None;
+				area.DragDrop += (s, e) =>
+				{
+					area.Select(area.GetCharIndexFromPosition(area.PointToClient(new Point(e.X, e.Y))), 0);
+					InsertField(e.Data);
+					area.Focus();
+				};
 				area.Leave += (s, e) => UpdateEditMenu?.Invoke(null);
 			}
 			Controls.Add(html);
@@ -153,13 +162,16 @@ namespace KS.VisualStyles
 			loading = true;
 			try { editor.Text = text; }
 			finally { loading = false; }
+			// Wie beim Editor über WebView2 meldet sich das geladene Dokument erst nach dem Aufruf,
+			// wenn der Aufrufer Dirty gesetzt hat.
+			if (IsHandleCreated) BeginInvoke((Action)(() => UpdateEditMenu?.Invoke(this)));
 		}
 
 		private void OnContentChanged()
 		{
 			Dirty = true;
 			ContentChanged?.Invoke(this, EventArgs.Empty);
-			if (ContainsFocus) UpdateEditMenu?.Invoke(this);
+			UpdateEditMenu?.Invoke(this);
 		}
 
 		/// <summary>Zeigt die Nur-Text-Fassung (bei AutoText frisch aus dem HTML) oder das HTML.</summary>
@@ -216,11 +228,11 @@ namespace KS.VisualStyles
 		public bool CanCut => !ActiveArea.ReadOnly && ActiveArea.SelectionLength > 0;
 		public void Cut() { if (CanCut) ActiveArea.Cut(); }
 		public bool CanCopy => ActiveArea.SelectionLength > 0;
-		public void Copy() => ActiveArea.Copy();
+		public void Copy() { ActiveArea.Copy(); UpdateEditMenu?.Invoke(this); }
 		public bool CanPaste => !ActiveArea.ReadOnly && Clipboard.ContainsText();
 		public void Paste() { if (CanPaste) ActiveArea.Paste(); }
 		public bool CanSelectAll => ActiveArea.TextLength > 0;
-		public void SelectAll() => ActiveArea.SelectAll();
+		public void SelectAll() { ActiveArea.SelectAll(); UpdateEditMenu?.Invoke(this); }
 		public bool CanInvertSelection => false;
 		public void InvertSelection() { }
 		#endregion

@@ -297,6 +297,8 @@ namespace ICSharpCode.TextEditor.Undo
 		{
 			if (from.Count == 0) return;
 			List<Edit> edits = from.Pop();
+			// Vor der Änderung auf den anderen Stapel: wer bei TextChanged CanUndo/CanRedo fragt, sieht den Schritt schon.
+			to.Push(edits);
 			applying = true;
 			try
 			{
@@ -312,7 +314,6 @@ namespace ICSharpCode.TextEditor.Undo
 				typing = false;
 				last = area.Text;
 			}
-			to.Push(edits);
 		}
 	}
 }

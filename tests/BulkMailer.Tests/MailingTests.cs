@@ -294,18 +294,20 @@ namespace BulkMailer.Tests
         }
 
         [Fact]
-        public void DoubleClickedFieldGoesToTheCaret()
+        public void FieldsGoIntoTheMessageTextByDragAndDoubleClick()
         {
             NewHtml();
-            string field = U(() =>
-            {
-                Area.Select(Area.Text.IndexOf("&nbsp;"), 0);
-                var lv = M.UcFields1.lvFields;
-                lv.SelectedIndex = lv.Items.Cast<object>().ToList().FindIndex(i => i.ToString().Contains(" "));
-                Call(M.UcFields1, "lvFields_DoubleClick");
-                return lv.SelectedItem.ToString();
-            });
-            Assert.Contains("<DIV>[" + field.Replace(" ", "&nbsp;") + "]&nbsp;</DIV>", Html);
+            ListBox lv = M.UcFields1.lvFields;
+            System.Drawing.Point At(Control c, System.Drawing.Point p) => U(() => c.PointToScreen(new System.Drawing.Point(p.X + 2, p.Y + c.Font.Height / 2)));
+            M.Invoke((Action)(() => { M.Activate(); var page = (TabPage)M.uiPanelFields.Parent; ((TabControl)page.Parent).SelectedTab = page; }));
+            // Dragged onto the "&" of "<DIV>&nbsp;</DIV>", the field goes in front of it.
+            string dragged = U(() => lv.Items[2].ToString()), clicked = U(() => lv.Items[1].ToString());
+            App.Drag(At(lv, U(() => lv.GetItemRectangle(2).Location)), At(Area, U(() => Area.GetPositionFromCharIndex(Area.Text.IndexOf("&nbsp;")))));
+            App.Wait(() => Html.Contains("<DIV>[" + dragged.Replace(" ", "&nbsp;") + "]&nbsp;</DIV>"), 5);
+            // Double-clicked, it goes to the caret.
+            M.Invoke((Action)(() => Area.Select(Area.Text.IndexOf("</BODY>"), 0)));
+            App.Mouse(At(lv, U(() => lv.GetItemRectangle(1).Location)), true, false, true, false);
+            App.Wait(() => Html.Contains("[" + clicked + "]</BODY>"), 5);
         }
 
         [Fact]
@@ -313,20 +315,25 @@ namespace BulkMailer.Tests
         {
             NewHtml();
             string html = Html;
-            M.Invoke((Action)(() => Area.Focus()));
-            App.Wait(() => U(() => M.mnuEditSelectAll.Enabled == Janus.Windows.UI.InheritableBoolean.True));
+            M.Invoke((Action)(() => { Clipboard.Clear(); Area.Focus(); }));
+            App.Wait(() => On(M.mnuEditSelectAll));
+            // Each command leaves the menu as the editor now is.
             Cmd("mnuEditSelectAll_Click");
+            Assert.True(On(M.mnuEditCut) && On(M.mnuEditCopy) && !On(M.mnuEditPaste));
+            Cmd("mnuEditCopy_Click");
+            Assert.Equal(html, U(() => Clipboard.GetText()));
+            Assert.True(On(M.mnuEditPaste));
             Cmd("mnuEditCut_Click");
             Assert.Equal("", Html);
             Cmd("mnuEditUndo_Click");
             Assert.Equal(html, Html);
+            Assert.True(On(M.mnuEditRedo));
             Cmd("mnuEditRedo_Click");
             Assert.Equal("", Html);
             Cmd("mnuEditPaste_Click");
             Assert.Equal(html, Html);
-            Cmd("mnuEditSelectAll_Click");
-            Cmd("mnuEditCopy_Click");
-            Assert.Equal(html, U(() => Clipboard.GetText()));
         }
+
+        static bool On(Janus.Windows.UI.CommandBars.UICommand c) => U(() => c.Enabled == Janus.Windows.UI.InheritableBoolean.True);
     }
 }
