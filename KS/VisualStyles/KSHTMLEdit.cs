@@ -29,8 +29,8 @@ namespace KS.VisualStyles
 
 		public readonly ToolStrip Toolbar1 = new ToolStrip { GripStyle = ToolStripGripStyle.Hidden };
 		private readonly ToolStripButton btnHtml = new ToolStripButton("HTML") { Checked = true };
-		private readonly ToolStripButton btnPlain = new ToolStripButton("Nur-Text");
-		private readonly ToolStripButton btnAuto = new ToolStripButton("Automatisch") { Checked = true, Visible = false };
+		private readonly ToolStripButton btnPlain = new ToolStripButton("Plain text");
+		private readonly ToolStripButton btnAuto = new ToolStripButton("Automatic") { Checked = true, Visible = false };
 		private readonly TextEditorControl html = new TextEditorControl { Dock = DockStyle.Fill };
 		private readonly TextEditorControl plain = new TextEditorControl { Dock = DockStyle.Fill, Visible = false };
 		private readonly FindReplaceOptions searchOptions = new FindReplaceOptions();
@@ -41,7 +41,7 @@ namespace KS.VisualStyles
 
 		public KSHTMLEdit()
 		{
-			var btnSearch = new ToolStripButton("Suchen/Ersetzen...");
+			var btnSearch = new ToolStripButton("Find and replace...");
 			Toolbar1.Items.AddRange(new ToolStripItem[] { btnHtml, btnPlain, btnAuto, new ToolStripSeparator(), btnSearch });
 			btnHtml.Click += (s, e) => ShowPlain(false);
 			btnPlain.Click += (s, e) => ShowPlain(true);
