@@ -288,7 +288,8 @@ namespace BulkMailer
                 return raw;
             }
 
-            if (Uri.TryCreate(raw, UriKind.Absolute, out var abs)) return abs.ToString();
+            // Mono parses "/x" and "//host/x" as absolute file paths; they resolve against the page's address.
+            if (!raw.StartsWith("/") && Uri.TryCreate(raw, UriKind.Absolute, out var abs)) return abs.ToString();
 
             try
             {

@@ -125,8 +125,8 @@ namespace BulkMailer.Tests
         [Fact]
         public void LoadWebPageByUrl()
         {
-            System.IO.File.WriteAllText(Path.Combine(Dir, "web.html"), "<html><body><p>From the web</p><a href=\"more.html\">more</a></body></html>");
             int port = new Random().Next(20000, 40000);
+            System.IO.File.WriteAllText(Path.Combine(Dir, "web.html"), "<html><body><p>From the web</p><a href=\"more.html\">more</a><a href=\"/top.html\">top</a><img src=\"//127.0.0.1:" + port + "/dot.gif\"></body></html>");
             using (var server = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("python3", "-m http.server --bind 127.0.0.1 " + port) { WorkingDirectory = Dir, UseShellExecute = false, RedirectStandardError = true }))
             {
                 System.Threading.Thread.Sleep(1500);
@@ -136,6 +136,10 @@ namespace BulkMailer.Tests
                 server.Kill();
             }
             Assert.Contains("href=\"http://127.0.0.1:" + port + "/more.html\"", Html);
+            Assert.Contains("href=\"http://127.0.0.1:" + port + "/top.html\"", Html);
+            Assert.Contains("src=\"http://127.0.0.1:" + port + "/dot.gif\"", Html);
+            // Loaded, the page can be saved (D6).
+            App.Wait(() => On(M.mnuSaveMailing));
         }
 
         [Fact]
