@@ -162,8 +162,7 @@ namespace KS.VisualStyles
 			loading = true;
 			try { editor.Text = text; }
 			finally { loading = false; }
-			// Wie beim Editor über WebView2 meldet sich das geladene Dokument erst nach dem Aufruf,
-			// wenn der Aufrufer Dirty gesetzt hat.
+			// Gemeldet wird nach dem Aufruf: die Aufrufer setzen Dirty erst, wenn das Dokument geladen ist.
 			if (IsHandleCreated) BeginInvoke((Action)(() => UpdateEditMenu?.Invoke(this)));
 		}
 
