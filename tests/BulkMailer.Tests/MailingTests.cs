@@ -4,7 +4,9 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using DocumentFormat.OpenXml.Packaging;
 using KS.VisualStyles;
+using W = DocumentFormat.OpenXml.Wordprocessing;
 using Xunit;
 
 namespace BulkMailer.Tests
@@ -78,11 +80,19 @@ namespace BulkMailer.Tests
             string docx = Path.Combine(Dir, "Spring_Offer.docx");
             using (var doc = DocumentFormat.OpenXml.Packaging.WordprocessingDocument.Create(docx, DocumentFormat.OpenXml.WordprocessingDocumentType.Document))
             {
-                doc.AddMainDocumentPart().Document = new DocumentFormat.OpenXml.Wordprocessing.Document(new DocumentFormat.OpenXml.Wordprocessing.Body(
-                    new DocumentFormat.OpenXml.Wordprocessing.Paragraph(new DocumentFormat.OpenXml.Wordprocessing.Run(new DocumentFormat.OpenXml.Wordprocessing.Text("Twenty percent off")))));
+                var main = doc.AddMainDocumentPart();
+                // Numbering 1 is bulleted, 2 numbered; 0 is none.
+                main.AddNewPart<NumberingDefinitionsPart>().Numbering = new W.Numbering(
+                    new W.AbstractNum(new W.Level(new W.NumberingFormat { Val = W.NumberFormatValues.Bullet }) { LevelIndex = 0 }) { AbstractNumberId = 1 },
+                    new W.AbstractNum(new W.Level(new W.NumberingFormat { Val = W.NumberFormatValues.Decimal }) { LevelIndex = 0 }) { AbstractNumberId = 2 },
+                    new W.NumberingInstance(new W.AbstractNumId { Val = 1 }) { NumberID = 1 },
+                    new W.NumberingInstance(new W.AbstractNumId { Val = 2 }) { NumberID = 2 });
+                W.Paragraph Para(string text, int list = 0) => new W.Paragraph(new W.ParagraphProperties(new W.NumberingProperties(new W.NumberingLevelReference { Val = 0 }, new W.NumberingId { Val = list })), new W.Run(new W.Text(text)));
+                main.Document = new W.Document(new W.Body(Para("Twenty percent off"), Para("Shoes", 1), Para("Hats", 1), Para("Order", 2), Para("Pay", 2)));
             }
             Cmd("mnuNewMailingFromWord_Click", File(docx));
             App.Wait(() => Html.Contains("<p>Twenty percent off</p>"));
+            Assert.Contains("<ul><li>Shoes</li><li>Hats</li></ul><ol><li>Order</li><li>Pay</li></ol>", System.Text.RegularExpressions.Regex.Replace(Html, @"\s", ""));
             Assert.Equal("Spring Offer", Node.Text);
             Assert.Equal("Spring Offer", Col("Titel", Id));
         }
@@ -115,8 +125,8 @@ namespace BulkMailer.Tests
         [Fact]
         public void LoadWebPageByUrl()
         {
-            System.IO.File.WriteAllText(Path.Combine(Dir, "web.html"), "<html><body><p>From the web</p><a href=\"more.html\">more</a></body></html>");
             int port = new Random().Next(20000, 40000);
+            System.IO.File.WriteAllText(Path.Combine(Dir, "web.html"), "<html><body><p>From the web</p><a href=\"more.html\">more</a><a href=\"/top.html\">top</a><img src=\"//127.0.0.1:" + port + "/dot.gif\"></body></html>");
             using (var server = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("python3", "-m http.server --bind 127.0.0.1 " + port) { WorkingDirectory = Dir, UseShellExecute = false, RedirectStandardError = true }))
             {
                 System.Threading.Thread.Sleep(1500);
@@ -126,6 +136,10 @@ namespace BulkMailer.Tests
                 server.Kill();
             }
             Assert.Contains("href=\"http://127.0.0.1:" + port + "/more.html\"", Html);
+            Assert.Contains("href=\"http://127.0.0.1:" + port + "/top.html\"", Html);
+            Assert.Contains("src=\"http://127.0.0.1:" + port + "/dot.gif\"", Html);
+            // Loaded, the page can be saved (D6).
+            App.Wait(() => On(M.mnuSaveMailing));
         }
 
         [Fact]
@@ -284,18 +298,20 @@ namespace BulkMailer.Tests
         }
 
         [Fact]
-        public void DoubleClickedFieldGoesToTheCaret()
+        public void FieldsGoIntoTheMessageTextByDragAndDoubleClick()
         {
             NewHtml();
-            string field = U(() =>
-            {
-                Area.Select(Area.Text.IndexOf("&nbsp;"), 0);
-                var lv = M.UcFields1.lvFields;
-                lv.SelectedIndex = lv.Items.Cast<object>().ToList().FindIndex(i => i.ToString().Contains(" "));
-                Call(M.UcFields1, "lvFields_DoubleClick");
-                return lv.SelectedItem.ToString();
-            });
-            Assert.Contains("<DIV>[" + field.Replace(" ", "&nbsp;") + "]&nbsp;</DIV>", Html);
+            ListBox lv = M.UcFields1.lvFields;
+            System.Drawing.Point At(Control c, System.Drawing.Point p) => U(() => c.PointToScreen(new System.Drawing.Point(p.X + 2, p.Y + c.Font.Height / 2)));
+            M.Invoke((Action)(() => { M.Activate(); var page = (TabPage)M.uiPanelFields.Parent; ((TabControl)page.Parent).SelectedTab = page; }));
+            // Dragged onto the "&" of "<DIV>&nbsp;</DIV>", the field goes in front of it.
+            string dragged = U(() => lv.Items[2].ToString()), clicked = U(() => lv.Items[1].ToString());
+            App.Drag(At(lv, U(() => lv.GetItemRectangle(2).Location)), At(Area, U(() => Area.GetPositionFromCharIndex(Area.Text.IndexOf("&nbsp;")))));
+            App.Wait(() => Html.Contains("<DIV>[" + dragged.Replace(" ", "&nbsp;") + "]&nbsp;</DIV>"), 5);
+            // Double-clicked, it goes to the caret.
+            M.Invoke((Action)(() => Area.Select(Area.Text.IndexOf("</BODY>"), 0)));
+            App.Mouse(At(lv, U(() => lv.GetItemRectangle(1).Location)), true, false, true, false);
+            App.Wait(() => Html.Contains("[" + clicked + "]</BODY>"), 5);
         }
 
         [Fact]
@@ -303,20 +319,25 @@ namespace BulkMailer.Tests
         {
             NewHtml();
             string html = Html;
-            M.Invoke((Action)(() => Area.Focus()));
-            App.Wait(() => U(() => M.mnuEditSelectAll.Enabled == Janus.Windows.UI.InheritableBoolean.True));
+            M.Invoke((Action)(() => { Clipboard.Clear(); Area.Focus(); }));
+            App.Wait(() => On(M.mnuEditSelectAll));
+            // Each command leaves the menu as the editor now is.
             Cmd("mnuEditSelectAll_Click");
+            Assert.True(On(M.mnuEditCut) && On(M.mnuEditCopy) && !On(M.mnuEditPaste));
+            Cmd("mnuEditCopy_Click");
+            Assert.Equal(html, U(() => Clipboard.GetText()));
+            Assert.True(On(M.mnuEditPaste));
             Cmd("mnuEditCut_Click");
             Assert.Equal("", Html);
             Cmd("mnuEditUndo_Click");
             Assert.Equal(html, Html);
+            Assert.True(On(M.mnuEditRedo));
             Cmd("mnuEditRedo_Click");
             Assert.Equal("", Html);
             Cmd("mnuEditPaste_Click");
             Assert.Equal(html, Html);
-            Cmd("mnuEditSelectAll_Click");
-            Cmd("mnuEditCopy_Click");
-            Assert.Equal(html, U(() => Clipboard.GetText()));
         }
+
+        static bool On(Janus.Windows.UI.CommandBars.UICommand c) => U(() => c.Enabled == Janus.Windows.UI.InheritableBoolean.True);
     }
 }
