@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Resources;
@@ -22,7 +23,9 @@ public class FeedbackTests : IDisposable
 
 	public void Dispose() => form.Dispose();
 
-	T C<T>(string name) where T : Control => (T)rule.Controls.Find(name, true).Single();
+	T C<T>(string name) where T : Control => C<T>(rule, name);
+
+	static T C<T>(Control root, string name) where T : Control => (T)root.Controls.Find(name, true).Single();
 
 	static string Res(string key) =>
 		new ResourceManager("BMFeedback.Properties.Resources", typeof(ucAction).Assembly).GetString(key);
@@ -85,6 +88,51 @@ public class FeedbackTests : IDisposable
 		rule.SearchWord = pattern;
 		C<TextBox>("txtTestRegExp").Text = sample;
 		Assert.Equal(Res(message), Answer(() => C<Button>("cmdTestSyntax").PerformClick()));
+	}
+
+	// BMFeedback as BulkMailer starts it: the rule edited and closed is read again at the next start from the same file.
+	[Fact]
+	public void RuleIsKeptInTheSettingsFileAcrossStarts()
+	{
+		string ini = Path.Combine(BulkMailer.Tests.App.Home, "Feedback" + Guid.NewGuid().ToString("N") + ".ini");
+		Form frm = Start(ini, out System.Threading.Thread ui);
+		Assert.True(File.Exists(ini));
+		frm.Invoke((Action)(() =>
+		{
+			C<RadioButton>(frm, "radSearch").Checked = true;
+			C<TextBox>(frm, "txtSuch").Text = "unsubscribe";
+			C<CheckBox>(frm, "chkSuchSubject").Checked = false;
+			C<CheckBox>(frm, "chkSuchBody").Checked = true;
+			C<ComboBox>(frm, "cboAktion").SelectedIndex = 3;
+			C<TextBox>(frm, "txtEmail").Text = "list@example.org";
+			frm.Close();
+		}));
+		Assert.True(ui.Join(20000));
+
+		frm = Start(ini, out ui);
+		string shown = (string)frm.Invoke((Func<string>)(() =>
+		{
+			var r = frm.Controls.OfType<ucAction>().Single();
+			string s = $"{r.SearchOption} {r.SearchWord} {r.SearchSubject} {r.SearchBody} {r.Action} {r.EMail} {r.Dirty}";
+			frm.Close();
+			return s;
+		}));
+		Assert.Equal("saBegriff unsubscribe False True akRedirect list@example.org False", shown);
+		ui.Join(20000);
+	}
+
+	// Program.Main with the arguments BulkMailer passes, on a UI thread of its own; returns its window once it runs.
+	Form Start(string ini, out System.Threading.Thread ui)
+	{
+		MethodInfo main = typeof(ucAction).Assembly.GetType("BMFeedback.Program").GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static);
+		ui = new System.Threading.Thread(() => main.Invoke(null, new object[] { new[] { ini, "-CREATEINI" } })) { IsBackground = true };
+		ui.SetApartmentState(System.Threading.ApartmentState.STA);
+		ui.Start();
+		Form frm = null;
+		BulkMailer.Tests.App.Wait(() => (frm = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != form && f.Text == Res("C_DialogTitleStandalone"))) != null && frm.IsHandleCreated);
+		// Once the message loop answers, Load has run.
+		frm.Invoke((Action)(() => { }));
+		return frm;
 	}
 
 	// Closes the message box that call opens and returns its text (Mono's MessageBoxForm keeps it in msgbox_text).
