@@ -47,7 +47,6 @@ namespace BulkMailer
 
 		private void ucAdressen_Load(object sender, EventArgs e)
 		{
-			grdAdressen.AllowAddNew = true;
 			grdAdressen.SelectionToolbarVisible = true;
 			grdAdressen.cmdFilter.Visible = Janus.Windows.UI.InheritableBoolean.True;
 			if (base.DesignMode == false)
@@ -2483,7 +2482,7 @@ namespace BulkMailer
 			//
 			//grdAdressen
 			//
-			this.grdAdressen.AllowAddNew = false;
+			this.grdAdressen.AllowAddNew = true;
 			this.grdAdressen.AllowCopy = true;
 			this.grdAdressen.AllowDelete = true;
 			this.grdAdressen.AllowEdit = false;

@@ -206,6 +206,11 @@ public class ImportTests : TestDb
 		Run("mnuExternDBsaved_Click", Pick(bmx));
 		Assert.Equal(bmx, Program.Project.dbAdressenPath);
 		Assert.Equal("Email", Program.DBEFields.EMail);
+		// A start with the saved source opens it before the address tab is first shown: the grid's New stays off.
+		main = App.Restart(f => f.Close());
+		Assert.Equal(2, App.Ui(() => Program.UDB.DS.Tables[0].Rows.Count));
+		App.Wait(() => App.Ui(() => { main.SelectTab(frmMain.enuTabPages.Addresses); return main.TabMain.SelectedIndex == 1; }));
+		Assert.Equal(Janus.Windows.UI.InheritableBoolean.False, App.Ui(() => main.ucAdressen1.grdAdressen.cmdNewRecord.Visible));
 	}
 
 	[Fact]
