@@ -186,6 +186,24 @@ namespace BulkMailer.Tests
         }
 
         [Fact]
+        public void MailWithoutAttachmentShowsNoImage()
+        {
+            int id = TestMails()[0];
+            Select(id);
+            bool red = App.Ui(() =>
+            {
+                var g = Grid.GRD;
+                using (var b = new System.Drawing.Bitmap(g.Width, g.Height))
+                {
+                    g.DrawToBitmap(b, new System.Drawing.Rectangle(0, 0, b.Width, b.Height));
+                    var c = g.GetCellDisplayRectangle(g.Columns["HasAttachments"].Index, g.Row, false);
+                    return Enumerable.Range(c.Left, c.Width).Any(x => Enumerable.Range(c.Top, c.Height).Select(y => b.GetPixel(x, y)).Any(p => p.R > 150 && p.G < 90 && p.B < 90));
+                }
+            });
+            Assert.False(red);
+        }
+
+        [Fact]
         public void BccPanelShowsTheBlindCopiesOfTheCurrentMail()
         {
             int test = TestMails()[0];
