@@ -121,20 +121,33 @@ public class GridTests : TestDb
 	}
 
 	[Fact]
-	public void FieldListHidesColumnAndFilterShowsFilterRow()
+	public void FieldListHidesColumnAndFilterRowFilters()
 	{
 		Answer(f => { All(f).OfType<CheckedListBox>().Single().SetItemChecked(2, false); Press(f, "OK"); System.Console.WriteLine("DIAG after OK " + Application.OpenForms.Count); }, () => Click("Fields"));
 		Assert.False(GRD.RootTable.Columns["Reason"].Visible);
 		Click("Filter");
-		Assert.Equal(FilterMode.Automatic, GRD.FilterMode);
+		form.Controls.Find("Email", true).OfType<TextBox>().Single().Text = "@A.de";
+		Assert.Equal(new[] { "anna@a.de", "carl@a.de" }, GRD.GetRows().Select(r => r.Cells["Email"].Value).ToArray());
+		Click("Filter");
+		Assert.Equal(4, GRD.RowCount);
 	}
 
 	[Fact]
-	public void GroupByColumnAndRequery()
+	public void GroupByDraggedColumnAndRequery()
 	{
-		grid.GroupByColumn("Reason");
-		Assert.Equal(1, GRD.RootTable.Groups.Count);
-		grid.ClearGroups();
+		Exec("UPDATE Exclude SET Reason='bounce' WHERE Email LIKE '%@a.de'");
+		Click("Refresh");
+		// The user shows the group-by box and drags the Reason header onto it.
+		Click("Group");
+		var box = form.Controls.Find("GroupByBox", true).Single();
+		var header = GRD.GetCellDisplayRectangle(GRD.Columns["Reason"].Index, -1, false);
+		var drop = GRD.PointToClient(box.PointToScreen(new System.Drawing.Point(box.Width / 2, box.Height / 2)));
+		foreach (var (name, p) in new[] { ("OnMouseDown", new System.Drawing.Point(header.X + 5, header.Y + 5)), ("OnMouseUp", drop) })
+			typeof(Control).GetMethod(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(GRD, new object[] { new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0) });
+		Assert.Equal(new[] { "anna@a.de", "carl@a.de", "bert@b.de", "dora@d.de" }, GRD.GetRows().Select(r => r.Cells["Email"].Value).ToArray());
+		// Each group begins with a header band above its first row.
+		Assert.Equal(new[] { true, false, true, false }, ((DataGridView)GRD).Rows.Cast<DataGridViewRow>().Select(r => r.Height > GRD.RowTemplate.Height).ToArray());
+		Click("Group");
 		Assert.Equal(0, GRD.RootTable.Groups.Count);
 
 		int before = 0, after = 0;
