@@ -257,7 +257,10 @@ namespace BulkMailer.Tests
         {
             string text = null;
             Run(App.Main.mnuHelpAbout, ("frmAbout", f => { text = ((frmAbout)f).lblVersion.Text; Click(((frmAbout)f).cmdOK); }));
-            Assert.Contains(System.Diagnostics.FileVersionInfo.GetVersionInfo(typeof(Program).Assembly.Location).FileVersion, text);
+            var v = System.Diagnostics.FileVersionInfo.GetVersionInfo(typeof(Program).Assembly.Location);
+            Assert.Contains("Version " + v.FileVersion + "\r\n" + v.LegalCopyright + "\r\n", text);
+            // Die license.key nach bestandener PIN-Prüfung trägt diese Hauptversion; clsLicense verlangt 9 oder mehr.
+            Assert.True(v.FileMajorPart >= 9 && v.LegalCopyright != "");
         }
 
         [Fact]
