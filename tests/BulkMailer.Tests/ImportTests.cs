@@ -311,10 +311,11 @@ public class ImportTests : TestDb
 		string xml = Path.Combine(Dir, "wab.xml");
 		File.WriteAllText(xml, "<WAB><Contact Name_EMail=\"wab.imp@x.de\" Name_FirstName=\"Wera\" Personal_Gender=\"1\"/></WAB>");
 		Environment.SetEnvironmentVariable("BULKMAILER_WAB_FILE", xml);
-		Run("mnuAddressImport_Click",
+		// The user sees the import finished when it reports how many addresses it took; the row is read after that.
+		Assert.Contains(string.Format(BulkMailer.Properties.Resources.S6, 1, 1) + "\r\n", Run("mnuAddressImport_Click",
 			Step<ImportDialog>(f => { f.cboDBMS.SelectedIndex = 4; f.cmdOpenDatabase.PerformClick(); }),
 			Step<frmSelectWab>(f => Ok(f, f.cmdOK)), Mapped("E-mail", null, "First name"),
-			Step<frmImportOptions>(f => f.cmdOK.PerformClick()));
+			Step<frmImportOptions>(f => f.cmdOK.PerformClick())));
 		Assert.Equal("Wera", Scalar("SELECT FirstName FROM Adressen WHERE EMail='wab.imp@x.de'"));
 	}
 }
