@@ -39,6 +39,30 @@ public class AddressTests
 	static T Ctl<T>(Form f, string name) where T : Control => All(f).OfType<T>().First(c => c.Name == name);
 	static void Press(Form f, string name) => ((IButtonControl)Ctl<Control>(f, name)).PerformClick();
 
+	// Ein Mausklick mitten in die Zelle, wie ihn das Raster vom Fenstersystem bekommt; ctrl: bei gedrückter Strg-Taste.
+	static void Click(DataGridView g, string col, int row, bool ctrl = false)
+	{
+		const BindingFlags nb = BindingFlags.NonPublic | BindingFlags.Instance;
+		object kb = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUIX11").GetField("Keyboard", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+		var keys = (byte[])kb.GetType().GetField("key_state_table", nb).GetValue(kb);
+		keys[(int)Keys.ControlKey] = (byte)(ctrl ? 0x80 : 0);
+		try
+		{
+			int c = g.Columns[col].Index;
+			if (g.GetCellDisplayRectangle(c, row, false).IsEmpty) g.FirstDisplayedScrollingRowIndex = row;
+			var r = g.GetCellDisplayRectangle(c, row, false);
+			var e = new MouseEventArgs(MouseButtons.Left, 1, r.X + r.Width / 2, r.Y + r.Height / 2, 0);
+			foreach (string m in new[] { "OnMouseDown", "OnMouseUp", "OnClick", "OnMouseClick" })
+				typeof(Control).GetMethod(m, nb).Invoke(g, new object[] { e });
+		}
+		finally { keys[(int)Keys.ControlKey] = 0; }
+	}
+
+	static int RowOf(Janus.Windows.GridEX.GridEX g, string col, object value) =>
+		g.GetRows().Single(r => Equals(Convert.ToString(r.Cells[col].Value), Convert.ToString(value))).RowIndex;
+	static string[] Selected() => App.Ui(() => Uc.grdAdressen.GRD.SelectedItems.Cast<Janus.Windows.GridEX.GridEXSelectedItem>()
+		.Select(s => s.GetRow().Cells["EMail"].Value as string).ToArray());
+
 	static int AddAddress(string mail, string last = "")
 	{
 		Exec("INSERT INTO Adressen (EMail, LastName, Gruppe) VALUES ('" + mail + "', '" + last + "', 1)");
@@ -97,12 +121,20 @@ public class AddressTests
 		Assert.Equal(1L, Convert.ToInt64(Scalar("select count(*) from Adressen where EMail like '%@b6.de'")));
 	}
 
+	// Zwei nicht benachbarte Zeilen, mit Strg+Klick markiert; nach dem Neuladen bleibt die Auswahl, wie sie war.
 	[Fact]
 	public void MoveToGroupSetsTheGroupOfTheSelection()
 	{
 		Exec("INSERT INTO Gruppen (Gruppe, AnredeArt) VALUES ('B8 group', 0)");
-		AddAddress("a@b8.de"); AddAddress("b@b8.de");
-		Select("a@b8.de", "b@b8.de");
+		AddAddress("a@b8.de"); AddAddress("skip@b8.de"); AddAddress("b@b8.de");
+		Select();
+		App.Ui(() =>
+		{
+			var g = Uc.grdAdressen.GRD;
+			Click(g, "EMail", RowOf(g, "EMail", "a@b8.de"));
+			Click(g, "EMail", RowOf(g, "EMail", "b@b8.de"), ctrl: true);
+		});
+		Assert.Equal(new[] { "a@b8.de", "b@b8.de" }, Selected());
 		var texts = Cmd("mnuAddressMoveGroup", f =>
 		{
 			var d = (frmSelectGroup)f;
@@ -112,6 +144,7 @@ public class AddressTests
 		});
 		Assert.Contains(texts, t => t.Contains("B8 group"));
 		Assert.Equal(2L, Convert.ToInt64(Scalar("select count(*) from Adressen a inner join Gruppen g on a.Gruppe=g.ID where g.Gruppe='B8 group'")));
+		Assert.Equal(new[] { "a@b8.de", "b@b8.de" }, Selected());
 	}
 
 	// Verteiler bzw. Interessen: angehakte Listen werden zugewiesen, abgehakte entfernt, unberührte bleiben.
@@ -199,25 +232,36 @@ public class AddressTests
 	static string[] Shown() => App.Ui(() => Enumerable.Range(0, Uc.grdAdressen.GRD.RowCount)
 		.Select(i => Uc.grdAdressen.GRD.GetRow(i).Cells["EMail"].Value as string).ToArray());
 
-	// Navigator: eine Gruppe anhaken filtert das Raster auf sie, "keine" (cmdNone) hebt den Filter auf.
+	// Navigator: ein Haken (Mausklick) in der Verteilerliste filtert das Raster sofort, und nur die angehakten Listen zählen;
+	// "keine" (cmdNone) hebt den Filter auf.
 	[Fact]
-	public void CheckedGroupFiltersTheGridAndNoneShowsAll()
+	public void TickedListsFilterTheGridAtOnceAndNoneShowsAll()
 	{
-		Exec("INSERT INTO Gruppen (Gruppe, AnredeArt) VALUES ('B13 group', 0)");
-		int g = Convert.ToInt32(Scalar("select ID from Gruppen where Gruppe='B13 group'"));
-		AddAddress("in@b13.de"); AddAddress("out@b13.de");
-		Exec("UPDATE Adressen SET Gruppe=" + g + " WHERE EMail='in@b13.de'");
+		foreach (string n in new[] { "1", "2", "3" }) Exec("INSERT INTO Verteiler (Verteiler) VALUES ('B13 list" + n + "')");
+		Func<string, int> list = n => Convert.ToInt32(Scalar("select ID from Verteiler where Verteiler='B13 list" + n + "'"));
+		foreach (string n in new[] { "1", "2", "3" })
+			Exec("INSERT INTO Adressen2Verteiler (AdresseID, VerteilerID) VALUES (" + AddAddress("in" + n + "@b13.de") + ", " + list(n) + ")");
+		AddAddress("out@b13.de");
 		Select();
-		var tree = M.ucGroups1;
+		var tree = M.ucDistributions1;
 		var grd = (Janus.Windows.GridEX.GridEX)typeof(BulkMailer.TreeViews.GroupsBase).GetField("GRD", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(tree);
-		Action<string> call = n => typeof(BulkMailer.TreeViews.GroupsBase).GetMethod(n, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tree, new object[] { null, null });
+		Func<int[]> ticked = () => App.Ui(() => grd.GetCheckedRows().Select(r => Convert.ToInt32(r.Cells["ID"].Value)).OrderBy(i => i).ToArray());
 		App.Ui(() =>
 		{
-			grd.GetRows().Single(r => (r.Cells["ID"].Value).Equals(g)).IsChecked = true;
-			call("GRD_CellValueChanged");
+			Control page = tree;
+			while (!(page is TabPage)) page = page.Parent;
+			((TabControl)page.Parent).SelectedTab = (TabPage)page;
 		});
-		Assert.Equal(new[] { "in@b13.de" }, Shown());
-		App.Ui(() => call("cmdNone_Click"));
+		try
+		{
+			App.Ui(() => Click(grd, "Check", RowOf(grd, "ID", list("1"))));
+			Assert.Equal(new[] { "in1@b13.de" }, Shown());
+			Assert.Equal(new[] { list("1") }, ticked());
+			App.Ui(() => Click(grd, "Check", RowOf(grd, "ID", list("2"))));
+			Assert.Equal(new[] { "in1@b13.de", "in2@b13.de" }, Shown());
+			Assert.Equal(new[] { list("1"), list("2") }, ticked());
+		}
+		finally { App.Ui(() => typeof(BulkMailer.TreeViews.GroupsBase).GetMethod("cmdNone_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tree, new object[] { null, null })); }
 		Assert.Contains("out@b13.de", Shown());
 	}
 
