@@ -516,7 +516,36 @@ public class AddressTests
 		Assert.True(texts.Count == 0, string.Join("|", texts));
 		int id = Convert.ToInt32(Scalar("select ID from Adressen where EMail='new@b7n.de' and LastName='Neu'"));
 		Assert.Equal(1L, Convert.ToInt64(Scalar("select count(*) from Adressen2Verteiler a inner join Verteiler v on a.VerteilerID=v.ID where v.Verteiler='B7n list' and a.AdresseID=" + id)));
+		Assert.Equal(0, Convert.ToInt32(Scalar("select Gender from Adressen where ID=" + id)));   // Unbekannt, der Vorgabewert der Spalte
 		Assert.Equal(n + 1, App.Ui(() => Uc.grdAdressen.GRD.RowCount));
 		Assert.Equal(id, App.Ui(() => Convert.ToInt32(Uc.grdAdressen.GRD.GetRows().Single(r => r.Cells["EMail"].Value as string == "new@b7n.de").Cells["ID"].Value)));
+	}
+
+	// Ein "&" im Raster ist zu sehen: die Zelle "M & S" sieht anders aus als "M  S".
+	[Fact]
+	public void AmpersandShowsInTheGrid()
+	{
+		foreach (string c in new[] { "M & S", "M  S" })
+			Exec("UPDATE Adressen SET Business_Company='" + c + "' WHERE ID=" + AddAddress(c.Length + "@b19.de"));
+		Select();
+		// Das Fenster groß genug, dass die Spalte Firma zu sehen ist.
+		App.Ui(() => M.WindowState = FormWindowState.Maximized);
+		App.Wait(() => App.Ui(() => Uc.grdAdressen.GRD.Width > 1000));
+		var cells = App.Ui(() =>
+		{
+			DataGridView g = Uc.grdAdressen.GRD;
+			int col = g.Columns["Business_Company"].Index, row = RowOf(Uc.grdAdressen.GRD, "EMail", "5@b19.de");
+			g.FirstDisplayedScrollingRowIndex = row;
+			using (var bmp = new System.Drawing.Bitmap(g.Width, g.Height))
+			{
+				g.DrawToBitmap(bmp, new System.Drawing.Rectangle(0, 0, g.Width, g.Height));
+				return new[] { row, row + 1 }.Select(r =>
+				{
+					var b = g.GetCellDisplayRectangle(col, r, true);
+					return string.Concat(Enumerable.Range(0, b.Width * b.Height).Select(i => bmp.GetPixel(b.X + i % b.Width, b.Y + i / b.Width).ToArgb().ToString("x")));
+				}).ToArray();
+			}
+		});
+		Assert.NotEqual(cells[1], cells[0]);
 	}
 }
