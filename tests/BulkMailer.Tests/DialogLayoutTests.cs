@@ -27,6 +27,8 @@ namespace BulkMailer.Tests
 		[InlineData(typeof(frmSelectWab))]
 		[InlineData(typeof(frmSelectOutlookContactFolder))]
 		[InlineData(typeof(KS.DBImport.ImportDialog))]
+		[InlineData(typeof(frmCSVExportOptions))]
+		[InlineData(typeof(frmGridPrintOptions))]
 		public void Dialog_FieldsInsideTheirParent_NoneOverlap_ButtonsNamed(Type form)
 		{
 			using (var f = (Form)Activator.CreateInstance(form))
