@@ -78,7 +78,9 @@ namespace Janus.Windows.UI.CommandBars
                 item = new ToolStripControlHost(control) { AutoSize = false, Width = Math.Max(ControlWidth, master.ControlWidth) };
             else if (master.Commands.Count > 0)
             {
-                var dd = menu ? (ToolStripDropDownItem)new ToolStripMenuItem() : new ToolStripDropDownButton();
+                var dd = menu ? (ToolStripDropDownItem)new ToolStripMenuItem() : new ToolStripSplitButton();
+                // In a bar the face raises the command itself; the arrow opens its sub-commands.
+                if (dd is ToolStripSplitButton split) split.ButtonClick += (s, e) => master.PerformClick();
                 dd.DropDownItems.Add(new ToolStripSeparator());
                 dd.DropDownOpening += (s, e) => FillMenu(dd.DropDownItems, master.Commands, m);
                 item = dd;
@@ -86,7 +88,12 @@ namespace Janus.Windows.UI.CommandBars
             else
             {
                 item = menu ? new ToolStripMenuItem() : (ToolStripItem)new ToolStripButton();
-                item.Click += (s, e) => master.PerformClick();
+                item.Click += (s, e) =>
+                {
+                    // The overflow menu closes first, as it would on Windows; Mono leaves it open over the dialog the command opens.
+                    if (item.IsOnOverflow) item.Owner.OverflowButton.HideDropDown();
+                    master.PerformClick();
+                };
             }
             if (!menu && !(item is ToolStripSeparator))
                 item.DisplayStyle = style == CommandStyle.ImageOnly ? ToolStripItemDisplayStyle.Image : ToolStripItemDisplayStyle.ImageAndText;
@@ -215,6 +222,8 @@ namespace Janus.Windows.UI.CommandBars
             Commands = new UICommandCollection(Rebuild);
             GripStyle = ToolStripGripStyle.Hidden;
             Dock = System.Windows.Forms.DockStyle.None;
+            // The rebar gives the bar its width; what doesn't fit goes to the overflow menu.
+            AutoSize = false;
         }
 
         public UICommandCollection Commands { get; }

@@ -412,6 +412,18 @@ public class AddressTests
 		}
 	}
 
+	// Die Symbolleiste des Rasters bleibt in seiner Breite; was nicht hineinpasst, bietet ihr Überlaufmenü (G3).
+	[Fact]
+	public void GridToolbarKeepsEveryCommandReachable()
+	{
+		App.Ui(() =>
+		{
+			var bar = Uc.grdAdressen.ToolBar1;
+			Assert.True(bar.Right <= bar.Parent.ClientSize.Width, bar.Right + " > " + bar.Parent.ClientSize.Width);
+			Assert.DoesNotContain(bar.Items.Cast<ToolStripItem>(), i => i.Available && i.Placement == ToolStripItemPlacement.None);
+		});
+	}
+
 	// Export: die ungebundenen Spalten Verteiler und Interessen füllt ucAdressen (CSVUnboundColumnRead) mit den Namen der Listen.
 	[Fact]
 	public void ExportWritesAddressesWithTheirListsToCsv()

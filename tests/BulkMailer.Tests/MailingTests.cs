@@ -72,6 +72,17 @@ namespace BulkMailer.Tests
             Assert.Contains("<BODY>", Html);
         }
 
+        // The toolbar's "New mailing" has sub-commands; its face makes a new HTML mailing itself (D1).
+        [Fact]
+        public void ToolbarNewMailingFaceMakesHtmlMailing()
+        {
+            Settle();
+            int before = EdId;
+            M.Invoke((Action)(() => M.Toolbar1.Items.OfType<ToolStripSplitButton>().Single().PerformButtonClick()));
+            App.Wait(() => EdId != before && Id == EdId);
+            Assert.Equal(1, Convert.ToInt32(Col("Type", Id)));
+        }
+
         [Fact]
         public void NewMailingFromWord()
         {
