@@ -196,14 +196,14 @@ namespace BulkMailer {
             // Design Time Panel Info
             // 
             uiPanelManager1.BeginPanelInfo();
-            uiPanelManager1.AddDockPanelInfo(new Guid("aee88b3a-4943-4264-953a-8dd5bb9af138"), Janus.Windows.UI.Dock.PanelGroupStyle.VerticalTiles, Janus.Windows.UI.Dock.PanelDockStyle.Fill, true, new System.Drawing.Size(316, 260), true);
+            uiPanelManager1.AddDockPanelInfo(new Guid("aee88b3a-4943-4264-953a-8dd5bb9af138"), Janus.Windows.UI.Dock.PanelGroupStyle.HorizontalTiles, Janus.Windows.UI.Dock.PanelDockStyle.Fill, true, new System.Drawing.Size(316, 260), true);
             uiPanelManager1.AddDockPanelInfo(new Guid("209761a1-6092-4cf1-8d19-185a614439f0"), new Guid("aee88b3a-4943-4264-953a-8dd5bb9af138"), 47, true);
-            uiPanelManager1.AddDockPanelInfo(new Guid("b12a4d00-9bbc-460b-8b08-361e8b855e3a"), new Guid("aee88b3a-4943-4264-953a-8dd5bb9af138"), Janus.Windows.UI.Dock.PanelGroupStyle.HorizontalTiles, true, 209, true);
+            uiPanelManager1.AddDockPanelInfo(new Guid("b12a4d00-9bbc-460b-8b08-361e8b855e3a"), new Guid("aee88b3a-4943-4264-953a-8dd5bb9af138"), Janus.Windows.UI.Dock.PanelGroupStyle.VerticalTiles, true, 209, true);
             uiPanelManager1.AddDockPanelInfo(new Guid("01a70ea4-1be6-4e83-81e5-91745c4c8bcd"), new Guid("b12a4d00-9bbc-460b-8b08-361e8b855e3a"), 204, true);
             uiPanelManager1.AddDockPanelInfo(new Guid("cff7c6e4-b7d5-4ebd-9360-f93185465ed2"), new Guid("b12a4d00-9bbc-460b-8b08-361e8b855e3a"), 108, true);
-            uiPanelManager1.AddFloatingPanelInfo(new Guid("aee88b3a-4943-4264-953a-8dd5bb9af138"), Janus.Windows.UI.Dock.PanelGroupStyle.VerticalTiles, true, new System.Drawing.Point(-1, -1), new System.Drawing.Size(-1, -1), false);
+            uiPanelManager1.AddFloatingPanelInfo(new Guid("aee88b3a-4943-4264-953a-8dd5bb9af138"), Janus.Windows.UI.Dock.PanelGroupStyle.HorizontalTiles, true, new System.Drawing.Point(-1, -1), new System.Drawing.Size(-1, -1), false);
             uiPanelManager1.AddFloatingPanelInfo(new Guid("209761a1-6092-4cf1-8d19-185a614439f0"), new System.Drawing.Point(-1, -1), new System.Drawing.Size(-1, -1), false);
-            uiPanelManager1.AddFloatingPanelInfo(new Guid("b12a4d00-9bbc-460b-8b08-361e8b855e3a"), Janus.Windows.UI.Dock.PanelGroupStyle.HorizontalTiles, true, new System.Drawing.Point(-1, -1), new System.Drawing.Size(-1, -1), false);
+            uiPanelManager1.AddFloatingPanelInfo(new Guid("b12a4d00-9bbc-460b-8b08-361e8b855e3a"), Janus.Windows.UI.Dock.PanelGroupStyle.VerticalTiles, true, new System.Drawing.Point(-1, -1), new System.Drawing.Size(-1, -1), false);
             uiPanelManager1.AddFloatingPanelInfo(new Guid("01a70ea4-1be6-4e83-81e5-91745c4c8bcd"), new System.Drawing.Point(-1, -1), new System.Drawing.Size(-1, -1), false);
             uiPanelManager1.AddFloatingPanelInfo(new Guid("cff7c6e4-b7d5-4ebd-9360-f93185465ed2"), new System.Drawing.Point(-1, -1), new System.Drawing.Size(-1, -1), false);
             uiPanelManager1.EndPanelInfo();
@@ -237,7 +237,7 @@ namespace BulkMailer {
             // 
             // uiPanel2
             // 
-            uiPanel2.GroupStyle = Janus.Windows.UI.Dock.PanelGroupStyle.HorizontalTiles;
+            uiPanel2.GroupStyle = Janus.Windows.UI.Dock.PanelGroupStyle.VerticalTiles;
             resources.ApplyResources(uiPanel2, "uiPanel2");
             uiPanel2.Name = "uiPanel2";
             // 

@@ -29,6 +29,7 @@ namespace BulkMailer.Tests
 		[InlineData(typeof(KS.DBImport.ImportDialog))]
 		[InlineData(typeof(frmCSVExportOptions))]
 		[InlineData(typeof(frmGridPrintOptions))]
+		[InlineData(typeof(frmSelectMulti))]
 		public void Dialog_FieldsInsideTheirParent_NoneOverlap_ButtonsNamed(Type form)
 		{
 			using (var f = (Form)Activator.CreateInstance(form))
