@@ -45,6 +45,13 @@ namespace BulkMailer.Tests
 			}
 		}
 
+		[Fact]
+		public void SearchReplace_FindAndReplaceBoxesAlignLeft()
+		{
+			using (var f = new frmHTMLSearchReplace(null, new KSHtmlEdit.FindReplaceOptions()))
+				Assert.All(new[] { "txtSearch", "txtReplace" }, n => Assert.Equal(HorizontalAlignment.Left, ((TextBox)f.Controls.Find(n, true)[0]).TextAlign));
+		}
+
 		private static IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(k => All(k).Prepend(k));
 	}
 }
