@@ -491,6 +491,8 @@ namespace BulkMailer
 					Top_Height = Top_Height - KshtmlEdit1.Toolbar1.Height;
 				}
 				
+				// Was das Raster abgibt, bekommt das Mailing; das Band mit den Schaltflächen bleibt so hoch, wie es ist.
+				this.uiPanelHTML.Height += this.uiPanelGrid.Height - (Top_Height / 2 - ucSubject1.Height / 2);
 				this.uiPanelGrid.Height = Top_Height / 2 - ucSubject1.Height / 2;
 			}
 			catch (Exception)
