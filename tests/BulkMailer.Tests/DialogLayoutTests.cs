@@ -27,6 +27,9 @@ namespace BulkMailer.Tests
 		[InlineData(typeof(frmSelectWab))]
 		[InlineData(typeof(frmSelectOutlookContactFolder))]
 		[InlineData(typeof(KS.DBImport.ImportDialog))]
+		[InlineData(typeof(frmCSVExportOptions))]
+		[InlineData(typeof(frmGridPrintOptions))]
+		[InlineData(typeof(frmSelectMulti))]
 		public void Dialog_FieldsInsideTheirParent_NoneOverlap_ButtonsNamed(Type form)
 		{
 			using (var f = (Form)Activator.CreateInstance(form))
@@ -40,6 +43,13 @@ namespace BulkMailer.Tests
 					Assert.All(fields.OfType<ButtonBase>(), b => Assert.False(string.IsNullOrEmpty(b.Text), b.Name));
 				}
 			}
+		}
+
+		[Fact]
+		public void SearchReplace_FindAndReplaceBoxesAlignLeft()
+		{
+			using (var f = new frmHTMLSearchReplace(null, new KSHtmlEdit.FindReplaceOptions()))
+				Assert.All(new[] { "txtSearch", "txtReplace" }, n => Assert.Equal(HorizontalAlignment.Left, ((TextBox)f.Controls.Find(n, true)[0]).TextAlign));
 		}
 
 		private static IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(k => All(k).Prepend(k));
