@@ -1276,6 +1276,10 @@ namespace BulkMailer
 					// identity is read back in RowUpdated.
 					DS.Tables[0].PrimaryKey = new DataColumn[] {DS.Tables[0].Columns[pIDColumn]};
 					DS.Tables[0].Columns[pIDColumn].AutoIncrement = true;
+					// Switched on after the first Fill, the local key would start at 0 and sort a new row first;
+					// it goes on after the keys read, as after a reload (whose Fill counts them).
+					object MaxID = DS.Tables[0].Compute("Max([" + pIDColumn + "])", "");
+					if (MaxID != DBNull.Value) DS.Tables[0].Columns[pIDColumn].AutoIncrementSeed = Convert.ToInt64(MaxID) + 1;
 					DS.Tables[0].DefaultView.Sort = pIDColumn;
 				}
 

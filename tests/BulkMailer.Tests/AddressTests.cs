@@ -516,13 +516,14 @@ public class AddressTests
 	}
 
 	// Bearbeitung im Raster: eine in der Neuzeile eingetragene Adresse (mit Verteiler) wird beim Verlassen der Zeile gespeichert
-	// und im Raster einmal gezeigt, ohne leere Zeilen, auch nach einer unberührt verlassenen Neuzeile.
+	// und im Raster einmal gezeigt, ohne leere Zeilen, auch nach einer unberührt verlassenen Neuzeile; gleich nach dem Öffnen
+	// der Adressdatenbank (wie nach dem Start) und ohne eine andere Adresse zu speichern.
 	[Fact]
 	public void InGridEditAddsTheNewRowWhenItIsLeft()
 	{
 		Exec("INSERT INTO Verteiler (Verteiler) VALUES ('B7n list')");
 		AddAddress("a@b7n.de"); AddAddress("b@b7n.de");
-		Select("a@b7n.de");
+		Cmd("mnuOpenAddressDB", f => AnswerFile(f, Program.Project.dbAdressenPath));
 		int n = -1;
 		var texts = App.Ui(() =>
 		{
@@ -549,6 +550,7 @@ public class AddressTests
 		int id = Convert.ToInt32(Scalar("select ID from Adressen where EMail='new@b7n.de' and LastName='Neu'"));
 		Assert.Equal(1L, Convert.ToInt64(Scalar("select count(*) from Adressen2Verteiler a inner join Verteiler v on a.VerteilerID=v.ID where v.Verteiler='B7n list' and a.AdresseID=" + id)));
 		Assert.Equal(0, Convert.ToInt32(Scalar("select Gender from Adressen where ID=" + id)));   // Unbekannt, der Vorgabewert der Spalte
+		Assert.Equal(0L, Convert.ToInt64(Scalar("select count(*) from Adressen where EMail in ('a@b7n.de', 'b@b7n.de') and Gender is not null")));
 		Assert.Equal(n + 1, App.Ui(() => Uc.grdAdressen.GRD.RowCount));
 		Assert.Equal(id, App.Ui(() => Convert.ToInt32(Uc.grdAdressen.GRD.GetRows().Single(r => r.Cells["EMail"].Value as string == "new@b7n.de").Cells["ID"].Value)));
 	}
