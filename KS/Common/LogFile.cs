@@ -4,25 +4,24 @@ using System.Text;
 
 namespace KS.Common
 {
-    /// <summary>Protokolldatei, in die zeilenweise geschrieben wird.</summary>
+    /// <summary>
+    /// Protokolldatei, in die zeilenweise geschrieben wird. Jede Zeile wird angehängt und die Datei
+    /// gleich wieder geschlossen: nicht jeder Aufrufer ruft CloseLogFile (ucExclude), und eine offen
+    /// gebliebene Datei sperrte den nächsten Import, der sie neu anlegt.
+    /// </summary>
     public class LogFile
     {
-        private StreamWriter writer;
-
         public string FileName { get; set; } = "";
 
         public void OpenLogFile(bool append)
         {
-            CloseLogFile();
-            writer = new StreamWriter(FileName, append, Encoding.UTF8) { AutoFlush = true };
+            if (!append) File.WriteAllText(FileName, "", Encoding.UTF8);
         }
 
-        public void AddLogLine(string line) => writer?.WriteLine(line);
+        public void AddLogLine(string line) => File.AppendAllText(FileName, line + Environment.NewLine, Encoding.UTF8);
 
         public void CloseLogFile()
         {
-            writer?.Dispose();
-            writer = null;
         }
     }
 }

@@ -130,6 +130,8 @@ public class ImportTests : TestDb
 			Step<ImportDialog>(f => { f.cboDBMS.SelectedIndex = 3; f.cmdOpenDatabase.PerformClick(); }),
 			Pick(csv), CsvOk, Mapped("E-mail"));
 		Assert.Equal("2", App.Ui(() => Program.ExcludeDB.ExecuteScalar("SELECT COUNT(*) FROM Exclude WHERE Email LIKE 'ex_.imp@x.de'")).ToString());
+		// The error log is free again for the next import, which creates it anew.
+		System.IO.File.Open(Program.Project.DataDir + "ImportErrors.csv", FileMode.Open, FileAccess.Write, FileShare.Read).Dispose();
 	}
 
 	[Fact]
