@@ -570,15 +570,7 @@ public class AddressTests
 			DataGridView g = Uc.grdAdressen.GRD;
 			int col = g.Columns["Business_Company"].Index, row = RowOf(Uc.grdAdressen.GRD, "EMail", "5@b19.de");
 			g.FirstDisplayedScrollingRowIndex = row;
-			using (var bmp = new System.Drawing.Bitmap(g.Width, g.Height))
-			{
-				g.DrawToBitmap(bmp, new System.Drawing.Rectangle(0, 0, g.Width, g.Height));
-				return new[] { row, row + 1 }.Select(r =>
-				{
-					var b = g.GetCellDisplayRectangle(col, r, true);
-					return string.Concat(Enumerable.Range(0, b.Width * b.Height).Select(i => bmp.GetPixel(b.X + i % b.Width, b.Y + i / b.Width).ToArgb().ToString("x")));
-				}).ToArray();
-			}
+			return new[] { row, row + 1 }.Select(r => App.CellPixels(g, col, r)).ToArray();
 		});
 		Assert.NotEqual(cells[1], cells[0]);
 	}

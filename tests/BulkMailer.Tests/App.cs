@@ -139,6 +139,17 @@ namespace BulkMailer.Tests
             return t.GetMethod("ExecuteScalar").Invoke(c, null);
         });
 
+        /// <summary>The colours of a grid cell as the grid draws it (on the UI thread).</summary>
+        public static System.Drawing.Color[] CellPixels(DataGridView g, int column, int row)
+        {
+            using (var b = new System.Drawing.Bitmap(g.Width, g.Height))
+            {
+                g.DrawToBitmap(b, new System.Drawing.Rectangle(0, 0, b.Width, b.Height));
+                var c = g.GetCellDisplayRectangle(column, row, true);
+                return Enumerable.Range(0, c.Width * c.Height).Select(i => b.GetPixel(c.X + i % c.Width, c.Y + i / c.Width)).ToArray();
+            }
+        }
+
         [DllImport("libX11.so.6")] static extern IntPtr XOpenDisplay(string name);
         [DllImport("libX11.so.6")] static extern int XFlush(IntPtr display);
         [DllImport("libXtst.so.6")] static extern int XTestFakeMotionEvent(IntPtr display, int screen, int x, int y, UIntPtr delay);

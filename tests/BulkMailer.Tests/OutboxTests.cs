@@ -190,17 +190,8 @@ namespace BulkMailer.Tests
         {
             int id = TestMails()[0];
             Select(id);
-            bool red = App.Ui(() =>
-            {
-                var g = Grid.GRD;
-                using (var b = new System.Drawing.Bitmap(g.Width, g.Height))
-                {
-                    g.DrawToBitmap(b, new System.Drawing.Rectangle(0, 0, b.Width, b.Height));
-                    var c = g.GetCellDisplayRectangle(g.Columns["HasAttachments"].Index, g.Row, false);
-                    return Enumerable.Range(c.Left, c.Width).Any(x => Enumerable.Range(c.Top, c.Height).Select(y => b.GetPixel(x, y)).Any(p => p.R > 150 && p.G < 90 && p.B < 90));
-                }
-            });
-            Assert.False(red);
+            var cell = App.Ui(() => App.CellPixels(Grid.GRD, Grid.GRD.Columns["HasAttachments"].Index, Grid.GRD.Row));
+            Assert.DoesNotContain(cell, p => p.R > 150 && p.G < 90 && p.B < 90);
         }
 
         [Fact]
