@@ -100,8 +100,10 @@ namespace BulkMailer.Tests
                                 f.DialogResult = msgAnswer;
                                 f.Close();
                             }
-                            else
+                            else if (Form.ActiveForm == f)
                             {
+                                // Erst wenn der Fenstermanager es aktiviert hat, wie der Benutzer es sieht: Mono
+                                // übergeht das Close eines Fensters, solange ein anderes modales aktiv ist.
                                 answer(f);
                             }
                         }
