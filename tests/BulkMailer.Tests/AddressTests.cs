@@ -574,4 +574,37 @@ public class AddressTests
 		});
 		Assert.NotEqual(cells[1], cells[0]);
 	}
+
+	// Bearbeitung im Raster nach einem Klick auf den Spaltenkopf: die geänderte Zeile rückt in der Sortierung weiter und wird
+	// selbst gespeichert, auch bei der nächsten Änderung (vorher blieb die Änderung ungespeichert oder traf andere Zeilen).
+	[Fact]
+	public void InGridEditOfTheSortedColumnSavesEachRowItself()
+	{
+		int[] ids = { AddAddress("1@b7s.de"), AddAddress("2@b7s.de"), AddAddress("3@b7s.de") };
+		Select();
+		var header = App.Ui(() =>
+		{
+			var k = Uc.grdAdressen; DataGridView g = k.GRD;
+			k.cmdEditGrid.Checked = Janus.Windows.UI.InheritableBoolean.True;
+			typeof(KSGridMain).GetMethod("cmdEditGrid_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(k, new object[] { null, null });
+			var r = g.GetCellDisplayRectangle(g.Columns["EMail"].Index, -1, false);
+			return g.PointToScreen(new System.Drawing.Point(r.X + r.Width / 2, r.Y + r.Height / 2));
+		});
+		App.Mouse(header, true, false);
+		App.Wait(() => App.Ui(() => ((System.Data.DataView)((DataGridView)Uc.grdAdressen.GRD).DataSource).Sort.Contains("EMail")));
+		var texts = App.Ui(() =>
+		{
+			var g = Uc.grdAdressen.GRD; int col = ((DataGridView)g).Columns["EMail"].Index;
+			foreach (var (from, to) in new[] { ("1@b7s.de", "9@b7s.de"), ("9@b7s.de", "0@b7s.de") })
+			{
+				int r = RowOf(g, "EMail", from);
+				g.CurrentCell = g[col, r];
+				g.BeginEdit(true);
+				g.EditingControl.Text = to;
+				g.CurrentCell = g[col, r == 0 ? 1 : r - 1];
+			}
+		}, f => f.Close());
+		Assert.True(texts.Count == 0, string.Join("|", texts));
+		Assert.Equal(new object[] { "0@b7s.de", "2@b7s.de", "3@b7s.de" }, ids.Select(id => Scalar("select EMail from Adressen where ID=" + id)).ToArray());
+	}
 }
