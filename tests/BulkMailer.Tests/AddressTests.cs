@@ -58,6 +58,13 @@ public class AddressTests
 		finally { keys[(int)Keys.ControlKey] = 0; }
 	}
 
+	// Schaltet "Edit in grid" des Adressrasters ein, wie dessen Knopf (auf dem UI-Thread).
+	static void EditInGrid()
+	{
+		Uc.grdAdressen.cmdEditGrid.Checked = Janus.Windows.UI.InheritableBoolean.True;
+		typeof(KSGridMain).GetMethod("cmdEditGrid_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Uc.grdAdressen, new object[] { null, null });
+	}
+
 	static int RowOf(Janus.Windows.GridEX.GridEX g, string col, object value) =>
 		g.GetRows().Single(r => Equals(Convert.ToString(r.Cells[col].Value), Convert.ToString(value))).RowIndex;
 	static string[] Selected() => App.Ui(() => Uc.grdAdressen.GRD.SelectedItems.Cast<Janus.Windows.GridEX.GridEXSelectedItem>()
@@ -396,9 +403,8 @@ public class AddressTests
 		Select("a@b7.de");
 		var texts = App.Ui(() =>
 		{
-			var k = Uc.grdAdressen; var g = k.GRD;
-			k.cmdEditGrid.Checked = Janus.Windows.UI.InheritableBoolean.True;
-			typeof(KSGridMain).GetMethod("cmdEditGrid_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(k, new object[] { null, null });
+			var g = Uc.grdAdressen.GRD;
+			EditInGrid();
 			int r = g.SelectedItems[0].Position;
 			g.CurrentCell = g[((DataGridView)g).Columns["LastName"].Index, r];
 			g.BeginEdit(true);
@@ -527,10 +533,9 @@ public class AddressTests
 		int n = -1;
 		var texts = App.Ui(() =>
 		{
-			var k = Uc.grdAdressen; var g = k.GRD; var c = ((DataGridView)g).Columns;
+			var g = Uc.grdAdressen.GRD; var c = ((DataGridView)g).Columns;
 			n = g.RowCount;
-			k.cmdEditGrid.Checked = Janus.Windows.UI.InheritableBoolean.True;
-			typeof(KSGridMain).GetMethod("cmdEditGrid_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(k, new object[] { null, null });
+			EditInGrid();
 			g.Row = n - 1;
 			g.CurrentCell = g[c["EMail"].Index, g.NewRowIndex];
 			g.BeginEdit(true);
@@ -584,9 +589,8 @@ public class AddressTests
 		Select();
 		var header = App.Ui(() =>
 		{
-			var k = Uc.grdAdressen; DataGridView g = k.GRD;
-			k.cmdEditGrid.Checked = Janus.Windows.UI.InheritableBoolean.True;
-			typeof(KSGridMain).GetMethod("cmdEditGrid_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(k, new object[] { null, null });
+			DataGridView g = Uc.grdAdressen.GRD;
+			EditInGrid();
 			var r = g.GetCellDisplayRectangle(g.Columns["EMail"].Index, -1, false);
 			return g.PointToScreen(new System.Drawing.Point(r.X + r.Width / 2, r.Y + r.Height / 2));
 		});
