@@ -398,7 +398,7 @@ namespace BulkMailer
                 int j = Strings.InStr(i + 1, S, C_FIELD_RIGHT);
                 if (j > 0)
                 {
-                    SearchField = S.Substring(i, j - i - 1).ToUpper();
+                    SearchField = S.Substring(i, j - i - 1).ToUpper().Replace("&NBSP;", " ");
                     FldN = MapDisplay2Field(SearchField,DefaultAddressIndex);
                     if (FldN != "")
                     {

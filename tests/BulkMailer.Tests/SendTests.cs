@@ -118,6 +118,32 @@ namespace BulkMailer.Tests
             Assert.Contains("Dear Ms. Muster", App.Ui(() => new clsOutbox().GetBody(body)));
         }
 
+        // A field with a space, double-clicked in the Fields panel into the HTML mailing, goes in as [First&nbsp;name] and is filled.
+        [Fact]
+        public void FieldFromTheFieldsPanelIsFilledInTheHtmlMail()
+        {
+            Addresses("bert@example.org");
+            frmMain main = App.Main;
+            var area = App.Ui(() => (TextBox)main.KshtmlEdit1.WebviewControl);
+            ListBox lv = main.UcFields1.lvFields;
+            var at = App.Ui(() =>
+            {
+                main.SelectTab(frmMain.enuTabPages.Message);
+                main.Activate();
+                var page = (TabPage)main.uiPanelFields.Parent;
+                ((TabControl)page.Parent).SelectedTab = page;
+                area.Select(area.Text.IndexOf("</BODY>", StringComparison.OrdinalIgnoreCase), 0);
+                var r = lv.GetItemRectangle(lv.FindStringExact("First name"));
+                return lv.PointToScreen(new System.Drawing.Point(r.X + 2, r.Y + r.Height / 2));
+            });
+            App.Mouse(at, true, false, true, false);
+            App.Wait(() => App.Ui(() => area.Text.Contains("[First&nbsp;name]")), 5);
+            Compile("Felder");
+            string body = App.Ui(() => new clsOutbox().GetBody((string)App.Sql(Program.OutboxDB, "SELECT BodyFilePath FROM Mails WHERE EMail=?", "bert@example.org")));
+            Assert.Contains("Bert", body);
+            Assert.DoesNotContain("[First", body);
+        }
+
         [Fact]
         public void CompileWithPreferencesSendsPlainTextToWhoAskedForIt()
         {
