@@ -211,7 +211,7 @@ namespace KS.VisualStyles
 			const RegexOptions opt = RegexOptions.IgnoreCase | RegexOptions.Singleline;
 			string s = Regex.Replace(strHTML ?? "", @"<(head|script|style)\b.*?</\1\s*>|<!--.*?-->", "", opt);
 			s = Regex.Replace(s, @"\s+", " ");
-			s = Regex.Replace(s, @"</(p|h[1-6]|table)>", "\r\n\r\n", opt);
+			s = Regex.Replace(s, @"</(p|h[1-6]|table|ul|ol)>", "\r\n\r\n", opt);
 			s = Regex.Replace(s, @"<(br|/div|/tr|li)\b[^>]*>", "\r\n", opt);
 			s = WebUtility.HtmlDecode(Regex.Replace(s, "<[^>]*>", "")).Replace('\u00a0', ' ');
 			return Regex.Replace(s, @" *\r\n *", "\r\n").Trim();

@@ -99,11 +99,13 @@ namespace BulkMailer.Tests
                     new W.NumberingInstance(new W.AbstractNumId { Val = 1 }) { NumberID = 1 },
                     new W.NumberingInstance(new W.AbstractNumId { Val = 2 }) { NumberID = 2 });
                 W.Paragraph Para(string text, int list = 0) => new W.Paragraph(new W.ParagraphProperties(new W.NumberingProperties(new W.NumberingLevelReference { Val = 0 }, new W.NumberingId { Val = list })), new W.Run(new W.Text(text)));
-                main.Document = new W.Document(new W.Body(Para("Twenty percent off"), Para("Shoes", 1), Para("Hats", 1), Para("Order", 2), Para("Pay", 2)));
+                main.Document = new W.Document(new W.Body(Para("Twenty percent off"), Para("Shoes", 1), Para("Hats", 1), Para("Order", 2), Para("Pay", 2), Para("Ends soon")));
             }
             Cmd("mnuNewMailingFromWord_Click", File(docx));
             App.Wait(() => Html.Contains("<p>Twenty percent off</p>"));
             Assert.Contains("<ul><li>Shoes</li><li>Hats</li></ul><ol><li>Order</li><li>Pay</li></ol>", System.Text.RegularExpressions.Regex.Replace(Html, @"\s", ""));
+            // The plain-text part ends the list before the next paragraph.
+            Assert.Contains("Pay\r\n\r\nEnds soon", U(() => Ed.GetPlainTextAsync().Result));
             Assert.Equal("Spring Offer", Node.Text);
             Assert.Equal("Spring Offer", Col("Titel", Id));
         }
