@@ -373,7 +373,7 @@ public class AddressTests
 		Assert.Equal("Sehr geehrter Herr [Last name] (B17)", Scalar("select Anrede from Anreden where AKey='M1'"));
 	}
 
-	// Anreden: ein Feld aus der Liste landet dort, wo der Benutzer es fallen lässt (hier vor "Sir").
+	// Anreden: ein Feld aus der Liste landet dort, wo der Benutzer es fallen lässt (hier vor "Sir"), rechts hinter dem Text am Ende.
 	[Fact]
 	public void DraggedFieldLandsAtTheDropPoint()
 	{
@@ -386,11 +386,17 @@ public class AddressTests
 			System.Drawing.Point from = At(d.lstFields, d.lstFields.GetItemRectangle(1).Location), to = At(d.fld_W_1, d.fld_W_1.GetPositionFromCharIndex(5));
 			System.Threading.Tasks.Task.Run(() =>
 			{
-				try { App.Drag(from, to); App.Wait(() => App.Ui(() => d.fld_W_1.Text) != "Dear Sir", 5); }
+				try
+				{
+					App.Drag(from, to);
+					App.Wait(() => App.Ui(() => d.fld_W_1.Text) != "Dear Sir", 5);
+					App.Drag(from, App.Ui(() => At(d.fld_W_1, d.fld_W_1.GetPositionFromCharIndex(d.fld_W_1.TextLength) + new System.Drawing.Size(10, 0))));
+					App.Wait(() => App.Ui(() => d.fld_W_1.Text) != "Dear [Title]Sir", 5);
+				}
 				finally { App.Ui(() => { text = d.fld_W_1.Text; Press(d, "cmdCancel"); }); }
 			});
 		});
-		Assert.Equal("Dear [Title]Sir", text);
+		Assert.Equal("Dear [Title]Sir[Title]", text);
 	}
 
 	// Bearbeitung im Raster ("Edit in grid"): beim Verlassen der Zeile werden das geänderte Feld und die Verteiler-Spalte gespeichert.

@@ -46,7 +46,11 @@ public class TextBoxDragDropHelper
     /// <returns>character index of the specified point</returns>
     public static int CharFromPos(System.Windows.Forms.TextBox txt, Point pt)
     {
-        return txt.GetCharIndexFromPosition(pt);
+        // GetCharIndexFromPosition names the last character for any point after it; right of its middle the
+        // point is after it, as at every other character.
+        var index = txt.GetCharIndexFromPosition(pt);
+        if (index == txt.TextLength - 1 && pt.X * 2 > txt.GetPositionFromCharIndex(index).X + txt.GetPositionFromCharIndex(index + 1).X) index++;
+        return index;
     }
 
     /// <summary>
