@@ -147,6 +147,11 @@ public class GridTests : TestDb
 		Assert.Equal(new[] { "anna@a.de", "carl@a.de", "bert@b.de", "dora@d.de" }, GRD.GetRows().Select(r => r.Cells["Email"].Value).ToArray());
 		// Each group begins with a header band above its first row.
 		Assert.Equal(new[] { true, false, true, false }, ((DataGridView)GRD).Rows.Cast<DataGridViewRow>().Select(r => r.Height > GRD.RowTemplate.Height).ToArray());
+		// Collapsed, the groups show their header bands alone; expanded, their rows again.
+		Click("Collapse groups");
+		Assert.Equal(new[] { true, false, true, false }, ((DataGridView)GRD).Rows.Cast<DataGridViewRow>().Select(r => r.Visible).ToArray());
+		Click("Expand groups");
+		Assert.All(((DataGridView)GRD).Rows.Cast<DataGridViewRow>(), r => Assert.True(r.Visible));
 		Click("Group");
 		Assert.Equal(0, GRD.RootTable.Groups.Count);
 
