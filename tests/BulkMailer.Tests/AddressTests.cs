@@ -215,25 +215,63 @@ public class AddressTests
 		Assert.Contains("single@b12.de", Shown());
 	}
 
-	// Listen-Editoren (EditListBase): ein Eintrag wird umbenannt, einer neu angelegt; OK speichert beide.
+	// Listen-Editoren (EditListBase): ein Eintrag wird umbenannt, einer in der Neuzeile eingegeben; OK speichert beide,
+	// die danach betretene, leere Neuzeile nicht.
 	[Theory]
 	[InlineData("mnuEditGruppen", "Gruppen", "Gruppe")]
 	[InlineData("mnuEditDistributions", "Verteiler", "Verteiler")]
 	[InlineData("mnuEditInterests", "Interessen", "Interesse")]
 	public void ListEditorsSaveRenamedAndNewEntries(string cmd, string table, string col)
 	{
-		string tag = table + Guid.NewGuid().ToString("N").Substring(0, 6);
+		string tag = table.ToLower() + Guid.NewGuid().ToString("N").Substring(0, 6);
 		Exec("INSERT INTO " + table + " (" + col + (table == "Gruppen" ? ", AnredeArt) VALUES ('" + tag + "old', 0)" : ") VALUES ('" + tag + "old')"));
 		var texts = Cmd(cmd, f =>
 		{
 			var d = (EditListBase)f;
 			var dt = (System.Data.DataTable)typeof(EditListBase).GetField("DT", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(d);
 			dt.Select(col + "='" + tag + "old'")[0][col] = tag + "renamed";
-			var r = dt.NewRow(); r[col] = tag + "new"; dt.Rows.Add(r);
-			Press(d, "cmdOK");
+			// Mit Maus und Tastatur: Klick in die Neuzeile, Name, Return, Klick in die neue Neuzeile darunter.
+			var g = Ctl<DataGridView>(d, "GRD");
+			System.Drawing.Point NewRow() => App.Ui(() => { var r = g.GetCellDisplayRectangle(g.Columns[col].Index, g.NewRowIndex, false); return g.PointToScreen(new System.Drawing.Point(r.X + r.Width / 2, r.Y + r.Height / 2)); });
+			System.Threading.Tasks.Task.Run(() =>
+			{
+				try
+				{
+					App.Mouse(NewRow(), true, false);
+					App.Keys((tag + "new").Select(c => c.ToString()).Concat(new[] { "Return" }).ToArray());
+					App.Mouse(NewRow(), true, false);
+				}
+				finally { App.Ui(() => Press(d, "cmdOK")); }
+			});
 		});
 		Assert.True(texts.Count == 0, string.Join("|", texts));
 		Assert.Equal(2L, Convert.ToInt64(Scalar("select count(*) from " + table + " where " + col + " in ('" + tag + "renamed', '" + tag + "new')")));
+		Assert.Equal(0L, Convert.ToInt64(Scalar("select count(*) from " + table + " where " + col + " is null")));
+	}
+
+	// Verteiler bearbeitet, bevor die Registerkarte Adressen je gezeigt wurde: danach zeigt der Navigator die Gruppen und
+	// Verteiler, das Raster die Namen der Verteiler einer Adresse.
+	[Fact]
+	public void ListsEditedBeforeTheAddressTabIsShownAppearInTheNavigatorAndGrid()
+	{
+		Exec("INSERT INTO Verteiler (Verteiler) VALUES ('B27 old')");
+		Exec("INSERT INTO Adressen2Verteiler (AdresseID, VerteilerID) SELECT " + AddAddress("a@b27.de") + ", ID FROM Verteiler WHERE Verteiler='B27 old'");
+		App.Restart(f => f.Close());
+		Cmd("mnuEditDistributions", f =>
+		{
+			var g = Ctl<DataGridView>(f, "GRD");
+			g.CurrentCell = g["Verteiler", g.NewRowIndex];
+			g.BeginEdit(true);
+			g.EditingControl.Text = "B27 new";
+			Press(f, "cmdOK");
+		});
+		Assert.Equal(1L, Convert.ToInt64(Scalar("select count(*) from Verteiler where Verteiler='B27 new'")));
+		App.Wait(() => App.Ui(() => { M.SelectTab(frmMain.enuTabPages.Addresses); return M.TabMain.SelectedIndex == 1; }));
+		string[] Tree(BulkMailer.TreeViews.GroupsBase t, string col) => App.Ui(() => ((Janus.Windows.GridEX.GridEX)typeof(BulkMailer.TreeViews.GroupsBase)
+			.GetField("GRD", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(t)).GetRows().Select(r => Convert.ToString(r.Cells[col].Value)).ToArray());
+		Assert.Contains("Friends", Tree(M.ucGroups1, "Gruppe"));
+		Assert.Contains("B27 new", Tree(M.ucDistributions1, "Verteiler"));
+		Assert.Equal("B27 old", App.Ui(() => ((DataGridView)Uc.grdAdressen.GRD).Rows[RowOf(Uc.grdAdressen.GRD, "EMail", "a@b27.de")].Cells["Verteiler"].FormattedValue));
 	}
 
 	static string[] Shown() => App.Ui(() => Enumerable.Range(0, Uc.grdAdressen.GRD.RowCount)

@@ -156,7 +156,24 @@ namespace BulkMailer.Tests
         [DllImport("libX11.so.6")] static extern int XFlush(IntPtr display);
         [DllImport("libXtst.so.6")] static extern int XTestFakeMotionEvent(IntPtr display, int screen, int x, int y, UIntPtr delay);
         [DllImport("libXtst.so.6")] static extern int XTestFakeButtonEvent(IntPtr display, uint button, bool press, UIntPtr delay);
+        [DllImport("libXtst.so.6")] static extern int XTestFakeKeyEvent(IntPtr display, uint keycode, bool press, UIntPtr delay);
+        [DllImport("libX11.so.6")] static extern uint XKeysymToKeycode(IntPtr display, UIntPtr keysym);
+        [DllImport("libX11.so.6")] static extern UIntPtr XStringToKeysym(string name);
         static IntPtr x11;
+
+        /// <summary>The user's keyboard, through the X server: presses and releases each key (X key names: "a", "7", "Return").</summary>
+        public static void Keys(params string[] names)
+        {
+            if (x11 == IntPtr.Zero) x11 = XOpenDisplay(null);
+            foreach (string name in names)
+            {
+                uint code = XKeysymToKeycode(x11, XStringToKeysym(name));
+                XTestFakeKeyEvent(x11, code, true, UIntPtr.Zero);
+                XTestFakeKeyEvent(x11, code, false, UIntPtr.Zero);
+                XFlush(x11);
+                Thread.Sleep(50);
+            }
+        }
 
         /// <summary>
         /// The user's mouse, through the X server (not on the UI thread): moves to p (screen

@@ -71,7 +71,7 @@ namespace BulkMailer.TreeViews
 			// The address grid is requeried only when the editor reports OK, because the lists may
 			// have changed.
 			if (frm.bOK) {
-				Program.fMainForm.ucAdressen1.grdAdressen.Requery();
+				Program.fMainForm.ucAdressen1.Requery();
 			}
 
 			frm.Dispose();

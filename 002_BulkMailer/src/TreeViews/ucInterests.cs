@@ -68,7 +68,7 @@ namespace BulkMailer.TreeViews
             Program.fMainForm.VisualStyleManager1.AddControl(frm, true);
             frm.ShowDialog(Program.fMainForm);
 			if (frm.bOK) {
-				Program.fMainForm.ucAdressen1.grdAdressen.Requery();
+				Program.fMainForm.ucAdressen1.Requery();
 			}
 
 			frm.Dispose();
