@@ -33,6 +33,22 @@ namespace BulkMailer.Tests
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Home, ".config"));
             // Monos Registry liegt im Home, das beim Start des Prozesses galt; sie kommt mit in das neue.
             typeof(Microsoft.Win32.Registry).Assembly.GetType("Microsoft.Win32.KeyHandler")?.GetField("user_store", BindingFlags.NonPublic | BindingFlags.Static)?.SetValue(null, Path.Combine(Home, ".mono", "registry"));
+            // Das Programm endet wie beim Benutzer, bevor der Testprozess es entlädt: sonst bricht Mono seinen
+            // UI-Thread mitten in der Nachrichtenschleife ab und gibt Fenster, Bilder und Schriften im Finalizer frei.
+            AppDomain.CurrentDomain.DomainUnload += (s, e) => End();
+            AppDomain.CurrentDomain.ProcessExit += (s, e) => End();
+        }
+
+        /// <summary>Closes the main window as the user does, answering its questions (message boxes with No).</summary>
+        static void Quit(Action<Form> answer) =>
+            Ui(() => Program.fMainForm.Close(), answer, DialogResult.No, until: () => !uiThread.IsAlive);
+
+        /// <summary>Ends a program still running when the test process ends (its windows are closed).</summary>
+        static void End()
+        {
+            if (uiThread == null || !uiThread.IsAlive || Program.fMainForm == null) return;
+            try { Quit(f => f.Close()); }
+            catch (Exception) { }
         }
 
         /// <summary>The main window, started once and shown with its profile opened.</summary>
@@ -120,7 +136,7 @@ namespace BulkMailer.Tests
         public static frmMain Restart(Action<Form> answer)
         {
             // Die Frage nach Microsoft 365 (9.0.4) mit Nein, sonst bleibt das Fenster offen.
-            Ui(() => Program.fMainForm.Close(), answer, DialogResult.No, until: () => !uiThread.IsAlive);
+            Quit(answer);
             uiThread = null;
             Program.fMainForm = null;
             // Mit dem Prozess endet auch die Sperre gegen eine zweite Instanz.
