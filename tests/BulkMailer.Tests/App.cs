@@ -84,7 +84,7 @@ namespace BulkMailer.Tests
                 string open = "";
                 Program.fMainForm.Invoke((Action)(() =>
                 {
-                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList()) { open += " " + f.GetType().Name; f.Close(); }
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList()) { open += " " + f.GetType().Name + " " + (f as KS.ErrorHandler.GlobalErrorHandlerForm)?.ErrorMessage; f.Close(); }
                 }));
                 throw new TimeoutException("a window blocked the UI thread:" + open);
             }
