@@ -267,12 +267,15 @@ public class AddressTests
 		});
 		Assert.Equal(1L, Convert.ToInt64(Scalar("select count(*) from Verteiler where Verteiler='B27 new'")));
 		App.Wait(() => App.Ui(() => { M.SelectTab(frmMain.enuTabPages.Addresses); return M.TabMain.SelectedIndex == 1; }));
-		string[] Tree(BulkMailer.TreeViews.GroupsBase t, string col) => App.Ui(() => ((Janus.Windows.GridEX.GridEX)typeof(BulkMailer.TreeViews.GroupsBase)
-			.GetField("GRD", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(t)).GetRows().Select(r => Convert.ToString(r.Cells[col].Value)).ToArray());
+		string[] Tree(BulkMailer.TreeViews.GroupsBase t, string col) => App.Ui(() => TreeGrid(t).GetRows().Select(r => Convert.ToString(r.Cells[col].Value)).ToArray());
 		Assert.Contains("Friends", Tree(M.ucGroups1, "Gruppe"));
 		Assert.Contains("B27 new", Tree(M.ucDistributions1, "Verteiler"));
 		Assert.Equal("B27 old", App.Ui(() => ((DataGridView)Uc.grdAdressen.GRD).Rows[RowOf(Uc.grdAdressen.GRD, "EMail", "a@b27.de")].Cells["Verteiler"].FormattedValue));
 	}
+
+	// Das Raster eines Navigator-Bereichs (Gruppen, Verteiler, Interessen).
+	static Janus.Windows.GridEX.GridEX TreeGrid(BulkMailer.TreeViews.GroupsBase tree) =>
+		(Janus.Windows.GridEX.GridEX)typeof(BulkMailer.TreeViews.GroupsBase).GetField("GRD", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(tree);
 
 	static string[] Shown() => App.Ui(() => Enumerable.Range(0, Uc.grdAdressen.GRD.RowCount)
 		.Select(i => Uc.grdAdressen.GRD.GetRow(i).Cells["EMail"].Value as string).ToArray());
@@ -289,7 +292,7 @@ public class AddressTests
 		AddAddress("out@b13.de");
 		Select();
 		var tree = M.ucDistributions1;
-		var grd = (Janus.Windows.GridEX.GridEX)typeof(BulkMailer.TreeViews.GroupsBase).GetField("GRD", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(tree);
+		var grd = TreeGrid(tree);
 		Func<int[]> ticked = () => App.Ui(() => grd.GetCheckedRows().Select(r => Convert.ToInt32(r.Cells["ID"].Value)).OrderBy(i => i).ToArray());
 		App.Ui(() =>
 		{

@@ -176,17 +176,17 @@ namespace BulkMailer.Tests
         [DllImport("libX11.so.6")] static extern uint XKeysymToKeycode(IntPtr display, UIntPtr keysym);
         [DllImport("libX11.so.6")] static extern UIntPtr XStringToKeysym(string name);
         static IntPtr x11;
+        static IntPtr X11 => x11 == IntPtr.Zero ? x11 = XOpenDisplay(null) : x11;
 
         /// <summary>The user's keyboard, through the X server: presses and releases each key (X key names: "a", "7", "Return").</summary>
         public static void Keys(params string[] names)
         {
-            if (x11 == IntPtr.Zero) x11 = XOpenDisplay(null);
             foreach (string name in names)
             {
-                uint code = XKeysymToKeycode(x11, XStringToKeysym(name));
-                XTestFakeKeyEvent(x11, code, true, UIntPtr.Zero);
-                XTestFakeKeyEvent(x11, code, false, UIntPtr.Zero);
-                XFlush(x11);
+                uint code = XKeysymToKeycode(X11, XStringToKeysym(name));
+                XTestFakeKeyEvent(X11, code, true, UIntPtr.Zero);
+                XTestFakeKeyEvent(X11, code, false, UIntPtr.Zero);
+                XFlush(X11);
                 Thread.Sleep(50);
             }
         }
@@ -197,14 +197,13 @@ namespace BulkMailer.Tests
         /// </summary>
         public static void Mouse(System.Drawing.Point p, params bool[] presses)
         {
-            if (x11 == IntPtr.Zero) x11 = XOpenDisplay(null);
-            XTestFakeMotionEvent(x11, -1, p.X, p.Y, UIntPtr.Zero);
-            XFlush(x11);
+            XTestFakeMotionEvent(X11, -1, p.X, p.Y, UIntPtr.Zero);
+            XFlush(X11);
             Thread.Sleep(200);
             foreach (bool press in presses)
             {
-                XTestFakeButtonEvent(x11, 1, press, UIntPtr.Zero);
-                XFlush(x11);
+                XTestFakeButtonEvent(X11, 1, press, UIntPtr.Zero);
+                XFlush(X11);
                 Thread.Sleep(100);
             }
         }
