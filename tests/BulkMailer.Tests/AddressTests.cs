@@ -215,8 +215,9 @@ public class AddressTests
 		Assert.Contains("single@b12.de", Shown());
 	}
 
-	// Listen-Editoren (EditListBase): ein Eintrag wird umbenannt, einer in der Neuzeile eingegeben; OK speichert beide,
-	// die danach betretene, leere Neuzeile nicht.
+	// Listen-Editoren (EditListBase): ein Eintrag wird umbenannt, zwei in der Neuzeile eingegeben, je mit Return; OK speichert
+	// alle drei, die danach angeklickte, leere Neuzeile nicht. Ein Eintrag, zweimal einzeln angeklickt, wird nicht bearbeitet:
+	// Entf löscht ihn.
 	[Theory]
 	[InlineData("mnuEditGruppen", "Gruppen", "Gruppe")]
 	[InlineData("mnuEditDistributions", "Verteiler", "Verteiler")]
@@ -224,29 +225,40 @@ public class AddressTests
 	public void ListEditorsSaveRenamedAndNewEntries(string cmd, string table, string col)
 	{
 		string tag = table.ToLower() + Guid.NewGuid().ToString("N").Substring(0, 6);
-		Exec("INSERT INTO " + table + " (" + col + (table == "Gruppen" ? ", AnredeArt) VALUES ('" + tag + "old', 0)" : ") VALUES ('" + tag + "old')"));
+		foreach (string name in new[] { "old", "gone" })
+			Exec("INSERT INTO " + table + " (" + col + (table == "Gruppen" ? ", AnredeArt) VALUES ('" + tag + name + "', 0)" : ") VALUES ('" + tag + name + "')"));
+		bool editing = true;
 		var texts = Cmd(cmd, f =>
 		{
 			var d = (EditListBase)f;
 			var dt = (System.Data.DataTable)typeof(EditListBase).GetField("DT", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(d);
 			dt.Select(col + "='" + tag + "old'")[0][col] = tag + "renamed";
-			// Mit Maus und Tastatur: Klick in die Neuzeile, Name, Return, Klick in die neue Neuzeile darunter.
+			// Mit Maus und Tastatur: zwei Klicks auf einen Eintrag, Entf; Klick in die Neuzeile, zwei Namen mit Return,
+			// Klick in die neue Neuzeile darunter.
 			var g = Ctl<DataGridView>(d, "GRD");
-			System.Drawing.Point NewRow() => App.Ui(() => { var r = g.GetCellDisplayRectangle(g.Columns[col].Index, g.NewRowIndex, false); return g.PointToScreen(new System.Drawing.Point(r.X + r.Width / 2, r.Y + r.Height / 2)); });
+			System.Drawing.Point At(Func<int> row) => App.Ui(() => { var r = g.GetCellDisplayRectangle(g.Columns[col].Index, row(), false); return g.PointToScreen(new System.Drawing.Point(r.X + r.Width / 2, r.Y + r.Height / 2)); });
 			System.Threading.Tasks.Task.Run(() =>
 			{
 				try
 				{
-					App.Mouse(NewRow(), true, false);
+					var gone = At(() => g.Rows.Cast<DataGridViewRow>().Single(r => r.Cells[col].Value as string == tag + "gone").Index);
+					App.Mouse(gone, true, false);
+					System.Threading.Thread.Sleep(1000);
+					App.Mouse(gone, true, false);
+					editing = App.Ui(() => g.IsCurrentCellInEditMode);
+					App.Keys("Delete");
+					App.Mouse(At(() => g.NewRowIndex), true, false);
 					App.Keys((tag + "new").Select(c => c.ToString()).Concat(new[] { "Return" }).ToArray());
-					App.Mouse(NewRow(), true, false);
+					App.Keys((tag + "next").Select(c => c.ToString()).Concat(new[] { "Return" }).ToArray());
+					App.Mouse(At(() => g.NewRowIndex), true, false);
 				}
 				finally { App.Ui(() => Press(d, "cmdOK")); }
 			});
 		});
 		Assert.True(texts.Count == 0, string.Join("|", texts));
-		Assert.Equal(2L, Convert.ToInt64(Scalar("select count(*) from " + table + " where " + col + " in ('" + tag + "renamed', '" + tag + "new')")));
-		Assert.Equal(0L, Convert.ToInt64(Scalar("select count(*) from " + table + " where " + col + " is null")));
+		Assert.False(editing);
+		Assert.Equal(3L, Convert.ToInt64(Scalar("select count(*) from " + table + " where " + col + " in ('" + tag + "renamed', '" + tag + "new', '" + tag + "next')")));
+		Assert.Equal(0L, Convert.ToInt64(Scalar("select count(*) from " + table + " where " + col + " is null or " + col + "='" + tag + "gone'")));
 	}
 
 	// Verteiler bearbeitet, bevor die Registerkarte Adressen je gezeigt wurde: danach zeigt der Navigator die Gruppen und
