@@ -617,6 +617,25 @@ public class AddressTests
 		Assert.Equal(0L, Convert.ToInt64(Scalar("select count(*) from Adressen where EMail in ('a@b7n.de', 'b@b7n.de') and Gender is not null")));
 		Assert.Equal(n + 1, App.Ui(() => Uc.grdAdressen.GRD.RowCount));
 		Assert.Equal(id, App.Ui(() => Convert.ToInt32(Uc.grdAdressen.GRD.GetRows().Single(r => r.Cells["EMail"].Value as string == "new@b7n.de").Cells["ID"].Value)));
+
+		// Mit der Tastatur in der Neuzeile (von der letzten Adresse mit der Pfeiltaste): Return übernimmt eine Adresse, die nächste
+		// kommt in eine neue Zeile; eine Zeile, die nicht verlassen wurde, wird beim Wechsel der Registerkarte (Mausklick) und beim
+		// Schließen des Hauptfensters gespeichert.
+		DataGridView grid = Uc.grdAdressen.GRD;
+		void ToNewRow() { App.Ui(() => { grid.CurrentCell = grid["EMail", grid.NewRowIndex - 1]; grid.Focus(); }); App.Keys("Down"); }
+		System.Drawing.Point Tab(int i) => App.Ui(() => { var r = M.TabMain.GetTabRect(i); return M.TabMain.PointToScreen(new System.Drawing.Point(r.X + r.Width / 2, r.Y + r.Height / 2)); });
+		string[] Typed(string text, string end) => text.Select(c => c.ToString()).Concat(new[] { end }).ToArray();
+		ToNewRow();
+		App.Keys(Typed("bone", "Return").Concat(Typed("btwo", "Tab")).ToArray());
+		App.Mouse(Tab(0), true, false);
+		App.Wait(() => Convert.ToInt64(Scalar("select count(*) from Adressen where EMail='btwo'")) == 1);
+		App.Mouse(Tab(1), true, false);
+		App.Wait(() => App.Ui(() => grid.Visible));
+		ToNewRow();
+		App.Keys(Typed("bthree", "Tab"));
+		App.Restart(f => f.Close());
+		Assert.Equal(new[] { 1L, 1L, 1L }, new[] { "bone", "btwo", "bthree" }.Select(n => Convert.ToInt64(Scalar("select count(*) from Adressen where EMail='" + n + "'"))).ToArray());
+		Assert.Equal(0L, Convert.ToInt64(Scalar("select count(*) from Adressen where EMail is null")));
 	}
 
 	// Ein "&" im Raster ist zu sehen: die Zelle "M & S" sieht anders aus als "M  S".
