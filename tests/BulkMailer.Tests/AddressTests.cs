@@ -65,6 +65,11 @@ public class AddressTests
 		typeof(KSGridMain).GetMethod("cmdEditGrid_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Uc.grdAdressen, new object[] { null, null });
 	}
 
+	// Die Mitte eines Rechtecks von c auf dem Bildschirm, für die Maus.
+	static System.Drawing.Point Middle(Control c, System.Drawing.Rectangle r) => c.PointToScreen(new System.Drawing.Point(r.X + r.Width / 2, r.Y + r.Height / 2));
+	// Die Tasten, die text tippen, dann die Taste end (X-Tastennamen für App.Keys).
+	static string[] Typed(string text, string end) => text.Select(c => c.ToString()).Concat(new[] { end }).ToArray();
+
 	static int RowOf(Janus.Windows.GridEX.GridEX g, string col, object value) =>
 		g.GetRows().Single(r => Equals(Convert.ToString(r.Cells[col].Value), Convert.ToString(value))).RowIndex;
 	static string[] Selected() => App.Ui(() => Uc.grdAdressen.GRD.SelectedItems.Cast<Janus.Windows.GridEX.GridEXSelectedItem>()
@@ -236,7 +241,7 @@ public class AddressTests
 			// Mit Maus und Tastatur: zwei Klicks auf einen Eintrag, Entf; Klick in die Neuzeile, zwei Namen mit Return,
 			// Klick in die neue Neuzeile darunter.
 			var g = Ctl<DataGridView>(d, "GRD");
-			System.Drawing.Point At(Func<int> row) => App.Ui(() => { var r = g.GetCellDisplayRectangle(g.Columns[col].Index, row(), false); return g.PointToScreen(new System.Drawing.Point(r.X + r.Width / 2, r.Y + r.Height / 2)); });
+			System.Drawing.Point At(Func<int> row) => App.Ui(() => Middle(g, g.GetCellDisplayRectangle(g.Columns[col].Index, row(), false)));
 			System.Threading.Tasks.Task.Run(() =>
 			{
 				try
@@ -248,8 +253,7 @@ public class AddressTests
 					editing = App.Ui(() => g.IsCurrentCellInEditMode);
 					App.Keys("Delete");
 					App.Mouse(At(() => g.NewRowIndex), true, false);
-					App.Keys((tag + "new").Select(c => c.ToString()).Concat(new[] { "Return" }).ToArray());
-					App.Keys((tag + "next").Select(c => c.ToString()).Concat(new[] { "Return" }).ToArray());
+					App.Keys(Typed(tag + "new", "Return").Concat(Typed(tag + "next", "Return")).ToArray());
 					App.Mouse(At(() => g.NewRowIndex), true, false);
 				}
 				finally { App.Ui(() => Press(d, "cmdOK")); }
@@ -623,8 +627,7 @@ public class AddressTests
 		// Schließen des Hauptfensters gespeichert.
 		DataGridView grid = Uc.grdAdressen.GRD;
 		void ToNewRow() { App.Ui(() => { grid.CurrentCell = grid["EMail", grid.NewRowIndex - 1]; grid.Focus(); }); App.Keys("Down"); }
-		System.Drawing.Point Tab(int i) => App.Ui(() => { var r = M.TabMain.GetTabRect(i); return M.TabMain.PointToScreen(new System.Drawing.Point(r.X + r.Width / 2, r.Y + r.Height / 2)); });
-		string[] Typed(string text, string end) => text.Select(c => c.ToString()).Concat(new[] { end }).ToArray();
+		System.Drawing.Point Tab(int i) => App.Ui(() => Middle(M.TabMain, M.TabMain.GetTabRect(i)));
 		ToNewRow();
 		App.Keys(Typed("bone", "Return").Concat(Typed("btwo", "Tab")).ToArray());
 		App.Mouse(Tab(0), true, false);
@@ -669,8 +672,7 @@ public class AddressTests
 		{
 			DataGridView g = Uc.grdAdressen.GRD;
 			EditInGrid();
-			var r = g.GetCellDisplayRectangle(g.Columns["EMail"].Index, -1, false);
-			return g.PointToScreen(new System.Drawing.Point(r.X + r.Width / 2, r.Y + r.Height / 2));
+			return Middle(g, g.GetCellDisplayRectangle(g.Columns["EMail"].Index, -1, false));
 		});
 		App.Mouse(header, true, false);
 		App.Wait(() => App.Ui(() => ((System.Data.DataView)((DataGridView)Uc.grdAdressen.GRD).DataSource).Sort.Contains("EMail")));
