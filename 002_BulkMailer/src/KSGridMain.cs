@@ -1085,27 +1085,27 @@ namespace BulkMailer
 			{
 				DataSet LocDS = new DataSet();
 				object RowID = CurrentValue(pIDColumn);
-				// The position in the view sorted by the ID column is also used as the start
-				// record of the adapter's Fill. Fill(ds, start, 1) skips that many rows of the
-				// select result and takes one. This only finds the same record when the select
-				// returns rows in the same ID order.
-				int row = DS.Tables[0].DefaultView.Find(RowID);
-
+				// The select result is loaded and the current record is picked from it by its
+				// key, so the order in which the select returns rows does not matter.
 				switch (ConnectionType)
 				{
 					case ConnectionTypes.ctOLEDB:
-						daOLEDB.Fill(LocDS, row, 1, "Table");
+						daOLEDB.Fill(LocDS, "Table");
 						break;
 					case ConnectionTypes.ctSQLServer:
-						daSQL.Fill(LocDS, row, 1, "Table");
+						daSQL.Fill(LocDS, "Table");
 						break;
 					case ConnectionTypes.ctODBC:
-						daODBC.Fill(LocDS, row, 1, "Table");
+						daODBC.Fill(LocDS, "Table");
 						break;
 				}
+				DataTable LocTable = LocDS.Tables[0];
+				LocTable.PrimaryKey = new DataColumn[] {LocTable.Columns[pIDColumn]};
+				DataRow LocRow = LocTable.Rows.Find(RowID);
 				// preserveChanges is false, so the fetched values overwrite local edits of the
 				// row. Merge matches rows by the primary key that OpenSQL sets.
-				DS.Merge(LocDS, false, MissingSchemaAction.Ignore);
+				if (LocRow != null)
+					DS.Merge(new DataRow[] {LocRow}, false, MissingSchemaAction.Ignore);
 				LocDS.Dispose();
 			}
 			GRD.Refetch();
@@ -1268,10 +1268,10 @@ namespace BulkMailer
 						SqlCommandBuilder cmdBuild2 = new SqlCommandBuilder(daSQL);
                         break;
 				}
-				if (DS.Tables.Count > 0)
+				if (DS.Tables.Count > 0 && pIDColumn != "")
 				{
 					// The key, AutoIncrement and sort order are needed by later steps.
-					// DefaultView.Find in RequeryCurrentRow searches on the sort column, Merge
+					// The view is sorted by the key, Merge in RequeryCurrentRow
 					// matches rows by the primary key, and new grid rows get a local key until the
 					// identity is read back in RowUpdated.
 					DS.Tables[0].PrimaryKey = new DataColumn[] {DS.Tables[0].Columns[pIDColumn]};
