@@ -127,16 +127,19 @@ namespace BulkMailer
 			int I;
 			string sa;
 			bool bFirstLine=true;
+			bool bSoftBreak=false;
 
 			foreach(string sLine in arrLines)
 			{
-				if(!bFirstLine){MS.WriteByte((byte)Strings.Asc('\r'));MS.WriteByte((byte)Strings.Asc('\n'));}
+				if(!bFirstLine && !bSoftBreak){MS.WriteByte((byte)Strings.Asc('\r'));MS.WriteByte((byte)Strings.Asc('\n'));}
+				bSoftBreak=false;
 				bytea=System.Text.Encoding.UTF8.GetBytes(sLine);
 				for(I=0;I< bytea.Length;I++)
 				{
 					if(bytea[I]==61) // '='
 					{
 						int Dec=0;
+						if(I==bytea.Length-1){bSoftBreak=true;continue;}
 
 						try 
 						{
