@@ -232,6 +232,13 @@ namespace BulkMailer
                         var cssContent = await resp.Content.ReadAsStringAsync().ConfigureAwait(false);
                         if (!string.IsNullOrEmpty(cssContent))
                         {
+                            var cssBase = new Uri(absUrl);
+                            cssContent = CssUrlRegex.Replace(cssContent, match =>
+                            {
+                                var resolvedCss = ResolvePossibleUri(match.Groups[2].Value.Trim(), cssBase);
+                                if (resolvedCss == null) return match.Value;
+                                return $"url(\"{resolvedCss}\")";
+                            });
                             sb.AppendLine($"/* Embedded from: {absUrl} */");
                             sb.AppendLine(cssContent);
                         }
@@ -240,17 +247,18 @@ namespace BulkMailer
                 catch (TaskCanceledException) { }
                 catch (Exception) { }
 
-                // The link is removed even when its download failed. All downloaded CSS goes into
-                // one <style> at the end of the head, in link order.
+                // The link is removed even when its download failed. Each downloaded stylesheet
+                // goes into its own <style> at the end of the head, in link order.
                 link.Remove();
-            }
 
-            if (sb.Length > 0)
-            {
-                var style = document.CreateElement("style");
-                style.TextContent = sb.ToString();
-                var head = document.Head ?? document.QuerySelector("head") ?? document.DocumentElement;
-                head?.AppendChild(style);
+                if (sb.Length > 0)
+                {
+                    var style = document.CreateElement("style");
+                    style.TextContent = sb.ToString();
+                    var head = document.Head ?? document.QuerySelector("head") ?? document.DocumentElement;
+                    head?.AppendChild(style);
+                    sb.Clear();
+                }
             }
         }
 
@@ -345,7 +353,7 @@ namespace BulkMailer
                 return raw;
             }
 
-            if (Uri.TryCreate(raw, UriKind.Absolute, out var absolute))
+            if (!raw.StartsWith("/") && Uri.TryCreate(raw, UriKind.Absolute, out var absolute))
                 return absolute.ToString();
 
             try
