@@ -262,8 +262,9 @@ namespace BulkMailer.Outbox
         public bool AttachAndReplaceImagesZap(string html)
         {
             // State is reset on each call, so a parser can run on more than one body; the
-            // content-ID cache m_CA is not reset and keeps growing.
+            // content-ID cache m_CA is reset as well.
             SbHtmlBody = new StringBuilder();
+            m_CA = new FileCacheCollection();
             m_AttachedImageCount = 0;
             m_InlineImages.Clear();
 
