@@ -29,8 +29,8 @@ namespace BulkMailer
 			try
 			{
 				objAdapter = new OleDbDataAdapter();
-				// Only the group table pulls primary-key schema, so repeated fills merge rows by
-				// key instead of appending duplicates.
+				// Primary-key schema is pulled, so repeated fills merge rows by key instead of
+				// appending duplicates.
 				objAdapter.MissingSchemaAction = MissingSchemaAction.AddWithKey;
 				objCommand = new OleDbCommand(StrSQL, DBConn);
 				objAdapter.SelectCommand = objCommand;
@@ -67,8 +67,9 @@ namespace BulkMailer
 			try
 			{
 				objAdapter = new OleDbDataAdapter();
-				// No key schema is requested here, so calling this twice on the same DataSet can
-				// append the rows again.
+				// Key schema is requested here, so calling this twice on the same DataSet merges
+				// rows by key instead of appending them again.
+				objAdapter.MissingSchemaAction = MissingSchemaAction.AddWithKey;
 				objCommand = new OleDbCommand(StrSQL, DBConn);
 				objAdapter.SelectCommand = objCommand;
 				
@@ -100,6 +101,7 @@ namespace BulkMailer
 			try
 			{
 				objAdapter = new OleDbDataAdapter();
+				objAdapter.MissingSchemaAction = MissingSchemaAction.AddWithKey;
 				objCommand = new OleDbCommand(StrSQL, DBConn);
 				objAdapter.SelectCommand = objCommand;
 				
