@@ -420,6 +420,10 @@ namespace BulkMailer
                         }
                     }
                 }
+                else
+                {
+                    break;
+                }
                 i = Strings.InStr(i + SearchField.Length, S, C_FIELD_LEFT);
             }
 	
@@ -488,6 +492,10 @@ namespace BulkMailer
                         }
                     }
 
+                }
+                else
+                {
+                    break;
                 }
 
                 i = Strings.InStr(i + SearchField.Length, S, C_FIELD_LEFT);
