@@ -103,7 +103,7 @@ namespace BulkMailer
 				{
 					V1 = Strings.StrLeft(Vorname, PosA - 1).Trim();
 					V2 = Strings.StrMid(Vorname, Strings.InStr(Vorname, " ") + 1).Trim();
-					if (V1.Length > 2) Vorname = V1;
+					if (V1.Length > 2 && !V1.EndsWith(".")) Vorname = V1;
 					else if (V2.Length > 2) Vorname = V2;
 					else return Genders.unknown;
 				}
