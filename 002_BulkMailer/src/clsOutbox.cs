@@ -216,6 +216,8 @@ namespace BulkMailer
         /// </summary>
         public void ClearOutbox()
         {
+            CurrentDir = "";
+            CurrentDirCount = 0;
             try
             {
                 foreach (string SubDir in Directory.GetDirectories(Strings.BackSlash(pOutboxDir, true)))
