@@ -332,7 +332,9 @@ namespace BulkMailer
 			if (APOP) {
 				string strPOPTimestamp = null;
 				//Divide the timestamp and look good
-				strPOPTimestamp = StrMid(p_ConnectResponse, 5);
+				int iStampStart = p_ConnectResponse.IndexOf('<');
+				int iStampEnd = iStampStart < 0 ? -1 : p_ConnectResponse.IndexOf('>', iStampStart);
+				strPOPTimestamp = (iStampEnd > iStampStart) ? p_ConnectResponse.Substring(iStampStart, iStampEnd - iStampStart + 1) : "";
 				string[] S = SplitLines(strPOPTimestamp);
 				strPOPTimestamp = S[0];
 				if (strPOPTimestamp.Trim() != "") {
@@ -505,9 +507,11 @@ namespace BulkMailer
 				return false;
 			}
 
-			if (! SaveTextFile(FName, pMessage, false, System.Text.Encoding.GetEncoding(1252)))
+			if (! SaveTextFile(FName, pMessage, false, System.Text.Encoding.GetEncoding(1252))) {
                 if (this.MyError != null)
 				    this.MyError(TextFileLastErrorDescription);
+				return false;
+			}
 			return true;
 		}
 
