@@ -105,7 +105,7 @@ namespace BulkMailer
 				msgStream = new System.IO.MemoryStream(System.Text.Encoding.ASCII.GetBytes(strMsg));
 			}
 
-			System.IO.StreamReader sr = new System.IO.StreamReader(msgStream);
+			System.IO.StreamReader sr = new System.IO.StreamReader(msgStream, this.b8BitMime ? System.Text.Encoding.GetEncoding(1252) : System.Text.Encoding.ASCII);
 
 			while (sr.Peek() >= 0) {
 				string SingleLine = sr.ReadLine();
@@ -187,7 +187,6 @@ namespace BulkMailer
 			
 				if (networkStream.DataAvailable) {
 					Sleep(SleepMilli);
-					pLastResponse = "";
 					bool bWaitAgain = false;
 					do {
 						try {
@@ -570,7 +569,7 @@ namespace BulkMailer
 				//Use PLAIN
 				if (IsAuthSupported("PLAIN")) {
 					byte str = 0;
-					byte[] Auth = new byte[strUser.Length + strPassword.Length + 2 + 1];
+					byte[] Auth = new byte[strUser.Length + strPassword.Length + 2];
 					//Convert user & password
 					i = 0;
 					Auth[i] = str;
