@@ -479,7 +479,7 @@ namespace BulkMailer
 
                 if (BCCHTML.BCCList.Count > 0)
                 {
-                    AppendMailToDBTempSQL(Program.Project.optSender, "", BCCHTML.Betreff, BCCHTML.Nachricht, BCCHTML.Plaintext, ref BCCHTML.vAttachments, 2, BCC, true);
+                    AppendMailToDBTempSQL(Program.Project.optSender, "", BCCHTML.Betreff, BCCHTML.Nachricht, BCCHTML.Plaintext, ref BCCHTML.vAttachments, BCCHTML.MessageType, BCC, true);
                 }
             }
 
