@@ -90,7 +90,7 @@ namespace BulkMailer
                     try
                     {
                         // ID is an int, so the number joined into the SQL text is always numeric.
-                        Sql = "SELECT Count(*) As Anzahl from Adressen2Verteiler Having (VerteilerID=" + ID.ToString() + ")";
+                        Sql = "SELECT Count(*) As Anzahl from Adressen2Verteiler Where (VerteilerID=" + ID.ToString() + ")";
                         Rows = Rows + Program.AddressDB.ExecuteScalar(Sql).SafeInt();
                     }
                     catch (Exception exc)
