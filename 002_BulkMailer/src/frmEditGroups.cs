@@ -113,7 +113,7 @@ namespace BulkMailer
                     {
                         // This counts addresses whose Gruppe column points at this group; the ID
                         // comes from an int, so the SQL text only ever holds a number.
-                        Sql = "SELECT Count(ID) As Anzahl from Adressen Having (Gruppe=" + ID.ToString() + ")";
+                        Sql = "SELECT Count(ID) As Anzahl from Adressen Where (Gruppe=" + ID.ToString() + ")";
                         Rows = Rows + Program.AddressDB.ExecuteScalar(Sql).SafeInt();
                     }
                     catch (Exception exc)
