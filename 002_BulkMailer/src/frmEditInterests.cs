@@ -84,7 +84,7 @@ namespace BulkMailer
                     try
                     {
                         // The ID is an int, so only a number goes into this SQL text.
-                        Sql = "SELECT Count(*) As Anzahl from Adressen2Interessen Having (InteresseID=" + ID.ToString() + ")";
+                        Sql = "SELECT Count(*) As Anzahl from Adressen2Interessen Where (InteresseID=" + ID.ToString() + ")";
                         Rows = Rows + Program.AddressDB.ExecuteScalar(Sql).SafeInt();
                     }
                     catch (Exception exc)
