@@ -335,7 +335,7 @@ namespace BulkMailer
 
 		    try
       		{
-		        command.CommandText = "SELECT Count(ID) As Anzahl from Adressen Having (Gruppe=?)";
+		        command.CommandText = "SELECT Count(ID) As Anzahl from Adressen WHERE (Gruppe=?)";
 		        command.Parameters.Clear();
 		        command.Parameters.AddWithValue("@Gruppe", gruppe);
 		        // A result that cannot be read as an integer counts as 0 addresses for that group.
