@@ -8,6 +8,10 @@ namespace BulkMailer
 	{
 		private TextEditorControl editor;
 		private FindReplaceOptions options;
+		private int lastMatchOffset = -1;
+		private int lastMatchLength;
+		private int scopeStart;
+		private int scopeLength;
 		private System.ComponentModel.Container components = null;
 		internal System.Windows.Forms.Label Label1;
 		internal System.Windows.Forms.Label Label2;
@@ -325,11 +329,26 @@ namespace BulkMailer
 			}
 			int selectionStart = 0;
 			int selectionLength = text.Length;
+			bool scoped = false;
 			if (opt.SearchInSelection && editor.ActiveTextAreaControl.TextArea.SelectionManager.HasSomethingSelected)
 			{
 				var selectionRange = editor.ActiveTextAreaControl.TextArea.SelectionManager.SelectionCollection[0];
 				selectionStart = editor.Document.PositionToOffset(selectionRange.StartPosition);
 				selectionLength = editor.Document.PositionToOffset(selectionRange.EndPosition) - selectionStart;
+				scoped = true;
+				if (selectionStart == this.lastMatchOffset && selectionLength == this.lastMatchLength && this.scopeStart + this.scopeLength <= text.Length)
+				{
+					// The selection is the previous hit, so the search goes on from the caret
+					// inside the range that was selected originally.
+					selectionStart = this.scopeStart;
+					selectionLength = this.scopeLength;
+					startOffset = textArea.Caret.Offset;
+				}
+				else
+				{
+					this.scopeStart = selectionStart;
+					this.scopeLength = selectionLength;
+				}
 				text = text.Substring(selectionStart, selectionLength);
 				// From here, startOffset is relative to the selected substring. The match index is
 				// shifted back by selectionStart when it is turned into a document position.
@@ -372,7 +391,9 @@ namespace BulkMailer
 				ICSharpCode.TextEditor.TextLocation position = editor.Document.OffsetToPosition(adjustedIndex);
 				ICSharpCode.TextEditor.TextLocation position2 = editor.Document.OffsetToPosition(adjustedIndex + opt.FindText.Length);
 				editor.ActiveTextAreaControl.SelectionManager.SetSelection(position, position2);
-				editor.ActiveTextAreaControl.Caret.Position = position2;
+				editor.ActiveTextAreaControl.Caret.Position = opt.SearchUp ? position : position2;
+				this.lastMatchOffset = scoped ? adjustedIndex : -1;
+				this.lastMatchLength = opt.FindText.Length;
 				editor.ActiveTextAreaControl.ScrollTo(position2.Line);
 				editor.Refresh();
 				result.Count = 1;
