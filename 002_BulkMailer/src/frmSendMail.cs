@@ -157,6 +157,8 @@ namespace BulkMailer
 
 		private bool m_traceFlag;
 
+		private readonly object m_OutboxDBLock = new object();
+
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public bool SendImmediate { get; set; }
 
@@ -1021,6 +1023,7 @@ namespace BulkMailer
 								if (Program.License == Program.enuLicense.Full || Program.License == Program.enuLicense.UpgradeDemo)
 								{
 									OleDbDataReader oleDbDataReader = null;
+									Monitor.Enter(m_OutboxDBLock);
 									try
 									{
 										oleDbDataReader = Program.ExecuteSQLDataReader(Program.OutboxDB.DBConn, "select * from Attachments WHERE MailID=" + dataRow["ID"]?.ToString());
@@ -1058,6 +1061,7 @@ namespace BulkMailer
 									finally
 									{
 										oleDbDataReader?.Dispose();
+										Monitor.Exit(m_OutboxDBLock);
 									}
 								}
 								else
@@ -1203,7 +1207,10 @@ namespace BulkMailer
 					}
 					try
 					{
-						oleDbCommand.ExecuteNonQuery();
+						lock (m_OutboxDBLock)
+						{
+							oleDbCommand.ExecuteNonQuery();
+						}
 					}
 					catch (Exception ex)
 					{
@@ -1421,9 +1428,9 @@ namespace BulkMailer
 					return await StartConsumerTask();
 				}).ContinueWith(delegate(Task<bool> t)
 				{
-					// t.Result rethrows if the consumer faulted; EndMailing runs only when it
-					// finishes normally.
-					EndMailing(t.Result);
+					// A consumer that did not finish normally counts as a failed run, so
+					// EndMailing always runs.
+					EndMailing(t.Status == TaskStatus.RanToCompletion && t.Result);
 				});
 				break;
 			}
@@ -1466,9 +1473,12 @@ namespace BulkMailer
 		{
 			string[] recipients = null;
 			bool OK = true;
-			PBCurrent.Minimum = 0;
-			PBCurrent.Maximum = 100;
-			PBCurrent.Value = 0;
+			SynchronizedInvoke.Invoke(this, new Action(delegate
+			{
+				PBCurrent.Minimum = 0;
+				PBCurrent.Maximum = 100;
+				PBCurrent.Value = 0;
+			}));
 			if (QE.BCC != "")
 			{
 				recipients = QE.BCC.Split(';');
