@@ -22,7 +22,7 @@ namespace BulkMailer
 			{
 				// Any failure, such as a missing key or a value that is not an int, lands in the
 				// catch and is read as "proxy off".
-				int iRetVal = (int)(Registry.CurrentConfig.OpenSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Internet Settings").GetValue("ProxyEnable", 0));
+				int iRetVal = (int)(Registry.CurrentUser.OpenSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Internet Settings").GetValue("ProxyEnable", 0));
 				return iRetVal != 0;
 			}
 			catch (Exception ex)
@@ -37,7 +37,7 @@ namespace BulkMailer
 			{
 				// A missing key or a value that is not a string also yields "", so callers cannot
 				// tell "no proxy" apart from "unreadable".
-				string sRetVal = (string)(Registry.CurrentConfig.OpenSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Internet Settings").GetValue("ProxyServer", ""));
+				string sRetVal = (string)(Registry.CurrentUser.OpenSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Internet Settings").GetValue("ProxyServer", ""));
 				return sRetVal;
 			}
 			catch (Exception ex)
