@@ -581,7 +581,11 @@ namespace BulkMailer
 
 				BeforeExternDB();
 
-				bool resOK = ext2.LoadExternDB(Program.Project.dbAdressenPath);
+				bool resOK = ext2.LoadExternDB(Filename);
+				if (resOK == true)
+				{
+					Program.Project.dbAdressenPath = Filename;
+				}
 
 				// On a failed load the partial dataset is dropped, so that AfterExternalOpen2
 				// shows the error state.
