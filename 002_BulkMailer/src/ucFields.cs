@@ -131,7 +131,7 @@ namespace BulkMailer
         /// </summary>
         private void lvFields_MouseDown(object sender, MouseEventArgs e)
         {
-            if (lvFields.SelectedIndex >= 0)
+            if (lvFields.SelectedIndex >= 0 && e.Clicks == 1)
             {
                 // For example, "Last name" becomes "[Last name]", and the HTML form becomes
                 // "[Last&nbsp;name]". Without &nbsp;, HTML editors may collapse the space or wrap
