@@ -104,7 +104,11 @@ namespace BulkMailer.BL
             InitSQL();
 
             // Addresses in the deleted group are moved to group 1 first, so none keeps an ID that
-            // no longer exists. Deleting group 1 itself still empties it.
+            // no longer exists. Group 1 itself is not deleted, since it is where they go.
+            if (GroupID == 1)
+            {
+                return 0;
+            }
             pDB.ExecuteUpdateSQL("update Adressen Set Gruppe=1 where Gruppe=" + GroupID.ToString());
 
             // Both statements share the current transaction, if one is open, so they commit or
