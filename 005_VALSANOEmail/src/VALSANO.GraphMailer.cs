@@ -15,7 +15,7 @@ namespace VALSANO.Email
     /// </summary>
     public class GraphMailer : IMailTransport
     {
-        private readonly HttpClient httpClient;
+        private HttpClient httpClient;
         private readonly string accessToken;
         public event VALSANO.Email.SMTP.ProgressEventHandler Progress;
 
@@ -55,6 +55,15 @@ namespace VALSANO.Email
         /// </summary>
         public bool Connect(string Server, int Port, bool bLogIn, string Username, string Password, string LocalName)
         {
+            if (!Connected)
+            {
+                this.httpClient = new HttpClient
+                {
+                    BaseAddress = new Uri("https://graph.microsoft.com/v1.0/")
+                };
+                this.httpClient.DefaultRequestHeaders.Authorization =
+                    new AuthenticationHeaderValue("Bearer", this.accessToken);
+            }
             Connected = true;
             return true;
         }
@@ -62,8 +71,8 @@ namespace VALSANO.Email
         public void Disconnect()
         {
             Connected = false;
-            // The HttpClient is disposed here and never recreated, so an instance cannot send
-            // again after Disconnect, Cancel or Reset.
+            // The HttpClient is disposed here and only recreated by Connect, so an instance cannot
+            // send again after Disconnect, Cancel or Reset until Connect is called.
             httpClient.Dispose();
         }
 
