@@ -628,11 +628,13 @@ namespace VALSANO.Email
 
         if (APOP)
         {
-           //Test for timestamp
-           string TimeStamp = Strings.StrMid(m_ConnectResponse,5);
+           //Test for timestamp: the digest is taken over the bracketed part of the greeting
+           int StampStart = m_ConnectResponse.IndexOf('<');
+           int StampEnd = StampStart < 0 ? -1 : m_ConnectResponse.IndexOf('>', StampStart);
+           string TimeStamp = StampEnd > StampStart ? m_ConnectResponse.Substring(StampStart, StampEnd - StampStart + 1) : "";
            TimeStamp = Strings.SplitLines(TimeStamp)[0];
 
-           // If the greeting text is empty, APOP is skipped. If sending APOP fails or the server
+           // If the greeting has no timestamp, APOP is skipped. If sending APOP fails or the server
            // answers -ERR, the code falls through to USER/PASS below.
            if (!string.IsNullOrEmpty(TimeStamp.Trim()))
            {
@@ -786,11 +788,12 @@ namespace VALSANO.Email
       public bool RETR (int ID, string FName)
       {
           if (RETR (ID) == false) return false;
-          // The message is written using code page 1252. A failed save is only reported through
-          // MyError; the return value reflects the retrieval.
+          // The message is written using code page 1252. A failed save is reported through
+          // MyError and returns false, so the caller does not delete the mail on the server.
           if (TextFile.SaveTextFile(FName, m_Message, false, Encoding.GetEncoding(1252)) == false)
           {
              if (MyErrorEvent != null) MyErrorEvent(TextFile.TextFileLastErrorDescription);
+             return false;
           }
 
           return true;
