@@ -60,8 +60,6 @@ namespace System.Data.OleDb
             Match u = Regex.Match(s, @"^update\s+(\w+)\s+set\b(.*?)(\bwhere\b.*)?$", I);
             if (u.Success)
                 s = s.Substring(0, u.Groups[2].Index) + Regex.Replace(u.Groups[2].Value, @"\b" + u.Groups[1].Value + @"\.", "", I) + u.Groups[3].Value;
-            if (!Regex.IsMatch(s, @"\b(group\s+by|where)\b", I))
-                s = Regex.Replace(s, @"\bhaving\b", "WHERE", I);
             if (Regex.IsMatch(s, @"^(create|alter)\s+table\b", I))
             {
                 s = Regex.Replace(s, @"\s+with\s+compression\b", "", I);
