@@ -222,7 +222,7 @@ public class AddressTests
 
 	// Listen-Editoren (EditListBase): ein Eintrag wird umbenannt, zwei in der Neuzeile eingegeben, je mit Return; OK speichert
 	// alle drei, die danach angeklickte, leere Neuzeile nicht. Ein Eintrag, zweimal einzeln angeklickt, wird nicht bearbeitet:
-	// Entf löscht ihn.
+	// Entf löscht ihn nach der Frage, ob seine eine zugeordnete Adresse mitgehen soll.
 	[Theory]
 	[InlineData("mnuEditGruppen", "Gruppen", "Gruppe")]
 	[InlineData("mnuEditDistributions", "Verteiler", "Verteiler")]
@@ -231,7 +231,14 @@ public class AddressTests
 	{
 		string tag = table.ToLower() + Guid.NewGuid().ToString("N").Substring(0, 6);
 		foreach (string name in new[] { "old", "gone" })
+		{
 			Exec("INSERT INTO " + table + " (" + col + (table == "Gruppen" ? ", AnredeArt) VALUES ('" + tag + name + "', 0)" : ") VALUES ('" + tag + name + "')"));
+			// Je Eintrag eine zugeordnete Adresse: vor dem Löschen fragt der Editor nach der einen des gelöschten.
+			object id = Scalar("select ID from " + table + " where " + col + "='" + tag + name + "'");
+			int adr = AddAddress(tag + name + "@x.de");
+			Exec(table == "Gruppen" ? "UPDATE Adressen SET Gruppe=" + id + " WHERE ID=" + adr
+				: "INSERT INTO Adressen2" + table + " (AdresseID, " + (table == "Verteiler" ? "VerteilerID" : "InteresseID") + ") VALUES (" + adr + ", " + id + ")");
+		}
 		bool editing = true;
 		var texts = Cmd(cmd, f =>
 		{
@@ -252,6 +259,7 @@ public class AddressTests
 					App.Mouse(gone, true, false);
 					editing = App.Ui(() => g.IsCurrentCellInEditMode);
 					App.Keys("Delete");
+					App.Wait(() => App.Ui(() => g.Rows.Cast<DataGridViewRow>().All(r => r.Cells[col].Value as string != tag + "gone")));
 					App.Mouse(At(() => g.NewRowIndex), true, false);
 					App.Keys(Typed(tag + "new", "Return").Concat(Typed(tag + "next", "Return")).ToArray());
 					App.Mouse(At(() => g.NewRowIndex), true, false);
@@ -259,7 +267,7 @@ public class AddressTests
 				finally { App.Ui(() => Press(d, "cmdOK")); }
 			});
 		});
-		Assert.True(texts.Count == 0, string.Join("|", texts));
+		Assert.Equal(new[] { string.Format(BulkMailer.Properties.Resources.GAS7, 1) }, texts);
 		Assert.False(editing);
 		Assert.Equal(3L, Convert.ToInt64(Scalar("select count(*) from " + table + " where " + col + " in ('" + tag + "renamed', '" + tag + "new', '" + tag + "next')")));
 		Assert.Equal(0L, Convert.ToInt64(Scalar("select count(*) from " + table + " where " + col + " is null or " + col + "='" + tag + "gone'")));

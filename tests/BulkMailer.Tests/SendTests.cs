@@ -111,10 +111,11 @@ namespace BulkMailer.Tests
         public void CompileMailing_PutsOnePersonalisedMailPerAddressIntoTheOutbox()
         {
             Addresses("anna@example.org", "bert@example.org", "anna@example.org", "");
-            var texts = Compile("Hallo [First name]");
+            // Eine Klammer ohne Gegenstück bleibt stehen.
+            var texts = Compile("Hallo [First name] [");
             Assert.Equal(2, Count(Program.OutboxDB, "SELECT COUNT(*) FROM Mails WHERE TempGUID IS NULL"));
             Assert.Contains(texts, t => t.Contains("1 addresses had no e-mail address") && t.Contains("1 duplicate addresses were left out"));
-            string body = (string)App.Sql(Program.OutboxDB, "SELECT BodyFilePath FROM Mails WHERE EMail=? AND Betreff=?", "bert@example.org", "Hallo Bert");
+            string body = (string)App.Sql(Program.OutboxDB, "SELECT BodyFilePath FROM Mails WHERE EMail=? AND Betreff=?", "bert@example.org", "Hallo Bert [");
             Assert.Contains("Dear Ms. Muster", App.Ui(() => new clsOutbox().GetBody(body)));
         }
 
