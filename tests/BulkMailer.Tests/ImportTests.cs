@@ -213,6 +213,13 @@ public class ImportTests : TestDb
 		Assert.Equal(2, App.Ui(() => Program.UDB.DS.Tables[0].Rows.Count));
 		App.Wait(() => App.Ui(() => { main.SelectTab(frmMain.enuTabPages.Addresses); return main.TabMain.SelectedIndex == 1; }));
 		Assert.Equal(Janus.Windows.UI.InheritableBoolean.False, App.Ui(() => main.ucAdressen1.grdAdressen.cmdNewRecord.Visible));
+		// Eine andere .bmx über Datei > Öffnen: geladen wird die gewählte.
+		string other = Path.Combine(Dir, "other.bmx");
+		File.WriteAllText(Path.Combine(Dir, "c.csv"), "Email;Name\r\nc@x.de;Carl\r\n");
+		File.WriteAllText(other, File.ReadAllText(bmx).Replace("a.csv", "c.csv"));
+		Run("mnuOpenAddressDB_Click", Pick(other));
+		Assert.Equal(1, App.Ui(() => Program.UDB.DS.Tables[0].Rows.Count));
+		Assert.Equal(other, Program.Project.dbAdressenPath);
 	}
 
 	[Fact]
