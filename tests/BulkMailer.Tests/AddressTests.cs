@@ -7,7 +7,7 @@ using BulkMailer;
 using BulkMailer.Tests;
 using Xunit;
 
-// Jobs B of the internal address database, started from frmMain's commands; dialogs answered as a user would.
+// Commands of the internal address database, started from frmMain's commands; dialogs answered as a user would.
 public class AddressTests
 {
 	static frmMain M => App.Main;
@@ -84,7 +84,7 @@ public class AddressTests
 	[Fact]
 	public void NewAddressSearchesFirstThenSavesTheForm()
 	{
-		Exec("INSERT INTO Verteiler (Verteiler) VALUES ('B5 list')");
+		Exec("INSERT INTO Verteiler (Verteiler) VALUES ('Search list')");
 		Cmd("mnuAddressNew", f =>
 		{
 			if (f is frmDBSElectDlg d)
@@ -137,7 +137,7 @@ public class AddressTests
 	[Fact]
 	public void MoveToGroupSetsTheGroupOfTheSelection()
 	{
-		Exec("INSERT INTO Gruppen (Gruppe, AnredeArt) VALUES ('B8 group', 0)");
+		Exec("INSERT INTO Gruppen (Gruppe, AnredeArt) VALUES ('Moved group', 0)");
 		AddAddress("a@b8.de"); AddAddress("skip@b8.de"); AddAddress("b@b8.de");
 		Select();
 		App.Ui(() =>
@@ -151,11 +151,11 @@ public class AddressTests
 		{
 			var d = (frmSelectGroup)f;
 			for (int i = 0; i < d.cboGroup.Items.Count; i++)
-				if (d.cboGroup.Items[i].Text == "B8 group") d.cboGroup.SelectedIndex = i;
+				if (d.cboGroup.Items[i].Text == "Moved group") d.cboGroup.SelectedIndex = i;
 			Press(d, "cmdOK");
 		});
-		Assert.Contains(texts, t => t.Contains("B8 group"));
-		Assert.Equal(2L, Convert.ToInt64(Scalar("select count(*) from Adressen a inner join Gruppen g on a.Gruppe=g.ID where g.Gruppe='B8 group'")));
+		Assert.Contains(texts, t => t.Contains("Moved group"));
+		Assert.Equal(2L, Convert.ToInt64(Scalar("select count(*) from Adressen a inner join Gruppen g on a.Gruppe=g.ID where g.Gruppe='Moved group'")));
 		Assert.Equal(new[] { "a@b8.de", "b@b8.de" }, Selected());
 	}
 
@@ -278,23 +278,23 @@ public class AddressTests
 	[Fact]
 	public void ListsEditedBeforeTheAddressTabIsShownAppearInTheNavigatorAndGrid()
 	{
-		Exec("INSERT INTO Verteiler (Verteiler) VALUES ('B27 old')");
-		Exec("INSERT INTO Adressen2Verteiler (AdresseID, VerteilerID) SELECT " + AddAddress("a@b27.de") + ", ID FROM Verteiler WHERE Verteiler='B27 old'");
+		Exec("INSERT INTO Verteiler (Verteiler) VALUES ('Early old')");
+		Exec("INSERT INTO Adressen2Verteiler (AdresseID, VerteilerID) SELECT " + AddAddress("a@b27.de") + ", ID FROM Verteiler WHERE Verteiler='Early old'");
 		App.Restart(f => f.Close());
 		Cmd("mnuEditDistributions", f =>
 		{
 			var g = Ctl<DataGridView>(f, "GRD");
 			g.CurrentCell = g["Verteiler", g.NewRowIndex];
 			g.BeginEdit(true);
-			g.EditingControl.Text = "B27 new";
+			g.EditingControl.Text = "Early new";
 			Press(f, "cmdOK");
 		});
-		Assert.Equal(1L, Convert.ToInt64(Scalar("select count(*) from Verteiler where Verteiler='B27 new'")));
+		Assert.Equal(1L, Convert.ToInt64(Scalar("select count(*) from Verteiler where Verteiler='Early new'")));
 		App.Wait(() => App.Ui(() => { M.SelectTab(frmMain.enuTabPages.Addresses); return M.TabMain.SelectedIndex == 1; }));
 		string[] Tree(BulkMailer.TreeViews.GroupsBase t, string col) => App.Ui(() => TreeGrid(t).GetRows().Select(r => Convert.ToString(r.Cells[col].Value)).ToArray());
 		Assert.Contains("Friends", Tree(M.ucGroups1, "Gruppe"));
-		Assert.Contains("B27 new", Tree(M.ucDistributions1, "Verteiler"));
-		Assert.Equal("B27 old", App.Ui(() => ((DataGridView)Uc.grdAdressen.GRD).Rows[RowOf(Uc.grdAdressen.GRD, "EMail", "a@b27.de")].Cells["Verteiler"].FormattedValue));
+		Assert.Contains("Early new", Tree(M.ucDistributions1, "Verteiler"));
+		Assert.Equal("Early old", App.Ui(() => ((DataGridView)Uc.grdAdressen.GRD).Rows[RowOf(Uc.grdAdressen.GRD, "EMail", "a@b27.de")].Cells["Verteiler"].FormattedValue));
 	}
 
 	// Das Raster eines Navigator-Bereichs (Gruppen, Verteiler, Interessen).
@@ -309,8 +309,8 @@ public class AddressTests
 	[Fact]
 	public void TickedListsFilterTheGridAtOnceAndNoneShowsAll()
 	{
-		foreach (string n in new[] { "1", "2", "3" }) Exec("INSERT INTO Verteiler (Verteiler) VALUES ('B13 list" + n + "')");
-		Func<string, int> list = n => Convert.ToInt32(Scalar("select ID from Verteiler where Verteiler='B13 list" + n + "'"));
+		foreach (string n in new[] { "1", "2", "3" }) Exec("INSERT INTO Verteiler (Verteiler) VALUES ('Ticked list" + n + "')");
+		Func<string, int> list = n => Convert.ToInt32(Scalar("select ID from Verteiler where Verteiler='Ticked list" + n + "'"));
 		foreach (string n in new[] { "1", "2", "3" })
 			Exec("INSERT INTO Adressen2Verteiler (AdresseID, VerteilerID) VALUES (" + AddAddress("in" + n + "@b13.de") + ", " + list(n) + ")");
 		AddAddress("out@b13.de");
@@ -431,11 +431,11 @@ public class AddressTests
 		var texts = Cmd("mnuEditAnreden", f =>
 		{
 			var d = (frmSalutations)f;
-			d.fld_M_1.Text = "Sehr geehrter Herr [Last name] (B17)";
+			d.fld_M_1.Text = "Sehr geehrter Herr [Last name] (changed)";
 			Press(d, "cmdOK");
 		});
 		Assert.True(texts.Count == 0, string.Join("|", texts));
-		Assert.Equal("Sehr geehrter Herr [Last name] (B17)", Scalar("select Anrede from Anreden where AKey='M1'"));
+		Assert.Equal("Sehr geehrter Herr [Last name] (changed)", Scalar("select Anrede from Anreden where AKey='M1'"));
 	}
 
 	// Anreden: ein Feld aus der Liste landet dort, wo der Benutzer es fallen lässt (hier vor "Sir"), rechts hinter dem Text am Ende.
@@ -468,8 +468,8 @@ public class AddressTests
 	[Fact]
 	public void InGridEditSavesTheRowWhenItIsLeft()
 	{
-		Exec("INSERT INTO Verteiler (Verteiler) VALUES ('B7 list')");
-		int v = Convert.ToInt32(Scalar("select ID from Verteiler where Verteiler='B7 list'"));
+		Exec("INSERT INTO Verteiler (Verteiler) VALUES ('In-grid list')");
+		int v = Convert.ToInt32(Scalar("select ID from Verteiler where Verteiler='In-grid list'"));
 		int id = AddAddress("a@b7.de", "Alt"); AddAddress("b@b7.de");
 		Select("a@b7.de");
 		var texts = App.Ui(() =>
@@ -483,7 +483,7 @@ public class AddressTests
 			g.CurrentCell = g[((DataGridView)g).Columns["Verteiler"].Index, r];
 			g.BeginEdit(true);
 			var lb = g.Controls.OfType<CheckedListBox>().Single();
-			lb.SetItemChecked(lb.FindStringExact("B7 list"), true);
+			lb.SetItemChecked(lb.FindStringExact("In-grid list"), true);
 			g.Row = r == 0 ? 1 : 0;
 		}, f => f.Close());
 		Assert.True(texts.Count == 0, string.Join("|", texts));
@@ -540,7 +540,7 @@ public class AddressTests
 			Assert.True(texts.Count == 0, string.Join("|", texts));
 			Assert.Equal(file, Program.Project.dbAdressenPath);
 			int id = AddAddress("old@b2.de");
-			Exec("INSERT INTO Interessen (Interesse) VALUES ('B2')");
+			Exec("INSERT INTO Interessen (Interesse) VALUES ('Older')");
 			Exec("INSERT INTO Adressen2Interessen (AdresseID, InteresseID) SELECT " + id + ", ID FROM Interessen");
 			Assert.Equal(1L, Convert.ToInt64(Scalar("select count(*) from Adressen2Interessen")));
 			Exec("DELETE FROM Adressen WHERE ID=" + id);
@@ -553,7 +553,7 @@ public class AddressTests
 		}
 	}
 
-	// Die Symbolleiste des Rasters bleibt in seiner Breite; was nicht hineinpasst, bietet ihr Überlaufmenü (G3).
+	// Die Symbolleiste des Rasters bleibt in seiner Breite; was nicht hineinpasst, bietet ihr Überlaufmenü.
 	[Fact]
 	public void GridToolbarKeepsEveryCommandReachable()
 	{
@@ -569,9 +569,9 @@ public class AddressTests
 	[Fact]
 	public void ExportWritesAddressesWithTheirListsToCsv()
 	{
-		Exec("INSERT INTO Verteiler (Verteiler) VALUES ('B4 list')");
+		Exec("INSERT INTO Verteiler (Verteiler) VALUES ('Export list')");
 		int id = AddAddress("a@b4.de");
-		Exec("INSERT INTO Adressen2Verteiler (AdresseID, VerteilerID) SELECT " + id + ", ID FROM Verteiler WHERE Verteiler='B4 list'");
+		Exec("INSERT INTO Adressen2Verteiler (AdresseID, VerteilerID) SELECT " + id + ", ID FROM Verteiler WHERE Verteiler='Export list'");
 		Select();
 		string file = Path.Combine(Path.GetTempPath(), "b4" + Guid.NewGuid().ToString("N") + ".csv");
 		try
@@ -587,7 +587,7 @@ public class AddressTests
 			});
 			string[] lines = File.ReadAllLines(file);
 			Assert.EndsWith(";\"Verteiler\";\"Interessen\"", lines[0]);
-			Assert.EndsWith(";\"B4 list\";\"\"", lines.Single(l => l.Contains("\"a@b4.de\"")));
+			Assert.EndsWith(";\"Export list\";\"\"", lines.Single(l => l.Contains("\"a@b4.de\"")));
 		}
 		finally { File.Delete(file); }
 	}
@@ -598,7 +598,7 @@ public class AddressTests
 	[Fact]
 	public void InGridEditAddsTheNewRowWhenItIsLeft()
 	{
-		Exec("INSERT INTO Verteiler (Verteiler) VALUES ('B7n list')");
+		Exec("INSERT INTO Verteiler (Verteiler) VALUES ('New-row list')");
 		AddAddress("a@b7n.de"); AddAddress("b@b7n.de");
 		Cmd("mnuOpenAddressDB", f => AnswerFile(f, Program.Project.dbAdressenPath));
 		int n = -1;
@@ -617,14 +617,14 @@ public class AddressTests
 			g.CurrentCell = g[c["Verteiler"].Index, g.CurrentCell.RowIndex];
 			g.BeginEdit(true);
 			var lb = g.Controls.OfType<CheckedListBox>().Last();
-			lb.SetItemChecked(lb.FindStringExact("B7n list"), true);
+			lb.SetItemChecked(lb.FindStringExact("New-row list"), true);
 			g.Row = 0;
 			g.CurrentCell = g[c["EMail"].Index, g.NewRowIndex];
 			g.Row = 0;
 		}, f => f.Close());
 		Assert.True(texts.Count == 0, string.Join("|", texts));
 		int id = Convert.ToInt32(Scalar("select ID from Adressen where EMail='new@b7n.de' and LastName='Neu'"));
-		Assert.Equal(1L, Convert.ToInt64(Scalar("select count(*) from Adressen2Verteiler a inner join Verteiler v on a.VerteilerID=v.ID where v.Verteiler='B7n list' and a.AdresseID=" + id)));
+		Assert.Equal(1L, Convert.ToInt64(Scalar("select count(*) from Adressen2Verteiler a inner join Verteiler v on a.VerteilerID=v.ID where v.Verteiler='New-row list' and a.AdresseID=" + id)));
 		Assert.Equal(0, Convert.ToInt32(Scalar("select Gender from Adressen where ID=" + id)));   // Unbekannt, der Vorgabewert der Spalte
 		Assert.Equal(0L, Convert.ToInt64(Scalar("select count(*) from Adressen where EMail in ('a@b7n.de', 'b@b7n.de') and Gender is not null")));
 		Assert.Equal(n + 1, App.Ui(() => Uc.grdAdressen.GRD.RowCount));

@@ -7,7 +7,7 @@ using BulkMailer;
 using BulkMailer.Tests;
 using Xunit;
 
-// Jobs F of the exclusion list, started from frmMain's commands and the grid's toolbar; dialogs answered as a user would.
+// Commands of the exclusion list, started from frmMain's commands and the grid's toolbar; dialogs answered as a user would.
 public class ExcludeTests
 {
 	static frmMain M => App.Main;

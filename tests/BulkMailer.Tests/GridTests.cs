@@ -8,7 +8,7 @@ using BulkMailer.Tests;
 using Janus.Windows.GridEX;
 using Xunit;
 
-// The grid jobs (G3) through KSGridMain's toolbar on a table of the Access stand-in. Dialogs the
+// The grid commands through KSGridMain's toolbar on a table of the Access stand-in. Dialogs the
 // grid opens are answered by Answer(); screens need an X display (xvfb-run).
 public class GridTests : TestDb
 {

@@ -11,7 +11,7 @@ using Xunit;
 
 namespace BulkMailer.Tests
 {
-    // Mailings and the message editor (jobs D1-D14), driven through frmMain's commands.
+    // Mailings and the message editor, driven through frmMain's commands.
     public class MailingTests
     {
         static readonly string Dir = Directory.CreateDirectory(Path.Combine(App.Home, "mailingtests")).FullName;
@@ -74,7 +74,7 @@ namespace BulkMailer.Tests
             Assert.Contains("<BODY>", Html);
         }
 
-        // The toolbar's "New mailing" has sub-commands; its face makes a new HTML mailing itself (D1).
+        // The toolbar's "New mailing" has sub-commands; its face makes a new HTML mailing itself.
         [Fact]
         public void ToolbarNewMailingFaceMakesHtmlMailing()
         {
@@ -151,7 +151,7 @@ namespace BulkMailer.Tests
             Assert.Contains("href=\"http://127.0.0.1:" + port + "/more.html\"", Html);
             Assert.Contains("href=\"http://127.0.0.1:" + port + "/top.html\"", Html);
             Assert.Contains("src=\"http://127.0.0.1:" + port + "/dot.gif\"", Html);
-            // Loaded, the page can be saved (D6).
+            // Loaded, the page can be saved.
             App.Wait(() => On(M.mnuSaveMailing));
         }
 

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace BulkMailer.Tests
 {
-    // Job G2: Extras › Repair compacts a database with CompactDb.exe and the program goes on with it.
+    // Extras › Repair compacts a database with CompactDb.exe and the program goes on with it.
     public class MaintenanceTests
     {
         static frmMain M => App.Main;

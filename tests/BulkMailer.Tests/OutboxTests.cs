@@ -9,7 +9,7 @@ using Xunit;
 
 namespace BulkMailer.Tests
 {
-    // The outbox (jobs E4-E10), driven through frmMain's commands; test mails fill it.
+    // The outbox, driven through frmMain's commands; test mails fill it.
     public class OutboxTests
     {
         const BindingFlags Any = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;
@@ -31,7 +31,7 @@ namespace BulkMailer.Tests
 
         static void SetSender(string mail) => Cmd("mnuViewOptions", f => { if (f is frmOptions o) { o.txtSender.Text = mail; Press(o, "cmdOK"); } });
 
-        /// <summary>Ten test mails to the sender (E4), as the user creates them; returns their IDs.</summary>
+        /// <summary>Ten test mails to the sender, as the user creates them; returns their IDs.</summary>
         static int[] TestMails()
         {
             if (Program.Project.optSender != Sender) SetSender(Sender);

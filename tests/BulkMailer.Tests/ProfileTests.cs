@@ -11,7 +11,7 @@ using Res = BulkMailer.Properties.Resources;
 
 namespace BulkMailer.Tests
 {
-    /// <summary>The program's profile, option and other commands from the main window (jobs A1–A11).</summary>
+    /// <summary>The program's profile, option and other commands from the main window.</summary>
     public class ProfileTests
     {
         static readonly string Tmp = Path.Combine(Path.GetTempPath(), "bmprof" + Guid.NewGuid().ToString("N"));
