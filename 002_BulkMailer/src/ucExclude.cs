@@ -44,14 +44,13 @@ namespace BulkMailer
 
 		private void GrdExclude_DeletingRecord(object sender, KSGridMain.DeletingRecordEventArgs e)
 		{
-			int safeInt = ObjectExtensions.SafeInt(e.Row["ID"]);
+			int ID = e.Row["ID"].SafeInt();
 			// ID 0 means the row was never stored, so only the grid row goes and no SQL is run.
-			bool flag = safeInt == 0;
-			if (!flag)
+			if (ID != 0)
 			{
 				try
 				{
-					Program.ExcludeDB.ExecuteUpdateSQL(string.Concat("delete from Exclude WHERE ID=", safeInt.ToString()));
+					Program.ExcludeDB.ExecuteUpdateSQL(string.Concat("delete from Exclude WHERE ID=", ID.ToString()));
 				}
 				catch (Exception exception1)
 				{
@@ -70,13 +69,10 @@ namespace BulkMailer
 			try
 			{
 				exclude = new Exclude(Program.ExcludeDB);
-				object obj = e.Row.Cells["Email"].Value;
-				exclude.Email = ObjectExtensions.SafeString((object)obj);
-				obj = e.Row.Cells["Reason"].Value;
-				exclude.Reason = ObjectExtensions.SafeString((object)obj);
-				int safeInt = ObjectExtensions.SafeInt((object)e.Row.Cells["ID"].Value);
-				bool flag = e.UpdateType == KSGridMain.UpdateTypes.InsertRecord;
-				if (flag)
+				exclude.Email = e.Row.Cells["Email"].Value.SafeString();
+				exclude.Reason = e.Row.Cells["Reason"].Value.SafeString();
+				int ID = e.Row.Cells["ID"].Value.SafeInt();
+				if (e.UpdateType == KSGridMain.UpdateTypes.InsertRecord)
 				{
 					// The created stamp is set only when a record is added. Edits keep the stored
 					// date.
@@ -85,7 +81,7 @@ namespace BulkMailer
 				}
 				else
 				{
-					exclude.UpdateExclude(safeInt);
+					exclude.UpdateExclude(ID);
 				}
 			}
 			catch (Exception exception1)
@@ -150,15 +146,13 @@ namespace BulkMailer
 
 		private void grdExclude_SelectClicked()
 		{
-			bool flag = this.fSearchExclude == null;
-			if (flag)
+			if (this.fSearchExclude == null)
 			{
 				this.fSearchExclude = new frmSearchExclude();
 			}
 			this.VisualStyleManager1.AddControl(this.fSearchExclude, true);
 			this.fSearchExclude.ShowDialog(this);
-			bool flag1 = !this.fSearchExclude.bOK;
-			if (!flag1)
+			if (this.fSearchExclude.bOK)
 			{
 				this.SearchWhere = this.fSearchExclude.GetSQL();
 				// The grid's own filter is switched off, so only the SQL search limits the rows.
@@ -175,8 +169,7 @@ namespace BulkMailer
 			object rootTable = this.grdExclude.GRD.RootTable;
 			if (rootTable != null)
 			{
-				bool flag = this.fSearchExtendedExclude == null;
-				if (flag)
+				if (this.fSearchExtendedExclude == null)
 				{
 					this.fSearchExtendedExclude = new frmSelectExtended();
 					this.fSearchExtendedExclude.QueryFilesDefaultDir = Program.Project.ProfileDir;
@@ -184,8 +177,7 @@ namespace BulkMailer
 				this.VisualStyleManager1.AddControl(this.fSearchExtendedExclude, true);
 				this.fSearchExtendedExclude.InitDialog(this.grdExclude.GRD, frmSelectExtended.DBTypes.Access);
 				this.fSearchExtendedExclude.ShowDialog(this);
-				bool flag1 = !this.fSearchExtendedExclude.bOK;
-				if (!flag1)
+				if (this.fSearchExtendedExclude.bOK)
 				{
 					this.grdExclude.GRD.FilterMode = FilterMode.None;
 					this.grdExclude.cmdFilter.Checked = InheritableBoolean.False;
@@ -247,16 +239,14 @@ namespace BulkMailer
 			saveFileDialog.FilterIndex = 1;
 			saveFileDialog.DefaultExt = "mdb";
 			saveFileDialog.FileName = "Exclude.mdb";
-			bool flag1 = saveFileDialog.ShowDialog(this) == DialogResult.OK;
-			if (flag1)
+			if (saveFileDialog.ShowDialog(this) == DialogResult.OK)
 			{
 				str = saveFileDialog.FileName;
 				saveFileDialog.Dispose();
 				base.Update();
 				// When the chosen file is the list that is currently open, it is disconnected
 				// first so it can be replaced. The path comparison ignores case.
-				bool flag2 = str.ToLower() == Program.Project.dbExcludePath.ToLower();
-				if (flag2)
+				if (str.ToLower() == Program.Project.dbExcludePath.ToLower())
 				{
 					Program.ExcludeDB.Disconnect();
 				}
@@ -264,8 +254,7 @@ namespace BulkMailer
 				_clsAddressDB.NewExcludeDB(str);
 				// The new database is opened only if the file now exists. The method still returns
 				// true once the dialog was confirmed.
-				bool flag3 = HelperFunctions.FileExists(str);
-				if (flag3)
+				if (HelperFunctions.FileExists(str))
 				{
 					this.OpenExcludeDB(str);
 					Program.Project.SaveOptions();
@@ -284,7 +273,6 @@ namespace BulkMailer
 		{
 			Program.fMainForm.ShowStatus(BulkMailer.Properties.Resources.Load_Exclude, true);
 			Program.ExcludeDB.Filename = Filename;
-			bool flag;
 			try
 			{
 				Program.ExcludeDB.Connect();
@@ -295,8 +283,7 @@ namespace BulkMailer
 				Program.fMainForm.ShowStatus();
 				// On a failed connect, ExcludeDB.Filename already holds the new name, while
 				// Project.dbExcludePath keeps the old one.
-				flag = false;
-				return flag;
+				return false;
 			}
 			(new clsUpdateDB()).UpdateExcludeDB(Program.ExcludeDB.DBConn);
 			this.grdExclude.WriteINI();
@@ -320,8 +307,7 @@ namespace BulkMailer
 			// The path is stored only after the list opened successfully.
 			Program.Project.dbExcludePath = Filename;
 			Program.fMainForm.ShowStatus();
-			flag = true;
-			return flag;
+			return true;
 		}
 
 		private void ucExclude_Load(object sender, EventArgs e)
@@ -361,21 +347,18 @@ namespace BulkMailer
 		{
 			Program.fMainForm.SelectTab(frmMain.enuTabPages.Exclude);
 			// Editing needs a current row, while a new record does not.
-			bool flag = (bNew ? false : this.grdExclude.RowIndex < 0);
-			if (!flag)
+			if (bNew || this.grdExclude.RowIndex >= 0)
 			{
 				Program.CursorWait();
 				frmExcludeMaske _frmExcludeMaske = new frmExcludeMaske();
 				this.VisualStyleManager1.AddControl(_frmExcludeMaske, true);
-				int num = 0;
-				bool flag1 = !bNew;
-				if (flag1)
+				int ID = 0;
+				if (!bNew)
 				{
-					num = ObjectExtensions.SafeInt(this.grdExclude.CurrentValue("ID"));
+					ID = this.grdExclude.CurrentValue("ID").SafeInt();
 				}
 				// When Edit returns false, the mask is disposed without being shown.
-				bool flag2 = !_frmExcludeMaske.Edit(num);
-				if (flag2)
+				if (!_frmExcludeMaske.Edit(ID))
 				{
 					_frmExcludeMaske.Dispose();
 				}
@@ -383,11 +366,9 @@ namespace BulkMailer
 				{
 					Program.CursorDefault();
 					_frmExcludeMaske.ShowDialog(this);
-					bool flag3 = _frmExcludeMaske.bOK;
-					if (flag3)
+					if (_frmExcludeMaske.bOK)
 					{
-						bool flag4 = bNew;
-						if (flag4)
+						if (bNew)
 						{
 							this.grdExclude.FindNewRow(_frmExcludeMaske.ID);
 							this.SetMaxRecordsTotal(true);
@@ -416,8 +397,7 @@ namespace BulkMailer
 			string sQLWhere = this.GetSQLWhere();
 			// TOP is used only when a record limit is set. Example: MaxRecords 500 with a search
 			// of Reason<>'' gives "select TOP 500 * from Exclude WHERE Reason<>''".
-			bool flag = (!bTOP ? false : this.grdExclude.MaxRecords > 0);
-			sQLWhere = (!flag ? string.Concat("select * from Exclude", sQLWhere) : string.Concat(new string[] { "select TOP ", this.grdExclude.MaxRecords.ToString(), " * from Exclude", sQLWhere }));
+			sQLWhere = (!(bTOP && this.grdExclude.MaxRecords > 0) ? string.Concat("select * from Exclude", sQLWhere) : string.Concat(new string[] { "select TOP ", this.grdExclude.MaxRecords.ToString(), " * from Exclude", sQLWhere }));
 			return sQLWhere;
 		}
 
@@ -427,18 +407,15 @@ namespace BulkMailer
 			// empty, no WHERE clause is added.
 			string searchWhere = this.SearchWhere;
 			string sQL = Program.fMainForm.ucExcludeSelection1.GetSQL();
-			bool flag = sQL != "";
-			if (flag)
+			if (sQL != "")
 			{
-				bool flag1 = searchWhere != "";
-				if (flag1)
+				if (searchWhere != "")
 				{
 					searchWhere = string.Concat(searchWhere, " AND ");
 				}
 				searchWhere = string.Concat(searchWhere, sQL);
 			}
-			bool flag2 = searchWhere != "";
-			if (flag2)
+			if (searchWhere != "")
 			{
 				searchWhere = string.Concat(" WHERE ", searchWhere);
 			}
@@ -455,16 +432,15 @@ namespace BulkMailer
 			importDialog.AddDBField("created", BulkMailer.Properties.Resources.S21, false);
 			importDialog.AddDBField("Reason", BulkMailer.Properties.Resources.S22, false);
 			importDialog.ShowDialog();
-			bool flag = importDialog.DialogResult != DialogResult.OK;
-			if (!flag)
+			if (importDialog.DialogResult == DialogResult.OK)
 			{
-				int num = 0;
-				int num1 = 0;
+				int rowsDone = 0;
+				int inserted = 0;
 				int count = 0;
-				int num2 = 0;
-				int num3 = 0;
-				int num4 = 0;
-				string str = "";
+				int invalid = 0;
+				int duplicates = 0;
+				int errors = 0;
+				string assignedField = "";
 				SQLBuilder sQLBuilder = null;
 				try
 				{
@@ -476,62 +452,60 @@ namespace BulkMailer
 						sQLBuilder.AddColumn("created", SQLBuilderTypes.sbDate, true, 255, null);
 						Program.fMainForm.ShowStatus(BulkMailer.Properties.Resources.S23, true);
 						Program.fMainForm.ShowProgress(0);
-						num1 = 0;
+						inserted = 0;
 						count = importDialog.DS.Tables[0].Rows.Count;
 						LogFile logFile = new LogFile();
-						string str1 = "";
+						string logLine = "";
 						logFile.FileName = string.Concat(Program.Project.DataDir, "ImportErrors.csv");
 						logFile.OpenLogFile(false);
-						str1 = string.Concat(Strings.QuotedString("Line"), ",", Strings.QuotedString("Email"), ",", Strings.QuotedString("Errors"));
-						logFile.AddLogLine(str1);
+						logLine = string.Concat(Strings.QuotedString("Line"), ",", Strings.QuotedString("Email"), ",", Strings.QuotedString("Errors"));
+						logFile.AddLogLine(logLine);
 						Program.fMainForm.bEscPressed = false;
 						foreach (DataRow row in importDialog.DS.Tables[0].Rows)
 						{
 							sQLBuilder.ResetData();
-							string safeString = ObjectExtensions.SafeString(row[importDialog.ImportFields.FindFieldname("EMail").AssignedField]);
-							string str2 = safeString.Trim();
-							bool flag1 = str2 == "";
-							if (flag1)
+							string email = ObjectExtensions.SafeString(row[importDialog.ImportFields.FindFieldname("EMail").AssignedField]).Trim();
+							if (email == "")
 							{
-								// Log lines are numbered from 1, so the first data row (num = 0)
+								// Log lines are numbered from 1, so the first data row (rowsDone = 0)
 								// is logged as line 1. A blank or all-space address is counted as
 								// invalid.
-								str1 = string.Concat(((num + 1)).ToString(), ",", Strings.QuotedString(str2), ",", Strings.QuotedString("invalid email address"));
-								logFile.AddLogLine(str1);
-								num2++;
+								logLine = string.Concat(((rowsDone + 1)).ToString(), ",", Strings.QuotedString(email), ",", Strings.QuotedString("invalid email address"));
+								logFile.AddLogLine(logLine);
+								invalid++;
 							}
 							else
 							{
-								str = importDialog.ImportFields.FindFieldname("Reason").AssignedField;
+								assignedField = importDialog.ImportFields.FindFieldname("Reason").AssignedField;
 								// An unmapped Reason column is stored as an empty string. An
 								// unmapped created column, or a value that is not a date, is
 								// stored as null.
-								object empty = (str == "" ? string.Empty : ObjectExtensions.SafeString(row[str]));
-								str = importDialog.ImportFields.FindFieldname("created").AssignedField;
-								object obj = (str == "" ? null : (ObjectExtensions.IsDate(row[str]) ? row[str] : null));
-								sQLBuilder.AddValue("Email", str2);
-								sQLBuilder.AddValue("Reason", empty);
-								sQLBuilder.AddValue("created", obj);
+								object reason = (assignedField == "" ? string.Empty : ObjectExtensions.SafeString(row[assignedField]));
+								assignedField = importDialog.ImportFields.FindFieldname("created").AssignedField;
+								object created = (assignedField == "" ? null : (ObjectExtensions.IsDate(row[assignedField]) ? row[assignedField] : null));
+								sQLBuilder.AddValue("Email", email);
+								sQLBuilder.AddValue("Reason", reason);
+								sQLBuilder.AddValue("created", created);
 								bool bInsert = true;
 								try
 								{
 									// Each address is looked up in the list before it is inserted.
 									// A found ID above zero counts as a duplicate, and a failed
 									// lookup counts as an error, so neither row is inserted.
-									int num5 = ObjectExtensions.SafeInt(Program.ExcludeDB.ExecuteScalar(string.Concat("select id from Exclude where email=", Strings.ConvertNullSQL(str2))));
-									if (num5 > 0)
+									int existingID = ObjectExtensions.SafeInt(Program.ExcludeDB.ExecuteScalar(string.Concat("select id from Exclude where email=", Strings.ConvertNullSQL(email))));
+									if (existingID > 0)
 									{
-										str1 = (num + 1).ToString()+ "," + Strings.QuotedString(str2) + "," + Strings.QuotedString("duplicate email address");
-										logFile.AddLogLine(str1);
-										num3 ++;
+										logLine = (rowsDone + 1).ToString()+ "," + Strings.QuotedString(email) + "," + Strings.QuotedString("duplicate email address");
+										logFile.AddLogLine(logLine);
+										duplicates ++;
 										bInsert = false;
 									}
 								}
 								catch(Exception exception)
 								{
-									str1 = (num+1).ToString() + "," + Strings.QuotedString(str2) + "," + Strings.QuotedString(exception.Message);
-									logFile.AddLogLine(str1);
-									num4++;
+									logLine = (rowsDone+1).ToString() + "," + Strings.QuotedString(email) + "," + Strings.QuotedString(exception.Message);
+									logFile.AddLogLine(logLine);
+									errors++;
 									bInsert = false;
 								}
 								if (bInsert)
@@ -539,20 +513,20 @@ namespace BulkMailer
 									try
 									{
 										sQLBuilder.OLEDBInsertCommandObject(false).ExecuteNonQuery();
-										num1 ++;
+										inserted ++;
 									}
 									catch(Exception exception1)
 									{
-										str1 = (num+1).ToString() + "," + Strings.QuotedString(str2) + "," + Strings.QuotedString(exception1.Message);
-										logFile.AddLogLine(str1);
-										num4 ++;
+										logLine = (rowsDone+1).ToString() + "," + Strings.QuotedString(email) + "," + Strings.QuotedString(exception1.Message);
+										logFile.AddLogLine(logLine);
+										errors ++;
 									}
 								}
 							}
-							num ++;
+							rowsDone ++;
 							// The loop body only runs when there are rows, so count is at least 1
 							// here. Example: after 37 of 200 rows the progress is 37*100/200 = 18.
-							Program.fMainForm.ShowProgress(num*100/count);
+							Program.fMainForm.ShowProgress(rowsDone*100/count);
 
 							// Esc is checked after each row is finished, so a cancelled import
 							// keeps the rows already inserted and its counters cover only the rows
@@ -575,22 +549,22 @@ namespace BulkMailer
 						this.grdExclude.Requery();
 						// The summary reports inserts against every row in the file. This holds
 						// even when Esc stopped the import early.
-						string str3 =string.Format(BulkMailer.Properties.Resources.S24,num1.ToString("n0"),count.ToString("n0"))+"\r\n" ;
-						if (num2 > 0)
+						string summary =string.Format(BulkMailer.Properties.Resources.S24,inserted.ToString("n0"),count.ToString("n0"))+"\r\n" ;
+						if (invalid > 0)
 						{
-							str3 = str3+"\r\n" + string.Format(BulkMailer.Properties.Resources.S25, num2.ToString("n0"));
+							summary = summary+"\r\n" + string.Format(BulkMailer.Properties.Resources.S25, invalid.ToString("n0"));
 						}
-						if (num3 > 0)
+						if (duplicates > 0)
 						{
-							str3 =str3+ "\r\n" + string.Format(BulkMailer.Properties.Resources.S26, num3.ToString("n0"));
-						}
-
-						if (num4 > 0)
-						{
-							str3 =str3+ "\r\n" + string.Format(BulkMailer.Properties.Resources.S27, num4.ToString("n0"));
+							summary =summary+ "\r\n" + string.Format(BulkMailer.Properties.Resources.S26, duplicates.ToString("n0"));
 						}
 
-						Program.InfoMsgBox(str3);
+						if (errors > 0)
+						{
+							summary =summary+ "\r\n" + string.Format(BulkMailer.Properties.Resources.S27, errors.ToString("n0"));
+						}
+
+						Program.InfoMsgBox(summary);
 					}
 					catch (Exception exception2)
 					{
@@ -640,14 +614,12 @@ namespace BulkMailer
 			}
 			if (disposing)
 			{
-				bool flag = this.fSearchExclude != null;
-				if (flag)
+				if (this.fSearchExclude != null)
 				{
 					this.fSearchExclude.Dispose();
 					this.fSearchExclude = null;
 				}
-				bool flag1 = this.fSearchExtendedExclude != null;
-				if (flag1)
+				if (this.fSearchExtendedExclude != null)
 				{
 					this.fSearchExtendedExclude.Dispose();
 					this.fSearchExtendedExclude = null;
@@ -697,8 +669,7 @@ namespace BulkMailer
 			int num = -1;
 			// The total is counted only when a limit is set. It stays -1 without a limit or when
 			// the count query fails.
-			bool flag = this.grdExclude.MaxRecords > 0;
-			if (flag)
+			if (this.grdExclude.MaxRecords > 0)
 			{
 				try
 				{
@@ -709,8 +680,7 @@ namespace BulkMailer
 				}
 			}
 			this.grdExclude.MaxRecordsTotal = num;
-			bool flag1 = bRefresh;
-			if (flag1)
+			if (bRefresh)
 			{
 				this.grdExclude.RefreshRecordCount();
 			}
@@ -719,8 +689,7 @@ namespace BulkMailer
 		public void UpdateData()
 		{
 			// A pending cell edit is committed only while the grid is in edit mode.
-			bool flag = this.grdExclude.GRD.EditMode == EditMode.EditOn;
-			if (flag)
+			if (this.grdExclude.GRD.EditMode == EditMode.EditOn)
 			{
 				this.grdExclude.GRD.UpdateData();
 			}
