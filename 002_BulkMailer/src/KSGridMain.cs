@@ -184,9 +184,7 @@ namespace BulkMailer
 		{
 			get
 			{
-				SqlConnection functionReturnValue = null;
-                functionReturnValue = pSqlConn;
-				return functionReturnValue;
+				return pSqlConn;
 			}
 			// Setting a connection switches the grid to that provider and replaces the adapter and
 			// DataSet. The connection assigned last decides which provider is used.
@@ -204,9 +202,7 @@ namespace BulkMailer
 		{
 			get
 			{
-				OleDbConnection functionReturnValue = null;
-                functionReturnValue = pOLEDBConn;
-				return functionReturnValue;
+				return pOLEDBConn;
 			}
 			set
 			{
@@ -222,9 +218,7 @@ namespace BulkMailer
 		{
 			get
 			{
-				OdbcConnection functionReturnValue = null;
-                functionReturnValue = pODBCConn;
-				return functionReturnValue;
+				return pODBCConn;
 			}
 			set
 			{

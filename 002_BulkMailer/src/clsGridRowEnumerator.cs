@@ -33,9 +33,7 @@ namespace BulkMailer
 		}
 		public int RecordCount {
 			get {
-				int functionReturnValue = 0;
-				functionReturnValue = pRecordCount;
-				return functionReturnValue;
+				return pRecordCount;
 			}
 		}
 		

@@ -107,7 +107,7 @@ namespace BulkMailer
 				this.Height = 400;
 			}
 			// If the setting is missing or not numeric, the navigator width falls back to 160.
-			uiNavigator.Width = ((object)Program.GetMySetting("NavigatorWidth", 160)).SafeInt(160);
+			uiNavigator.Width = Program.GetMySetting("NavigatorWidth", 160).SafeInt(160);
 			// -----------------------------------
 
 			this.ucAdressen1.grdAdressen.GRD.ImageList = this.imlAddressGrid;
@@ -229,7 +229,7 @@ namespace BulkMailer
 		{
 			// An empty profile folder is reported and stops the loading, because every database
 			// path below depends on it.
-			if ((Strings.BackSlash(((object)Program.Project.ProfileDir).SafeString(), false)) == "")
+			if ((Strings.BackSlash(Program.Project.ProfileDir.SafeString(), false)) == "")
 			{
 				Program.ErrMsgBox(BulkMailer.Properties.Resources.M3);
 				return;
@@ -953,7 +953,7 @@ namespace BulkMailer
 			{
 				this.ucAdressen1.AfterExternalOpen2();
 				// The project then points to whatever file the saved link was loaded from.
-				Program.Project.dbAdressenPath = ((object)Program.UDB.UDBFileName).SafeString();
+				Program.Project.dbAdressenPath = Program.UDB.UDBFileName.SafeString();
 				Program.Project.SaveOptions();
 			}
 			this.SelectTab(enuTabPages.Addresses);
@@ -963,7 +963,7 @@ namespace BulkMailer
 		{
 			UniversalDBExtender UDBExtender = new UniversalDBExtender(Program.UDB);
 			UDBExtender.SafeExternDB("");
-			Program.Project.dbAdressenPath = ((object)Program.UDB.UDBFileName).SafeString();
+			Program.Project.dbAdressenPath = Program.UDB.UDBFileName.SafeString();
 			Program.Project.SaveOptions();
 		}
 

@@ -37,8 +37,7 @@ namespace BulkMailer
 			{
 				// A missing key or a value that is not a string also yields "", so callers cannot
 				// tell "no proxy" apart from "unreadable".
-				string sRetVal = (string)(Registry.CurrentUser.OpenSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Internet Settings").GetValue("ProxyServer", ""));
-				return sRetVal;
+				return (string)(Registry.CurrentUser.OpenSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Internet Settings").GetValue("ProxyServer", ""));
 			}
 			catch (Exception ex)
 			{

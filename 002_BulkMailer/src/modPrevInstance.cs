@@ -39,8 +39,7 @@ namespace BulkMailer
             var asm = Assembly.GetExecutingAssembly();
             string mutexName = @"Local\" + asm.GetName().Name;
             mutex = new Mutex(false, mutexName, out bCreatedNew);
-            bool exists = !bCreatedNew;
-            return exists;
+            return !bCreatedNew;
         }
 
         public static void RaiseOtherProcess()

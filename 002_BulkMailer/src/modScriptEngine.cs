@@ -276,9 +276,7 @@ namespace BulkMailer
 
             try
             {
-                string URLEncode = VALSANO.HtmlHelpers.HttpUtility.UrlEncode(S, System.Text.Encoding.GetEncoding(CodePage));
-                
-                 return URLEncode;
+                return VALSANO.HtmlHelpers.HttpUtility.UrlEncode(S, System.Text.Encoding.GetEncoding(CodePage));
             }
             catch (Exception ex)
             {
@@ -298,12 +296,7 @@ namespace BulkMailer
 
             try
             {
-                
-                string URLDecode = VALSANO.HtmlHelpers.HttpUtility.UrlDecode(S, System.Text.Encoding.GetEncoding(CodePage));
-
-                {
-                    return URLDecode;
-                }
+                return VALSANO.HtmlHelpers.HttpUtility.UrlDecode(S, System.Text.Encoding.GetEncoding(CodePage));
             }
             catch (Exception ex)
             {
@@ -318,9 +311,7 @@ namespace BulkMailer
         {
             try
             {
-                var HTMLEncode = VALSANO.HtmlHelpers.HttpUtility.HtmlEncode(S);
-                return HTMLEncode;
-             
+                return VALSANO.HtmlHelpers.HttpUtility.HtmlEncode(S);
             }
             catch (Exception ex)
             {
@@ -335,11 +326,7 @@ namespace BulkMailer
         {
             try
             {
-                var HTMLDecode = VALSANO.HtmlHelpers.HttpUtility.HtmlDecode(S);
-
-                {
-                    return HTMLDecode;
-                }
+                return VALSANO.HtmlHelpers.HttpUtility.HtmlDecode(S);
             }
             catch (Exception ex)
             {

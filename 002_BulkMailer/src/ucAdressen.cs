@@ -208,11 +208,11 @@ namespace BulkMailer
 				int ID = e.Row.Cells["ID"].Value.SafeInt();
 				if (grdAdressen.GRD.RootTable.Columns.Contains("Verteiler") == true)
 				{
-					e.Row.Cells["Verteiler"].Value = (object)cDistribution.GetDistributions(ID);
+					e.Row.Cells["Verteiler"].Value = cDistribution.GetDistributions(ID);
 				}
 				if (grdAdressen.GRD.RootTable.Columns.Contains("Interessen") == true)
 				{
-					e.Row.Cells["Interessen"].Value = (object)cInterest.GetInterests(ID);
+					e.Row.Cells["Interessen"].Value = cInterest.GetInterests(ID);
 				}
 			}
 		}
@@ -524,7 +524,7 @@ namespace BulkMailer
 			{
 				try
 				{
-					recCount = ((object)Program.AddressDB.ExecuteScalar("select Count(ID) from Adressen" + GetSQLWhere())).SafeInt(-1);
+					recCount = Program.AddressDB.ExecuteScalar("select Count(ID) from Adressen" + GetSQLWhere()).SafeInt(-1);
 				}
 				catch (Exception)
 				{

@@ -1211,8 +1211,8 @@ namespace BulkMailer
                 return;
             }
             DragHelper.ImageList_DragShowNolock(false);
-            MailingsTVItem TNI1 = (MailingsTVItem)((TreeNode)DragNode).Tag;
-            MailingsTVItem TNI2 = (MailingsTVItem)((TreeNode)Node1).Tag;
+            MailingsTVItem TNI1 = (MailingsTVItem)DragNode.Tag;
+            MailingsTVItem TNI2 = (MailingsTVItem)Node1.Tag;
             if (DragNode.Parent == Node1 || ((!TNI1.bFolder && !TNI2.bFolder && DragNode.Parent == Node1.Parent) || (TNI1.bFolder && !TNI2.bFolder)))
             {
                 e.Effect = DragDropEffects.None;

@@ -358,7 +358,7 @@ namespace BulkMailer.BL
             // blind copies" and "count unknown" look the same.
             if (this.pBCCCount == 0)
             {
-                SQL.AddValue("BCCCount", (object)null);
+                SQL.AddValue("BCCCount", null);
             }
             else
             {

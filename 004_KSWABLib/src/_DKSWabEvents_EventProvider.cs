@@ -24,7 +24,7 @@ namespace KSWABLib
 
             // Init must run before any sink is added, because it creates the sink list.
             this.m_ConnectionPointContainer.FindConnectionPoint(ref gUID, out connectionPoint);
-            this.m_ConnectionPoint = (UCOMIConnectionPoint)connectionPoint;
+            this.m_ConnectionPoint = connectionPoint;
             this.m_aEventSinkHelpers = new ArrayList();
         }
 

@@ -426,7 +426,7 @@ public class SMTP : IMailTransport
                 if (iRead > 0)
                 {
                     // Successfully read data from the network stream
-                    m_LastResponse += Binary.ASCII.GetString((byte[])m_ReadBuffer, 0, iRead);
+                    m_LastResponse += Binary.ASCII.GetString(m_ReadBuffer, 0, iRead);
                     // Small delay to allow more bytes to arrive
                     Thread.Sleep(2);
                 }
@@ -526,7 +526,7 @@ public class SMTP : IMailTransport
                 if (iRead > 0)
                 {
                     // Successfully read data from the network stream
-                    m_LastResponse += Binary.ASCII.GetString((byte[])m_ReadBuffer, 0, iRead);
+                    m_LastResponse += Binary.ASCII.GetString(m_ReadBuffer, 0, iRead);
                     // Small delay to allow more bytes to arrive
                     Thread.Sleep(2);
                 }
