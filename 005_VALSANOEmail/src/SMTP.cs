@@ -11,7 +11,7 @@ using System.Text.RegularExpressions;
 using System.Threading;
 using System.Threading.Tasks;
 using KS.Common;
-using Binary = System.Text.Encoding;
+using Encoding = System.Text.Encoding;
 using StringBuilder = System.Text.StringBuilder;
 
 namespace VALSANO.Email
@@ -282,7 +282,7 @@ public class SMTP : IMailTransport
         StreamReader sr = null;
         // With 8BITMIME, Windows-1252 bytes are sent. Otherwise ASCII is used, which turns every
         // non-ASCII character into "?".
-        Binary enc = m_8BitMime ? Binary.GetEncoding(1252) : Binary.ASCII;
+        Encoding enc = m_8BitMime ? Encoding.GetEncoding(1252) : Encoding.ASCII;
         try
         {
             // Convert the string into requisite bytes
@@ -426,7 +426,7 @@ public class SMTP : IMailTransport
                 if (iRead > 0)
                 {
                     // Successfully read data from the network stream
-                    m_LastResponse += Binary.ASCII.GetString(m_ReadBuffer, 0, iRead);
+                    m_LastResponse += Encoding.ASCII.GetString(m_ReadBuffer, 0, iRead);
                     // Small delay to allow more bytes to arrive
                     Thread.Sleep(2);
                 }
@@ -526,7 +526,7 @@ public class SMTP : IMailTransport
                 if (iRead > 0)
                 {
                     // Successfully read data from the network stream
-                    m_LastResponse += Binary.ASCII.GetString(m_ReadBuffer, 0, iRead);
+                    m_LastResponse += Encoding.ASCII.GetString(m_ReadBuffer, 0, iRead);
                     // Small delay to allow more bytes to arrive
                     Thread.Sleep(2);
                 }
@@ -1057,13 +1057,13 @@ public bool AuthLogin(string strUser, string strPassword)
                 {
                     byte[] challengeBytes = Convert.FromBase64String(
                         KS.Common.Strings.SplitLines(KS.Common.Strings.StrMid(m_LastResponse, 5))[0]);
-                    string challenge = Binary.ASCII.GetString(challengeBytes);
+                    string challenge = Encoding.ASCII.GetString(challengeBytes);
                     HMACMD5 hmac = new HMACMD5();
                     string digest = hmac.HMAC_MD5_HEX(strPassword, challenge);
                     // Builds the CRAM-MD5 answer: user name, a space and the hex HMAC-MD5 digest
                     // keyed with the password, then base64-encoded as a whole.
                     string response = strUser + " " + digest;
-                    if (!SendText(Convert.ToBase64String(Binary.ASCII.GetBytes(response)), false))
+                    if (!SendText(Convert.ToBase64String(Encoding.ASCII.GetBytes(response)), false))
                     {
                         return false;
                     }
@@ -1100,14 +1100,14 @@ public bool AuthLogin(string strUser, string strPassword)
             {
                 // The user name goes to the trace unmasked. Only the password line below is
                 // masked.
-                if (!SendText(Convert.ToBase64String(Binary.ASCII.GetBytes(strUser)), false, false, "AUTH"))
+                if (!SendText(Convert.ToBase64String(Encoding.ASCII.GetBytes(strUser)), false, false, "AUTH"))
                 {
                     return false;
                 }
 
                 if (GetResponse() && m_LastResponseCode == 334)
                 {
-                    if (!SendText(Convert.ToBase64String(Binary.ASCII.GetBytes(strPassword)), false,
+                    if (!SendText(Convert.ToBase64String(Encoding.ASCII.GetBytes(strPassword)), false,
                             true, "AUTH"))
                     {
                         return false;
@@ -1179,7 +1179,7 @@ public bool AuthLogin(string strUser, string strPassword)
             }
             // Build XOAUTH2 auth string
             string authString = "user=" + strUser + "\u0001auth=Bearer " + accessToken + "\u0001\u0001";
-            string authBase64 = Convert.ToBase64String(Binary.ASCII.GetBytes(authString));
+            string authBase64 = Convert.ToBase64String(Encoding.ASCII.GetBytes(authString));
             if (!SendText("AUTH XOAUTH2 " + authBase64, false, true))
                 return false;
             if (!GetResponse())
@@ -1242,7 +1242,7 @@ public bool AuthLogin(string strUser, string strPassword)
         {
             // The ASCII round trip turns non-ASCII characters into "?". These and all spaces are
             // then removed, so "büro pc" becomes "bropc". If nothing is left, the FQDN is used.
-            LocalName = Binary.ASCII.GetString(Binary.ASCII.GetBytes(LocalName));
+            LocalName = Encoding.ASCII.GetString(Encoding.ASCII.GetBytes(LocalName));
             LocalName = KS.Common.Strings.Replace(LocalName, "?", "");
             LocalName = KS.Common.Strings.Replace(LocalName, " ", "");
             if (string.IsNullOrEmpty(LocalName))
