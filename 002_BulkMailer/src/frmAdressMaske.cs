@@ -415,9 +415,9 @@ namespace BulkMailer
             this.lstVerteiler.Name = "lstVerteiler";
             this.lstInteressen.Name = "lstInteressen";
             // Werte wie in der Adressliste (initGrids): Geschlecht 0/2/1, Bevorzugung 0/2/1
-            this.cboGender.Items.Add(Res.C_STR_Unbekannt, 0);
-            this.cboGender.Items.Add(Res.C_STR_Herr, 2);
-            this.cboGender.Items.Add(Res.C_STR_Frau, 1);
+            this.cboGender.Items.Add(Res.C_STR_Unbekannt, (int)Genders.unknown);
+            this.cboGender.Items.Add(Res.C_STR_Herr, (int)Genders.male);
+            this.cboGender.Items.Add(Res.C_STR_Frau, (int)Genders.female);
             this.cboPreference.Items.Add(Res.AMS1, 0);
             this.cboPreference.Items.Add(Res.AMS2, 2);
             this.cboPreference.Items.Add(Res.AMS3, 1);

@@ -132,7 +132,7 @@ namespace BulkMailer
                 ucOutbox1.OpenOutboxDB(Program.Project.dbOutboxPath);
                 // The send log is shown only when page 4 is active, matching the tab handler, so
                 // it reloads from the reopened databases.
-                if (TabMain.SelectedTab.Index == 4)
+                if (TabMain.SelectedTab.Index == (int)enuTabPages.Monitoring)
                 {
                     ucMailings1.ShowSendLog();
                 }

@@ -609,7 +609,7 @@ namespace BulkMailer
 		{
 			try
 			{
-				this.TabMain.SelectedIndex = 0;
+				this.TabMain.SelectedIndex = (int)enuTabPages.Message;
 			}
 			catch (System.Exception ex)
 			{

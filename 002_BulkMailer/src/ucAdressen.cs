@@ -697,7 +697,7 @@ namespace BulkMailer
 			Update();
 			OpenAddressDB(Filename);
 			Program.Project.SaveOptions();
-			Program.fMainForm.TabMain.SelectedIndex = 1;
+			Program.fMainForm.TabMain.SelectedIndex = (int)frmMain.enuTabPages.Addresses;
 		}
 
 
@@ -1450,7 +1450,7 @@ namespace BulkMailer
 						objSB.AddValue("FirstName", FirstName);
 						objSB.AddValue("SecondName", SecondName);
 						objSB.AddValue("DisplayName", DisplayName);
-						intGender = 0;
+						intGender = (int)Genders.unknown;
 						// Gender codes: 0 unknown, 1 female, 2 male. An explicit gender column
 						// wins. For Outlook imports only, the gender is detected from the title,
 						// and this may remove it from the title.
@@ -1459,13 +1459,13 @@ namespace BulkMailer
 							switch (intGenderResult.DetectGender(strGender))
 							{
 								case GenderDetection.Genders.Male:
-									intGender = 2;
+									intGender = (int)Genders.male;
 									break;
 								case GenderDetection.Genders.Female:
-									intGender = 1;
+									intGender = (int)Genders.female;
 									break;
 								case GenderDetection.Genders.Unknown:
-									intGender = 0;
+									intGender = (int)Genders.unknown;
 									break;
 							}
 						}
@@ -1474,13 +1474,13 @@ namespace BulkMailer
 							switch (intGenderResult.DetectGenderAndRemoveFromString(ref strTitle))
 							{
 								case GenderDetection.Genders.Male:
-									intGender = 2;
+									intGender = (int)Genders.male;
 									break;
 								case GenderDetection.Genders.Female:
-									intGender = 1;
+									intGender = (int)Genders.female;
 									break;
 								case GenderDetection.Genders.Unknown:
-									intGender = 0;
+									intGender = (int)Genders.unknown;
 									break;
 							}
 						}
@@ -1488,12 +1488,12 @@ namespace BulkMailer
 						objSB.AddValue("Title", strTitle.Trim());
 						// First-name guessing is skipped for rows that are only a company, which
 						// stay 0.
-						if ((intGender == 0 & chksex == true))
+						if ((intGender == (int)Genders.unknown & chksex == true))
 						{
 							//nur bei privaten Adressen bestimmen
 							if (FirstName == "" & LastName == "" & Business_Company != "")
 							{
-								intGender = 0;
+								intGender = (int)Genders.unknown;
 							}
 							else
 							{

@@ -17,7 +17,7 @@ public class AddressTests
 	public AddressTests()
 	{
 		frmMain m = App.Main;
-		App.Wait(() => App.Ui(() => { m.SelectTab(frmMain.enuTabPages.Addresses); return m.TabMain.SelectedIndex == 1; }));
+		App.Wait(() => App.Ui(() => { m.SelectTab(frmMain.enuTabPages.Addresses); return m.TabMain.SelectedIndex == (int)frmMain.enuTabPages.Addresses; }));
 	}
 
 	// Ruft den (privaten) Befehls-Handler von frmMain auf und beantwortet die Dialoge; ein Fehler in answer schließt den Dialog und wird danach geworfen.
@@ -290,7 +290,7 @@ public class AddressTests
 			Press(f, "cmdOK");
 		});
 		Assert.Equal(1L, Convert.ToInt64(Scalar("select count(*) from Verteiler where Verteiler='Early new'")));
-		App.Wait(() => App.Ui(() => { M.SelectTab(frmMain.enuTabPages.Addresses); return M.TabMain.SelectedIndex == 1; }));
+		App.Wait(() => App.Ui(() => { M.SelectTab(frmMain.enuTabPages.Addresses); return M.TabMain.SelectedIndex == (int)frmMain.enuTabPages.Addresses; }));
 		string[] Tree(BulkMailer.TreeViews.GroupsBase t, string col) => App.Ui(() => TreeGrid(t).GetRows().Select(r => Convert.ToString(r.Cells[col].Value)).ToArray());
 		Assert.Contains("Friends", Tree(M.ucGroups1, "Gruppe"));
 		Assert.Contains("Early new", Tree(M.ucDistributions1, "Verteiler"));

@@ -17,7 +17,7 @@ public class ExcludeTests
 	public ExcludeTests()
 	{
 		frmMain m = App.Main;
-		App.Wait(() => App.Ui(() => { m.SelectTab(frmMain.enuTabPages.Exclude); return m.TabMain.SelectedIndex == 2; }));
+		App.Wait(() => App.Ui(() => { m.SelectTab(frmMain.enuTabPages.Exclude); return m.TabMain.SelectedIndex == (int)frmMain.enuTabPages.Exclude; }));
 	}
 
 	// Ruft einen privaten Handler (von frmMain oder dem Raster) auf und beantwortet jeden Dialog einmal; ein Fehler in answer wird danach geworfen.

@@ -211,7 +211,7 @@ public class ImportTests : TestDb
 		// A start with the saved source opens it before the address tab is first shown: the grid's New stays off.
 		main = App.Restart(f => f.Close());
 		Assert.Equal(2, App.Ui(() => Program.UDB.DS.Tables[0].Rows.Count));
-		App.Wait(() => App.Ui(() => { main.SelectTab(frmMain.enuTabPages.Addresses); return main.TabMain.SelectedIndex == 1; }));
+		App.Wait(() => App.Ui(() => { main.SelectTab(frmMain.enuTabPages.Addresses); return main.TabMain.SelectedIndex == (int)frmMain.enuTabPages.Addresses; }));
 		Assert.Equal(Janus.Windows.UI.InheritableBoolean.False, App.Ui(() => main.ucAdressen1.grdAdressen.cmdNewRecord.Visible));
 		// Eine andere .bmx über Datei > Öffnen: geladen wird die gewählte.
 		string other = Path.Combine(Dir, "other.bmx");

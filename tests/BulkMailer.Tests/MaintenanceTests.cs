@@ -48,7 +48,7 @@ namespace BulkMailer.Tests
                 db = new BL.clsAccessDatabse { Filename = file };
                 App.Ui(() => { db.Connect(); Bloat(db); db.Disconnect(); });
                 // The switch waits until the mailing tree allows it.
-                App.Wait(() => App.Ui(() => { M.SelectTab(frmMain.enuTabPages.Monitoring); return M.TabMain.SelectedIndex == 4; }));
+                App.Wait(() => App.Ui(() => { M.SelectTab(frmMain.enuTabPages.Monitoring); return M.TabMain.SelectedIndex == (int)frmMain.enuTabPages.Monitoring; }));
             }
             else App.Ui(() => Bloat(db));
             // The rows as the program reads them: the send-log grid, else over the program's connection.
