@@ -294,7 +294,7 @@ public class AddressTests
 		string[] Tree(BulkMailer.TreeViews.GroupsBase t, string col) => App.Ui(() => TreeGrid(t).GetRows().Select(r => Convert.ToString(r.Cells[col].Value)).ToArray());
 		Assert.Contains("Friends", Tree(M.ucGroups1, "Gruppe"));
 		Assert.Contains("Early new", Tree(M.ucDistributions1, "Verteiler"));
-		Assert.Equal("Early old", App.Ui(() => ((DataGridView)Uc.grdAdressen.GRD).Rows[RowOf(Uc.grdAdressen.GRD, "EMail", "a@b27.de")].Cells["Verteiler"].FormattedValue));
+		Assert.Equal("Early old", App.Ui(() => Uc.grdAdressen.GRD.Rows[RowOf(Uc.grdAdressen.GRD, "EMail", "a@b27.de")].Cells["Verteiler"].FormattedValue));
 	}
 
 	// Das Raster eines Navigator-Bereichs (Gruppen, Verteiler, Interessen).
@@ -477,10 +477,10 @@ public class AddressTests
 			var g = Uc.grdAdressen.GRD;
 			EditInGrid();
 			int r = g.SelectedItems[0].Position;
-			g.CurrentCell = g[((DataGridView)g).Columns["LastName"].Index, r];
+			g.CurrentCell = g[g.Columns["LastName"].Index, r];
 			g.BeginEdit(true);
 			g.EditingControl.Text = "Neu";
-			g.CurrentCell = g[((DataGridView)g).Columns["Verteiler"].Index, r];
+			g.CurrentCell = g[g.Columns["Verteiler"].Index, r];
 			g.BeginEdit(true);
 			var lb = g.Controls.OfType<CheckedListBox>().Single();
 			lb.SetItemChecked(lb.FindStringExact("In-grid list"), true);
@@ -604,7 +604,7 @@ public class AddressTests
 		int n = -1;
 		var texts = App.Ui(() =>
 		{
-			var g = Uc.grdAdressen.GRD; var c = ((DataGridView)g).Columns;
+			var g = Uc.grdAdressen.GRD; var c = g.Columns;
 			n = g.RowCount;
 			EditInGrid();
 			g.Row = n - 1;
@@ -686,7 +686,7 @@ public class AddressTests
 		App.Wait(() => App.Ui(() => ((System.Data.DataView)((DataGridView)Uc.grdAdressen.GRD).DataSource).Sort.Contains("EMail")));
 		var texts = App.Ui(() =>
 		{
-			var g = Uc.grdAdressen.GRD; int col = ((DataGridView)g).Columns["EMail"].Index;
+			var g = Uc.grdAdressen.GRD; int col = g.Columns["EMail"].Index;
 			foreach (var (from, to) in new[] { ("1@b7s.de", "9@b7s.de"), ("9@b7s.de", "0@b7s.de") })
 			{
 				int r = RowOf(g, "EMail", from);

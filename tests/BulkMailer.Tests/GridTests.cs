@@ -146,12 +146,12 @@ public class GridTests : TestDb
 			typeof(Control).GetMethod(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(GRD, new object[] { new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0) });
 		Assert.Equal(new[] { "anna@a.de", "carl@a.de", "bert@b.de", "dora@d.de" }, GRD.GetRows().Select(r => r.Cells["Email"].Value).ToArray());
 		// Each group begins with a header band above its first row.
-		Assert.Equal(new[] { true, false, true, false }, ((DataGridView)GRD).Rows.Cast<DataGridViewRow>().Select(r => r.Height > GRD.RowTemplate.Height).ToArray());
+		Assert.Equal(new[] { true, false, true, false }, GRD.Rows.Cast<DataGridViewRow>().Select(r => r.Height > GRD.RowTemplate.Height).ToArray());
 		// Collapsed, the groups show their header bands alone; expanded, their rows again.
 		Click("Collapse groups");
-		Assert.Equal(new[] { true, false, true, false }, ((DataGridView)GRD).Rows.Cast<DataGridViewRow>().Select(r => r.Visible).ToArray());
+		Assert.Equal(new[] { true, false, true, false }, GRD.Rows.Cast<DataGridViewRow>().Select(r => r.Visible).ToArray());
 		Click("Expand groups");
-		Assert.All(((DataGridView)GRD).Rows.Cast<DataGridViewRow>(), r => Assert.True(r.Visible));
+		Assert.All(GRD.Rows.Cast<DataGridViewRow>(), r => Assert.True(r.Visible));
 		Click("Group");
 		Assert.Equal(0, GRD.RootTable.Groups.Count);
 

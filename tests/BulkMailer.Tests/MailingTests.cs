@@ -16,7 +16,6 @@ namespace BulkMailer.Tests
     {
         static readonly string Dir = Directory.CreateDirectory(Path.Combine(App.Home, "mailingtests")).FullName;
         static frmMain M => Program.fMainForm;
-        static T U<T>(Func<T> f) => (T)M.Invoke(f);
         public MailingTests() => _ = App.Main;
         // Inlined into the lambdas run on the UI thread, this getter crashes Mono's JIT (arm64).
         static KSHTMLEdit Ed { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] get => M.KshtmlEdit1; }
@@ -37,16 +36,16 @@ namespace BulkMailer.Tests
             All(f).OfType<Button>().First(b => b.Text.Replace("&", "") == "Open" || b.Text.Replace("&", "") == "Save").PerformClick();
         };
 
-        static string Html => U(() => Ed.GetDocHTML().Result);
-        static int EdId => U(() => Ed.ID);
-        static int Id => U(() => M.ucMailings1.CurrentTVID());
-        static TreeNode Node => U(() => M.ucMailings1.tvMailings.SelectedNode);
-        static bool View(KSHTMLEdit.HTMLEditViews v) => U(() => Ed.EditView == v);
-        static object Db(string sql) => U(() => Program.MailingsDB.ExecuteScalar(sql));
+        static string Html => App.Ui(() => Ed.GetDocHTML().Result);
+        static int EdId => App.Ui(() => Ed.ID);
+        static int Id => App.Ui(() => M.ucMailings1.CurrentTVID());
+        static TreeNode Node => App.Ui(() => M.ucMailings1.tvMailings.SelectedNode);
+        static bool View(KSHTMLEdit.HTMLEditViews v) => App.Ui(() => Ed.EditView == v);
+        static object Db(string sql) => App.Ui(() => Program.MailingsDB.ExecuteScalar(sql));
         static object Col(string col, int id) => Db("SELECT " + col + " FROM Projekte WHERE ID=" + id);
 
         /// <summary>Waits until the tree has loaded its selection (as a user waits for the editor).</summary>
-        static void Settle() => App.Wait(() => U(() => !M.ucMailings1.Timer_NodeClick.Enabled && M.ucMailings1.EnableMove));
+        static void Settle() => App.Wait(() => App.Ui(() => !M.ucMailings1.Timer_NodeClick.Enabled && M.ucMailings1.EnableMove));
 
         /// <summary>A new HTML mailing, loaded in the editor.</summary>
         static int NewHtml()
@@ -105,7 +104,7 @@ namespace BulkMailer.Tests
             App.Wait(() => Html.Contains("<p>Twenty percent off</p>"));
             Assert.Contains("<ul><li>Shoes</li><li>Hats</li></ul><ol><li>Order</li><li>Pay</li></ol>", System.Text.RegularExpressions.Regex.Replace(Html, @"\s", ""));
             // The plain-text part ends the list before the next paragraph.
-            Assert.Contains("Pay\r\n\r\nEnds soon", U(() => Ed.GetPlainTextAsync().Result));
+            Assert.Contains("Pay\r\n\r\nEnds soon", App.Ui(() => Ed.GetPlainTextAsync().Result));
             Assert.Equal("Spring Offer", Node.Text);
             Assert.Equal("Spring Offer", Col("Titel", Id));
         }
@@ -119,7 +118,7 @@ namespace BulkMailer.Tests
             Cmd("mnuLoadTemplate_Click", File(file));
             App.Wait(() => Node.Text == "Newsletter" && Convert.ToString(Col("Nachricht", Id)).Contains("Template [Email]"));
             Assert.Contains("Template [Email]", Html);
-            Assert.False(U(() => M.IsDirty()));
+            Assert.False(App.Ui(() => M.IsDirty()));
         }
 
         [Fact]
@@ -132,7 +131,7 @@ namespace BulkMailer.Tests
             Cmd("mnuLoadHTMLTemplateFile_Click", File(file));
             App.Wait(() => Html.Contains("<p>Page</p>"));
             Assert.Contains("src=\"data:image/gif;base64,R0lGODlhAQABAAAAACw=\"", Html);
-            Assert.True(U(() => Ed.Dirty));
+            Assert.True(App.Ui(() => Ed.Dirty));
         }
 
         [Fact]
@@ -161,11 +160,11 @@ namespace BulkMailer.Tests
             int id = NewHtml();
             Input("<p>Saved text</p>");
             M.Invoke((Action)(() => M.ucSubject1.Subject = "Our news"));
-            Assert.True(U(() => M.IsDirty()));
+            Assert.True(App.Ui(() => M.IsDirty()));
             Cmd("mnuSaveMailing_Click");
             Assert.Contains("<p>Saved text</p>", Convert.ToString(Col("Nachricht", id)));
             Assert.Equal("Our news", Col("Betreff", id));
-            Assert.False(U(() => M.IsDirty()));
+            Assert.False(App.Ui(() => M.IsDirty()));
         }
 
         [Fact]
@@ -178,7 +177,7 @@ namespace BulkMailer.Tests
         }
 
         /// <summary>Edits the label that the rename command opened.</summary>
-        static void EditLabel(string text) => App.Wait(() => U(() =>
+        static void EditLabel(string text) => App.Wait(() => App.Ui(() =>
         {
             TreeNode n = M.ucMailings1.tvMailings.SelectedNode;
             if (!n.IsEditing) return false;
@@ -202,7 +201,7 @@ namespace BulkMailer.Tests
             Assert.NotEqual(id, Id);
         }
 
-        static TreeNode Root => U(() => M.ucMailings1.tvMailings.Nodes[0]);
+        static TreeNode Root => App.Ui(() => M.ucMailings1.tvMailings.Nodes[0]);
         static void Select(TreeNode n) => M.Invoke((Action)(() => M.ucMailings1.tvMailings.SelectedNode = n));
 
         [Fact]
@@ -231,11 +230,11 @@ namespace BulkMailer.Tests
             }, f => f.Close());
             Assert.Contains("Archive", msg.Single());
             Assert.Equal(folder, Convert.ToInt32(Col("ParentID", mail)));
-            Assert.Same(folderNode, U(() => mailNode.Parent));
+            Assert.Same(folderNode, App.Ui(() => mailNode.Parent));
 
             // Sortiert: Ordner zuerst, dann nach Titel.
             M.Invoke((Action)(() => ((Janus.Windows.EditControls.UICheckBox)typeof(ucMailings).GetField("chkSorted", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(M.ucMailings1)).Checked = true));
-            TreeNode[] nodes = U(() => Root.Nodes.Cast<TreeNode>().ToArray());
+            TreeNode[] nodes = App.Ui(() => Root.Nodes.Cast<TreeNode>().ToArray());
             Assert.Equal(nodes.OrderBy(n => !((MailingsTVItem)n.Tag).bFolder).ThenBy(n => n.Text, StringComparer.CurrentCulture), nodes);
 
             // Ein Ordner mit Inhalt bleibt; leer wird er gelöscht.
@@ -305,7 +304,7 @@ namespace BulkMailer.Tests
                 System.IO.File.WriteAllText(Path.Combine(Dir, name), name);
                 Cmd("mnuEMailAttachment_Click", File(Path.Combine(Dir, name)));
             }
-            Assert.Equal(Path.Combine(Dir, "a.pdf") + ";" + Path.Combine(Dir, "b.txt"), U(() => M.ucSubject1.Attachments));
+            Assert.Equal(Path.Combine(Dir, "a.pdf") + ";" + Path.Combine(Dir, "b.txt"), App.Ui(() => M.ucSubject1.Attachments));
             Cmd("mnuSaveMailing_Click");
             Assert.Equal(2, Convert.ToInt32(Db("SELECT COUNT(*) FROM Attachments WHERE ProjektID=" + id)));
         }
@@ -315,15 +314,15 @@ namespace BulkMailer.Tests
         {
             NewHtml();
             ListBox lv = M.UcFields1.lvFields;
-            System.Drawing.Point At(Control c, System.Drawing.Point p) => U(() => c.PointToScreen(new System.Drawing.Point(p.X + 2, p.Y + c.Font.Height / 2)));
+            System.Drawing.Point At(Control c, System.Drawing.Point p) => App.Ui(() => c.PointToScreen(new System.Drawing.Point(p.X + 2, p.Y + c.Font.Height / 2)));
             M.Invoke((Action)(() => { M.Activate(); var page = (TabPage)M.uiPanelFields.Parent; ((TabControl)page.Parent).SelectedTab = page; }));
             // Dragged onto the "&" of "<DIV>&nbsp;</DIV>", the field goes in front of it.
-            string dragged = U(() => lv.Items[2].ToString()), clicked = U(() => lv.Items[1].ToString());
-            App.Drag(At(lv, U(() => lv.GetItemRectangle(2).Location)), At(Area, U(() => Area.GetPositionFromCharIndex(Area.Text.IndexOf("&nbsp;")))));
+            string dragged = App.Ui(() => lv.Items[2].ToString()), clicked = App.Ui(() => lv.Items[1].ToString());
+            App.Drag(At(lv, App.Ui(() => lv.GetItemRectangle(2).Location)), At(Area, App.Ui(() => Area.GetPositionFromCharIndex(Area.Text.IndexOf("&nbsp;")))));
             App.Wait(() => Html.Contains("<DIV>[" + dragged.Replace(" ", "&nbsp;") + "]&nbsp;</DIV>"), 5);
             // Double-clicked, it goes to the caret.
             M.Invoke((Action)(() => Area.Select(Area.Text.IndexOf("</BODY>"), 0)));
-            App.Mouse(At(lv, U(() => lv.GetItemRectangle(1).Location)), true, false, true, false);
+            App.Mouse(At(lv, App.Ui(() => lv.GetItemRectangle(1).Location)), true, false, true, false);
             App.Wait(() => Html.Contains("[" + clicked + "]</BODY>"), 5);
         }
 
@@ -338,7 +337,7 @@ namespace BulkMailer.Tests
             Cmd("mnuEditSelectAll_Click");
             Assert.True(On(M.mnuEditCut) && On(M.mnuEditCopy) && !On(M.mnuEditPaste));
             Cmd("mnuEditCopy_Click");
-            Assert.Equal(html, U(() => Clipboard.GetText()));
+            Assert.Equal(html, App.Ui(() => Clipboard.GetText()));
             Assert.True(On(M.mnuEditPaste));
             Cmd("mnuEditCut_Click");
             Assert.Equal("", Html);
@@ -351,6 +350,6 @@ namespace BulkMailer.Tests
             Assert.Equal(html, Html);
         }
 
-        static bool On(Janus.Windows.UI.CommandBars.UICommand c) => U(() => c.Enabled == Janus.Windows.UI.InheritableBoolean.True);
+        static bool On(Janus.Windows.UI.CommandBars.UICommand c) => App.Ui(() => c.Enabled == Janus.Windows.UI.InheritableBoolean.True);
     }
 }

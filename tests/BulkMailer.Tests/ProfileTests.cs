@@ -148,10 +148,10 @@ namespace BulkMailer.Tests
                 Click(o.cmdCancel);
             }));
             Assert.Equal(new object[] { "127.0.0.1", "2525", true, "pw", "news@example.org", "EF56", "iso-8859-15", 12, "proxy2.example", outbox, exclude + "x" }, shown);
-            var q = new clsProject { SectionName = Project.SectionName };
-            q.LoadOptions(true);
+            var reloaded = new clsProject { SectionName = Project.SectionName };
+            reloaded.LoadOptions(true);
             Assert.Equal(new object[] { "News", "reply@example.org", "AB12-CD34-EF56-GH78", true, "8080", outbox },
-                new object[] { q.optSenderName, q.optReplyTo, q.optPIN, q.optUseProxy, q.optProxyPort, q.optOutboxDir });
+                new object[] { reloaded.optSenderName, reloaded.optReplyTo, reloaded.optPIN, reloaded.optUseProxy, reloaded.optProxyPort, reloaded.optOutboxDir });
             Project.dbExcludePath = exclude;
             Project.optOutboxDir = oldOutbox;
             Project.SaveOptions();
