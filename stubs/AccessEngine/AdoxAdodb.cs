@@ -1,6 +1,6 @@
 // Stand-in for the ADOX (Microsoft ADO Ext. for DDL) and ADODB (Microsoft ActiveX Data Objects)
 // COM classes, which do not exist here: the classes the program creates, joined to the interfaces
-// and enums in 002_BulkMailer/src/ADOX and ADODB. Every schema change is written to the file at
+// and enums in BulkMailer/src/ADOX and ADODB. Every schema change is written to the file at
 // once, since a managed catalog is never released through Marshal.ReleaseComObject.
 using System;
 using System.Collections.Generic;
