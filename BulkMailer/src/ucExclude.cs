@@ -231,7 +231,7 @@ namespace BulkMailer
 
 		public bool NewExcludeDB()
 		{
-			string str;
+			string Filename;
 			SaveFileDialog saveFileDialog = new SaveFileDialog();
 			saveFileDialog.Title = BulkMailer.Properties.Resources.S28;
 			saveFileDialog.InitialDirectory = Program.Project.ProfileDir;
@@ -241,22 +241,22 @@ namespace BulkMailer
 			saveFileDialog.FileName = "Exclude.mdb";
 			if (saveFileDialog.ShowDialog(this) == DialogResult.OK)
 			{
-				str = saveFileDialog.FileName;
+				Filename = saveFileDialog.FileName;
 				saveFileDialog.Dispose();
 				base.Update();
 				// When the chosen file is the list that is currently open, it is disconnected
 				// first so it can be replaced. The path comparison ignores case.
-				if (str.ToLower() == Program.Project.dbExcludePath.ToLower())
+				if (Filename.ToLower() == Program.Project.dbExcludePath.ToLower())
 				{
 					Program.ExcludeDB.Disconnect();
 				}
 				clsAddressDB _clsAddressDB = new clsAddressDB();
-				_clsAddressDB.NewExcludeDB(str);
+				_clsAddressDB.NewExcludeDB(Filename);
 				// The new database is opened only if the file now exists. The method still returns
 				// true once the dialog was confirmed.
-				if (HelperFunctions.FileExists(str))
+				if (HelperFunctions.FileExists(Filename))
 				{
-					this.OpenExcludeDB(str);
+					this.OpenExcludeDB(Filename);
 					Program.Project.SaveOptions();
 				}
 				Program.fMainForm.SelectTab(frmMain.enuTabPages.Exclude);
@@ -666,20 +666,20 @@ namespace BulkMailer
 
 		private void SetMaxRecordsTotal(bool bRefresh)
 		{
-			int num = -1;
+			int recCount = -1;
 			// The total is counted only when a limit is set. It stays -1 without a limit or when
 			// the count query fails.
 			if (this.grdExclude.MaxRecords > 0)
 			{
 				try
 				{
-					num = ObjectExtensions.SafeInt(Program.ExcludeDB.ExecuteScalar(string.Concat("select Count(ID) from Exclude", this.GetSQLWhere())), -1);
+					recCount = ObjectExtensions.SafeInt(Program.ExcludeDB.ExecuteScalar(string.Concat("select Count(ID) from Exclude", this.GetSQLWhere())), -1);
 				}
 				catch (Exception)
 				{
 				}
 			}
-			this.grdExclude.MaxRecordsTotal = num;
+			this.grdExclude.MaxRecordsTotal = recCount;
 			if (bRefresh)
 			{
 				this.grdExclude.RefreshRecordCount();
