@@ -39,19 +39,14 @@ namespace VALSANO.Email
         public GraphMailer(string accessToken)
         {
             this.accessToken = accessToken;
-            this.httpClient = new HttpClient
-            {
-                BaseAddress = new Uri("https://graph.microsoft.com/v1.0/")
-            };
-            this.httpClient.DefaultRequestHeaders.Authorization =
-                new AuthenticationHeaderValue("Bearer", this.accessToken);
 
             // Counts as connected as soon as it is built, because no handshake takes place.
-            Connected = true;
+            Connect(null, 0, false, null, null, null);
         }
 
         /// <summary>
-        /// Server, port and credentials are ignored; there is no session to open.
+        /// Server, port and credentials are ignored; there is no session to open. The HttpClient
+        /// is made here when there is none, at construction and after Disconnect.
         /// </summary>
         public bool Connect(string Server, int Port, bool bLogIn, string Username, string Password, string LocalName)
         {
