@@ -1629,14 +1629,15 @@ namespace BulkMailer
 						}
 						break;
 				}
+				// Not after an error: rows that failed to save (a thrown error, or a row skipped
+				// with a RowError) stay changed and are sent again by the next Update.
+				if (!DS.HasErrors)
+					DS.AcceptChanges();
 			}
 			catch (Exception ex)
 			{
 				modGlobal.ErrMsgBox(ex.Message);
 			}
-			// Runs on every path, including after errors. Rows that failed to save are marked
-			// unchanged and are not sent again by the next Update.
-			DS.AcceptChanges();
 		}
 
 		/// <summary>

@@ -85,6 +85,15 @@ public class GridTests : TestDb
 		GRD.CurrentRow.Cells["Reason"].Value = "bounce";
 		GRD.UpdateData();
 		Assert.Equal("bounce", Scalar("SELECT Reason FROM Exclude WHERE Email='bert@b.de'"));
+
+		// A refused save stays pending and is written with the next one.
+		Exec("CREATE UNIQUE INDEX Email ON Exclude (Email)");
+		GRD.CurrentRow.Cells["Email"].Value = "anna@a.de";
+		GRD.CurrentRow.Cells["Reason"].Value = "spam";
+		GRD.UpdateData();
+		GRD.CurrentRow.Cells["Email"].Value = "bert@b.de";
+		GRD.UpdateData();
+		Assert.Equal("spam", Scalar("SELECT Reason FROM Exclude WHERE Email='bert@b.de'"));
 	}
 
 	[Fact]
