@@ -526,7 +526,8 @@ namespace VALSANO.Email
       {
          // QUIT failures are ignored so the socket is always closed and the state cleared.
          // Encryption, Timeout and b8BitMime are kept.
-         try { m_Cancel = true; QUIT (); } catch {}
+         // The cancel flag is set after QUIT, or SendText would return before QUIT is flushed.
+         try { QUIT (); m_Cancel = true; } catch {}
          
          CloseConnection ();
          

@@ -333,8 +333,8 @@ namespace VALSANO.Email
         }
         private String DecodeBase64(string S, System.Text.Encoding Enc)
         {
-            // Removing "=\r\n" also removes '=' padding that sits at a line end.
-            return MimeEncode.Base64Decode(S.Replace("=\r\n", ""), Enc);
+            // Line breaks are removed before decoding; '=' padding at a line end stays.
+            return MimeEncode.Base64Decode(S.Replace("\r\n", ""), Enc);
         }
 
         /// <summary>
@@ -379,7 +379,9 @@ namespace VALSANO.Email
                     string S2;
                     string S3;
                     System.Text.Encoding Enc;
-                    if (Strings.InStr(strHeader.ToUpper(), tmp.ToUpper()) > 0)
+                    // A Base64 word that ends in '=' padding is decoded on its own, as joined
+                    // text with padding inside would not decode.
+                    if (Strings.InStr(strHeader.ToUpper(), tmp.ToUpper()) > 0 && !(mt == "B" && Strings.InStr(strHeader.ToUpper(), "=" + tmp.ToUpper()) > 0))
                     {
                         strHeader = Strings.ReplaceNoCase(strHeader, tmp, "");
                     }

@@ -69,10 +69,13 @@ namespace VALSANO.Email
                     iLineWidth = 0;
                 }
 
-                string ThisChar;
+                string ThisChar = "";
                 foreach (char c in ThisLine)
                 {
-                    ThisChar = c.ToString();
+                    // A surrogate pair (such as an emoji) is encoded as one character.
+                    ThisChar = ThisChar.Length == 1 && char.IsHighSurrogate(ThisChar[0]) ? ThisChar + c : c.ToString();
+                    if (char.IsHighSurrogate(c))
+                        continue;
                     Byte[] ThisCharBytes = Enc.GetBytes(ThisChar);
                     BytesPerCodePoint = ThisCharBytes.Length;
                     // The encode decision is made on the first byte of each character and reused

@@ -14,7 +14,7 @@ namespace BulkMailer.Tests
     // VALSANO.Email against real servers on 127.0.0.1: aiosmtpd (smtpserver.py) and dovecot-pop3d.
     public class EmailTests : IDisposable
     {
-        const string Text = "Grüße aus Köln,\tmit Tab und = Zeichen.\r\nLange Zeile: 0123456789 0123456789 0123456789 0123456789 0123456789 0123456789 Ende €";
+        const string Text = "Grüße aus Köln,\tmit Tab und = Zeichen.\r\nLange Zeile: 0123456789 0123456789 0123456789 0123456789 0123456789 0123456789 Ende € 😀";
         const string Html = "<p>Grüße aus <b>Köln</b></p>";
         static readonly byte[] Pdf = { 0x25, 0x50, 0x44, 0x46, 0x00, 0xFF, 0x0A, 0x0D, 0x80 };
         static readonly byte[] Png = { 0x89, 0x50, 0x4E, 0x47, 0x0D, 0x0A, 0x1A, 0x0A };
@@ -91,6 +91,11 @@ namespace BulkMailer.Tests
             parser.Message = "Content-Type: multipart/mixed; boundary=aa\r\n\r\n--aa\r\nContent-Type: multipart/alternative;\r\n\tboundary=bb\r\n\r\n"
                 + "--bb\r\n" + qp + "--bb--\r\n--aa--\r\n";
             Assert.Equal("Grüße", parser.Parts.Single(x => x.ContentType == "text/plain").Text.TrimEnd());
+
+            // Base64 with padding at the line end; a folded subject of two Base64 words, the first padded.
+            parser.Message = "Subject: =?utf-8?B?R3LDvA==?=\r\n\t=?utf-8?B?w59l?=\r\nContent-Type: text/plain; charset=utf-8\r\nContent-Transfer-Encoding: base64\r\n\r\nR3LDvMOfZQ==\r\n";
+            Assert.Equal("Grüße", parser.Parts.Single().Text);
+            Assert.Equal("Grüße", parser.Subject);
         }
 
         [Fact]
@@ -147,7 +152,6 @@ namespace BulkMailer.Tests
             Assert.True(pop.RETR(1));
             Assert.Equal(mail1, pop.Message);
             Assert.True(pop.DELE(1));
-            pop.QUIT();
             pop.Disconnect();
 
             Assert.True(pop.Connect("127.0.0.1", port));
