@@ -1190,7 +1190,8 @@ namespace BulkMailer
         /// <summary>
         /// Decides on every drag move whether the hovered node is a valid target. Refused targets
         /// are the dragged node itself, its current parent, a mailing in the same folder as a
-        /// dragged mailing, and any mailing when a folder is dragged. The drag image is hidden
+        /// dragged mailing, any mailing when a folder is dragged, and any node inside the dragged
+        /// folder. The drag image is hidden
         /// while the tree may repaint and shown again afterwards.
         /// </summary>
         private void tvMailings_DragOver(object sender, DragEventArgs e)
@@ -1230,7 +1231,8 @@ namespace BulkMailer
             e.Effect = DragDropEffects.Move;
             DragHelper.ImageList_DragShowNolock(true);
 
-            TreeNode TN = (TreeNode)e.Data.GetData("System.Windows.Forms.TreeNode");
+            // The drag data is the drag image, so the dragged node is taken from DragNode.
+            TreeNode TN = DragNode;
             while (Node1 != null)
             {
                 if (Node1 == TN)

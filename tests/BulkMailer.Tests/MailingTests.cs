@@ -237,6 +237,25 @@ namespace BulkMailer.Tests
             TreeNode[] nodes = App.Ui(() => Root.Nodes.Cast<TreeNode>().ToArray());
             Assert.Equal(nodes.OrderBy(n => !((MailingsTVItem)n.Tag).bFolder).ThenBy(n => n.Text, StringComparer.CurrentCulture), nodes);
 
+            // Über seinem eigenen Unterordner lässt sich ein gezogener Ordner nicht ablegen.
+            Select(folderNode);
+            App.Wait(() => Id == folder);
+            Cmd("mnuNewFolder_Click");
+            TreeNode sub = Node;
+            Settle();
+            DragEventArgs over = App.Ui(() =>
+            {
+                var tv = M.ucMailings1.tvMailings;
+                typeof(ucMailings).GetField("DragNode", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(M.ucMailings1, folderNode);
+                var p = tv.PointToScreen(new System.Drawing.Point(sub.Bounds.X + 5, sub.Bounds.Y + 5));
+                var e = new DragEventArgs(new DataObject(new System.Drawing.Bitmap(8, 8)), 0, p.X, p.Y, DragDropEffects.Move, DragDropEffects.None);
+                Call(M.ucMailings1, "tvMailings_DragOver", tv, e);
+                return e;
+            });
+            Assert.Equal(DragDropEffects.None, over.Effect);
+            Select(sub);
+            Cmd("mnuDeleteFolder_Click");
+
             // Ein Ordner mit Inhalt bleibt; leer wird er gelöscht.
             Select(folderNode);
             App.Wait(() => Id == folder);
