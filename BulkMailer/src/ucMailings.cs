@@ -1041,10 +1041,10 @@ namespace BulkMailer
 
         /// <summary>
         /// Finds the insert position by walking the children of nodTarget while the current
-        /// comparer returns a negative value for (nodX, child). nodX goes in front of the first
-        /// child where that stops, or at the end. Example: with three children and no stop,
-        /// InsertAtIndex is 3; with no children it is 0. The walk is linear in the number of
-        /// children.
+        /// comparer sorts nodX after the child (a positive value for (nodX, child)). nodX goes in
+        /// front of the first child where that stops, or at the end. Example: with three children
+        /// and no stop, InsertAtIndex is 3; with no children it is 0. The walk is linear in the
+        /// number of children.
         /// </summary>
         private void InsertNodeSorted(TreeNode nodX, TreeNode nodTarget, bool Expand)
         {
@@ -1056,7 +1056,7 @@ namespace BulkMailer
             {
                 nodY = nodTarget.Nodes[0];
 
-                while (nodY != null && tvMailings.TreeViewNodeSorter.Compare(nodX, nodY) < 0)
+                while (nodY != null && tvMailings.TreeViewNodeSorter.Compare(nodX, nodY) > 0)
                 {
                     nodY = nodY.NextNode;
                 }
