@@ -532,7 +532,11 @@ namespace BulkMailer
                 ucMailings1.NewMailing(bHTML: false, Titel: strName, bSaveChanges: false);
                 KshtmlEdit1.SetEditView(KSHTMLEdit.HTMLEditViews.TextOnly);
             }
-            await LoadHTML(filename, bFromURL: false, bDiscardScripts);
+            // A text template goes in as it is; LoadHTML would load it as HTML in design view.
+            if (KshtmlEdit1.EditView == KSHTMLEdit.HTMLEditViews.TextOnly)
+                await KshtmlEdit1.SetDocHTMLAsync(strHTML);
+            else
+                await LoadHTML(filename, bFromURL: false, bDiscardScripts);
             // Dirty is set again after LoadHTML because LoadHTML returns without setting it when
             // loading fails or is cancelled.
             KshtmlEdit1.Dirty = true;

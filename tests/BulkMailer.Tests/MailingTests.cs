@@ -119,6 +119,14 @@ namespace BulkMailer.Tests
             App.Wait(() => Node.Text == "Newsletter" && Convert.ToString(Col("Nachricht", Id)).Contains("Template [Email]"));
             Assert.Contains("Template [Email]", Html);
             Assert.False(App.Ui(() => M.IsDirty()));
+
+            // Eine Textvorlage wird unverändert ein Text-Mailing.
+            file = Path.Combine(Dir, "Rundbrief.txt");
+            System.IO.File.WriteAllText(file, "Hallo [Email] & <Gruss>\r\n");
+            Cmd("mnuLoadTemplate_Click", File(file));
+            App.Wait(() => Node.Text == "Rundbrief" && Convert.ToString(Col("Nachricht", Id)) != "");
+            Assert.Equal("Hallo [Email] & <Gruss>", Convert.ToString(Col("Nachricht", Id)).TrimEnd());
+            Assert.True(View(KSHTMLEdit.HTMLEditViews.TextOnly));
         }
 
         [Fact]
