@@ -76,14 +76,14 @@ namespace BulkMailer.BL
         protected void InitSQL()
         {
             // The builder is created only once, so AddColumns never registers the same columns
-            // twice.
+            // twice. The transaction is taken again, as pDB may have begun one since.
             if (SQL != null)
             {
+                SQL.Transaction = pDB.Transaction;
                 return;
             }
 
-            // The connection and transaction are captured here on first use; later changes to
-            // pDB.Transaction do not reach this builder.
+            // The connection is captured here on first use.
             SQL = new SQLBuilder(TableName(), pDB.DBConn, pDB.Transaction);
             AddColumns();
         }

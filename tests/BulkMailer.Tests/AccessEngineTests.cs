@@ -80,13 +80,17 @@ namespace BulkMailer.Tests
         public void Transaction_Rollback_UndoesTheInsert_AndACommandOutsideItIsRefused()
         {
             var db = AddressDB();
+            // An object that saved before the transaction saves inside it afterwards.
+            var group = new GroupList(db) { Gruppe = "Alt", AnredeArt = 1 };
+            group.InsertGroup();
             db.BeginTransaction();
             new GroupList(db) { Gruppe = "Neu", AnredeArt = 1 }.InsertGroup();
+            group.InsertGroup();
             var cmd = db.DBConn.CreateCommand();
             cmd.CommandText = "select Count(*) from Gruppen";
             Assert.Throws<InvalidOperationException>(() => cmd.ExecuteScalar());
             db.RollbackTransaction();
-            Assert.Equal(1, cmd.ExecuteScalar());
+            Assert.Equal(2, cmd.ExecuteScalar());
         }
 
         [Fact]

@@ -34,14 +34,15 @@ namespace KS.Common
 
         private string table;
         private readonly OleDbConnection connection;
-        private readonly OleDbTransaction transaction;
+        /// <summary>Transaktion der Befehle; der Besitzer setzt sie neu, wenn seine Datenbank eine begonnen hat.</summary>
+        public OleDbTransaction Transaction { get; set; }
         private readonly List<Column> columns = new List<Column>();
 
         public SQLBuilder(string Tablename, OleDbConnection Connection, OleDbTransaction Transaction = null)
         {
             table = Tablename;
             connection = Connection;
-            transaction = Transaction;
+            this.Transaction = Transaction;
         }
 
         /// <param name="Size">Höchstlänge eines Textes (0 = unbegrenzt), längerer Text wird gekürzt</param>
@@ -100,7 +101,7 @@ namespace KS.Common
 
         private OleDbCommand Command(string sql, List<Column> use, bool allColumns)
         {
-            var cmd = new OleDbCommand(sql, connection) { Transaction = transaction };
+            var cmd = new OleDbCommand(sql, connection) { Transaction = this.Transaction };
             foreach (Column c in use) cmd.Parameters.AddWithValue("@" + c.Name, c.Active || allColumns ? ParameterValue(c) : c.Default);
             return cmd;
         }
