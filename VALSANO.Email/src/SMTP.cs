@@ -392,14 +392,16 @@ public class SMTP : IMailTransport
             {
                 bool hasData = false;
                 // SslStream has no DataAvailable, so for SSL and STARTTLS the socket's Available
-                // count is checked. That count covers raw encrypted bytes, not decrypted text.
+                // count is checked. That count covers raw encrypted bytes, not decrypted text: once
+                // part of the reply is read, the rest may already sit decrypted in the SslStream, so
+                // it is read directly (the socket's ReceiveTimeout bounds that read).
                 if (networkStream is NetworkStream nStream)
                 {
                     hasData = nStream.DataAvailable;
                 }
                 else
                 {
-                    hasData = tcpClient.Available > 0;
+                    hasData = tcpClient.Available > 0 || m_LastResponse != "";
                 }
 
                 if (!hasData)
@@ -502,7 +504,8 @@ public class SMTP : IMailTransport
                 }
                 else
                 {
-                    hasData = tcpClient.Available > 0;
+                    // Read on once part of the reply is in, as above.
+                    hasData = tcpClient.Available > 0 || m_LastResponse != "";
                 }
 
                 if (!hasData)
