@@ -331,6 +331,9 @@ namespace BMFeedback
             this.RefreshAktion();
             // From here on, selecting an action shows its parameter panel.
             this.bEnableDropdown = true;
+            // The default is set here rather than in ucAction_Load, so a value set before the
+            // control is shown stays.
+            this.chkSuchSubject.Checked = true;
         }
 
         private bool bEnableSuchart;
@@ -652,9 +655,6 @@ namespace BMFeedback
         {
             this.EnableSuchArt();
             this.Dirty = false;
-            // This runs after the reset. If the box was unchecked, its CheckedChanged handler sets
-            // Dirty again.
-            this.chkSuchSubject.Checked = true;
         }
 
         ~ucAction()

@@ -76,6 +76,11 @@ public class FeedbackTests : IDisposable
 		Assert.Equal(ucAction.SearchOptions.saBounce, rule.SearchOption);
 		Assert.Equal(ucAction.Actions.akNone, rule.Action);
 		Assert.False(rule.Dirty);
+
+		// A value set before the control is shown stays, and the rule counts as unchanged.
+		var early = new ucAction { SearchSubject = false };
+		form.Controls.Add(early);
+		Assert.False(early.SearchSubject || early.Dirty);
 	}
 
 	[Theory]
