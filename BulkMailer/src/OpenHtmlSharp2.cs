@@ -169,8 +169,7 @@ namespace BulkMailer
 
         private async Task EmbedExternalCssAsync(IDocument document, Uri? baseUri, CancellationToken token)
         {
-            if (baseUri == null) return;
-
+            // Without a base address absolute links are still fetched; a relative one fails below.
             var links = document.QuerySelectorAll("link[rel='stylesheet'][href]").ToArray();
             if (links.Length == 0) return;
 
@@ -227,6 +226,8 @@ namespace BulkMailer
             {
                 var id = (s.GetAttribute("id") ?? "").ToLowerInvariant();
                 var text = s.TextContent.ToLowerInvariant();
+                // The block of fetched stylesheets from EmbedExternalCssAsync stays.
+                if (text.StartsWith("/* embedded from:")) continue;
                 if (id.Contains("wp-") || id.Contains("classic-theme") || text.Contains("wp-block") || 
                     text.Contains("emoji") || text.Contains("auto-generated"))
                 {

@@ -153,6 +153,12 @@ namespace BulkMailer.Tests
                 NewHtml();
                 Cmd("mnuLoadHTMLTemplate_Click", f => { var u = (frmOpenURL)f; u.URL = "127.0.0.1:" + port + "/web.html"; u.cmdOK.PerformClick(); });
                 App.Wait(() => Html.Contains("From the web"));
+                // With CSS cleanup, absolute stylesheets of an HTML text are embedded, also one that mentions emoji.
+                System.IO.File.WriteAllText(Path.Combine(Dir, "a.css"), "p { color: red }");
+                System.IO.File.WriteAllText(Path.Combine(Dir, "b.css"), "img.emoji { width: 1em }");
+                string css = new OpenHtmlSharp2().LoadHtmlAsync("<html><head><link rel=\"stylesheet\" href=\"http://127.0.0.1:" + port + "/a.css\"><link rel=\"stylesheet\" href=\"http://127.0.0.1:" + port + "/b.css\"></head><body></body></html>", false, false, false, true, 10).Result;
+                Assert.Contains("p { color: red }", css);
+                Assert.Contains("img.emoji { width: 1em }", css);
                 server.Kill();
             }
             Assert.Contains("href=\"http://127.0.0.1:" + port + "/more.html\"", Html);
