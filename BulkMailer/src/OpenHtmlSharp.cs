@@ -200,8 +200,7 @@ namespace BulkMailer
         // Embed external stylesheets into <style> tags
         private async Task EmbedExternalCssAsync(IDocument document, Uri baseUri, CancellationToken token)
         {
-            // Without a base address, stylesheet links are left as they are.
-            if (baseUri == null) return;
+            // Without a base address absolute links are still fetched; a relative one fails below.
 
             var links = document.QuerySelectorAll("link[rel='stylesheet'][href]").ToArray();
             if (links.Length == 0) return;
