@@ -1191,8 +1191,7 @@ namespace BulkMailer
         /// Decides on every drag move whether the hovered node is a valid target. Refused targets
         /// are the dragged node itself, its current parent, a mailing in the same folder as a
         /// dragged mailing, any mailing when a folder is dragged, and any node inside the dragged
-        /// folder. The drag image is hidden
-        /// while the tree may repaint and shown again afterwards.
+        /// folder. The drag image is hidden while the tree may repaint and shown again afterwards.
         /// </summary>
         private void tvMailings_DragOver(object sender, DragEventArgs e)
         {
